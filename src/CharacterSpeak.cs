@@ -1,0 +1,289 @@
+using UnityEngine;
+using System.Collections;
+using System.Text.RegularExpressions; 
+using System.Linq;
+using UnityEngine.UI;
+using System.Xml.Serialization;
+
+
+/// <summary>
+/// Typewriter speech bubble that follows this object. '@' adds a pause, and rich-text tags are
+/// re-wrapped around each visible character so partial text stays valid markup.
+/// </summary>
+public class CharacterSpeak : MonoBehaviour {
+
+	public GameObject g;
+
+	private string Line;
+	private float speed;
+	private bool selfDestroy;
+
+	public bool speakover;
+	private int count;
+	public Text t;
+
+	public Vector3 PositionAdjust;
+	char[] symbles=new char[]{'@'};
+
+
+
+	void Update () {
+		if(g != null){
+			// The bubble sits 30 units above the owner plus PositionAdjust, and it is repositioned
+			// every frame.
+			g.transform.position = this.transform.position + new Vector3 (0, 30, 0) + PositionAdjust;
+		}
+	}
+
+	public void Speak(string line,float Speed, bool SelfDestroy) {
+		// Only one bubble per speaker: the old one is destroyed before the new one is made.
+		if(g!=null){
+			DestroyObject(g);}
+		count = 0;
+		speakover = false;
+		g = Instantiate(AF.UI_s.line_prefab, this.transform.position + new Vector3(0,30,0) + PositionAdjust, Quaternion.identity) as GameObject;
+		g.transform.SetParent(AF.UI_s.transform);
+		AF.UI_s. lines.Add(g);
+		Line = line;
+		speed = Speed;
+		selfDestroy = SelfDestroy;
+
+        g.transform.FindChild("End").gameObject.SetActive(false);
+
+		StartCoroutine(speakSteps(SelfDestroy));
+	}
+
+	IEnumerator speakSteps(bool selfdestroy)
+	{
+        t = g.GetComponent<LineLocator>().Text.GetComponent<Text>();
+		t.text = null;
+		char[] c = Line.ToCharArray ();
+		string rich0 = null;
+		string rich1 = null;
+		bool WriteRich = false;
+		bool WriteRichMiddle =false;
+		bool coverRich = false;
+		bool displayrich = false;
+		for (int n = 0; n < c.Length; n++) {
+            // Reads c[n+1] without a bounds check, so a line must not end in '<'.
+            if (c [n] == '<' && c [n + 1] != '/') {
+                WriteRich = true;
+                rich0 = null;
+                rich0 += c [n];
+                rich1 = null;
+                rich1 += c [n];
+                // For an opening tag like <color=red>, rich0 collects the whole tag and rich1
+                // builds the closing </color>, cut off at '='.
+                rich1 += "/";
+            }else if (c [n] == '<' && c [n + 1] == '/') {
+                // Closing tags in the source are skipped; they only switch off displayrich once
+                // '>' is reached.
+                coverRich = true;
+				} else if(coverRich){
+				if(c[n] == '>'){coverRich = false; displayrich = false;}
+				} else if(WriteRich){
+				if(WriteRichMiddle)
+				{
+					rich0 += c [n];
+					if(c[n] == '>')
+					{
+						WriteRich = false;
+						displayrich = true;
+					}
+				}
+				else{
+					if(c [n] == '=')
+					{
+						rich0 += c [n];
+						rich1 += ">";
+						WriteRichMiddle = true;
+					}else{
+						rich0 += c [n];
+						rich1 += c [n];
+					}
+				}
+				} else {
+				if(c[n] == '@') {
+					} else if(displayrich){
+					if(n == Line.Length-1)
+					{
+						TextAddNormal(rich0 + c [n] + rich1);
+	                }else
+	                {
+						// Each visible character gets wrapped alone, e.g. <b>a</b>, so a cut-off
+						// bubble never holds an unclosed tag.
+						TextAdd(rich0 + c [n] + rich1);
+	                }
+				} else {
+					// The last character goes through TextAddNormal, so no line break is ever
+					// added after it.
+					if(n == Line.Length - 1)
+					{
+						TextAddNormal(c [n].ToString());
+					}else
+					{
+						TextAdd(c [n].ToString());
+					}
+				}
+                if (symbles.Contains(c[n]) && c.Length - 1 != n)
+                {
+                    yield return new WaitForSeconds(speed);
+                }
+                if (c.Length - 1 != n)
+                {
+			// The per-character delay is speed/20 for language 0 and speed/10 otherwise; '@' adds
+			// a further full speed pause.
+			if(AF.LanguageSetting == 0)
+			{
+				yield return new WaitForSeconds (speed / 20);
+			}
+			else
+			{
+				yield return new WaitForSeconds (speed / 10);
+			}
+                }
+			}
+		}
+		if(selfDestroy){
+			yield return new WaitForSeconds (speed*4);
+			DestroyObject(g);}
+		else{
+			t.text += " ";
+            g.transform.FindChild("End").gameObject.SetActive(true);
+            g.transform.FindChild("End").GetComponent<Self_jumping>().enabled = true;
+		}
+		speakover = true;
+	}
+
+
+	/// <summary>
+	/// Skips to the end: rebuilds the whole text at once with the same tag handling, splitting on
+	/// '@' so pauses disappear.
+	/// </summary>
+	public void EndSpeak()
+	{
+		StopAllCoroutines();
+		AF.MC.PlayAudio(t.GetComponent<AudioSource>());
+
+		t = g.GetComponent<LineLocator>().Text.GetComponent<Text>();
+		t.text = null;
+
+		string[] line0 = Regex.Split(Line, @"@");
+		for(int i0= 0; i0 < line0.Length; i0++)
+		{
+			char[] c = line0[i0].ToCharArray ();
+			string rich0 = null;
+			string rich1 = null;
+			bool WriteRich = false;
+			bool WriteRichMiddle =false;
+			bool coverRich = false;
+			bool displayrich = false;
+			for (int n = 0; n < c.Length; n++) {
+				if (c [n] == '<' && c [n + 1] != '/') {
+					WriteRich = true;
+					rich0 = null;
+					rich0 += c [n];
+					rich1 = null;
+					rich1 += c [n];
+					rich1 += "/";
+				}else if (c [n] == '<' && c [n + 1] == '/') {
+					coverRich = true;
+				} else if(coverRich){
+					if(c[n] == '>'){coverRich = false;
+						displayrich = false;}
+				} else if(WriteRich){
+					if(WriteRichMiddle)
+					{
+						rich0 += c [n];
+						if(c[n] == '>')
+						{
+							WriteRich = false;
+							displayrich = true;
+						}
+					}
+					else{
+						if(c [n] == '=')
+						{
+							rich0 += c [n];
+							rich1 += ">";
+							WriteRichMiddle = true;
+						}else{
+							rich0 += c [n];
+							rich1 += c [n];
+						}
+					}
+				} else {
+					if(c[n] == '@') {
+						continue;
+						
+					} else if(displayrich){
+						if(n == c.Length-1 && i0 == line0.Length-1)
+						{
+							TextAddNormal(rich0 + c [n] + rich1);
+						}else
+						{
+							TextAdd(rich0 + c [n] + rich1);
+						}
+					} else {
+						if(n == c.Length-1 && i0 == line0.Length-1)
+						{
+							TextAddNormal(c [n].ToString());
+						}else
+						{
+							TextAdd(c [n].ToString());
+						}
+						
+					}
+				}
+			}
+		}
+
+		Vector2 v2 = g.GetComponent<RectTransform> ().sizeDelta;
+		v2.Set( t.gameObject.GetComponent<RectTransform>().sizeDelta.x,  20);
+		TextAdd(" ");
+        g.transform.FindChild("End").gameObject.SetActive(true);
+		speakover = true;
+	}
+
+	public void DestroySpeek()
+	{
+		StopAllCoroutines();
+		DestroyObject(g);
+	}
+	/// <summary>
+	/// Adds a line break after 20 appended pieces. Language 0 breaks only at the next space so
+	/// words stay whole; other languages break right away.
+	/// </summary>
+	void TextAdd(string s)
+	{
+		try{
+		t.text += s;
+		count++;
+			AF.MC.PlayAudio(t.GetComponent<AudioSource>());
+		if(count >= 20)
+		{
+			if(	AF.LanguageSetting == 0)
+			{
+				if(s == " ")
+				{
+					t.text += "\n";
+					count = 0;
+				}
+			}
+			else
+			{
+				t.text += "\n";
+				count = 0;
+			}
+		}
+		}catch{}
+	}
+
+	void TextAddNormal(string s)
+	{
+		try{
+			t.text += s;
+			AF.MC.PlayAudio(t.GetComponent<AudioSource>());
+		}catch{}
+	}
+}

@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Moves the object a fixed step each frame toward one of four corners at ±32 on x and y, then
+/// picks a new corner.
+/// </summary>
+public class MapSelfMove : MonoBehaviour
+{
+	private bool MapMove;
+
+	private Vector3 OldPosition;
+
+	private Vector3 NewPosition;
+
+	private void Update()
+	{
+		if (this.MapMove)
+		{
+			int num = 0;
+			int num2 = 0;
+			if (this.NewPosition.x > this.OldPosition.x)
+			{
+				num = 1;
+			}
+			else if (this.NewPosition.x < this.OldPosition.x)
+			{
+				num = -1;
+			}
+			else
+			{
+				num = 0;
+			}
+			if (this.NewPosition.y > this.OldPosition.y)
+			{
+				num2 = 1;
+			}
+			else if (this.NewPosition.y < this.OldPosition.y)
+			{
+				num2 = -1;
+			}
+			else
+			{
+				num2 = 0;
+			}
+			// Each axis moves only by its sign, so the path is diagonal at 8 units per second per
+			// axis, not a straight line to the target.
+			base.transform.Translate(new Vector3((float)num, (float)num2, 0f) * 8f * Time.deltaTime);
+			// Stops only when both x and y are at or past ±32, so the move ends at a corner and
+			// not on an edge.
+			if (base.transform.position.x <= -32f || base.transform.position.x >= 32f)
+			{
+				if (base.transform.position.y <= -32f || base.transform.position.y >= 32f)
+				{
+					this.MapMove = false;
+					this.OldPosition = this.NewPosition;
+					this.SetMapMove();
+				}
+			}
+		}
+	}
+
+	private void Start()
+	{
+		this.SetMapMove();
+	}
+
+	public void SetMapMove()
+	{
+		this.OldPosition = base.transform.position;
+		this.NewPosition = base.transform.position;
+		// Repeats the roll until the corner differs from the current position, so a move always
+		// has somewhere to go.
+		while (this.NewPosition == this.OldPosition)
+		{
+			int num = UnityEngine.Random.Range(0, 4);
+			switch (num)
+			{
+				case 0:
+					this.NewPosition = new Vector3(32f, 32f, 0f);
+					break;
+				case 1:
+					this.NewPosition = new Vector3(-32f, 32f, 0f);
+					break;
+				case 2:
+					this.NewPosition = new Vector3(32f, -32f, 0f);
+					break;
+				case 3:
+					this.NewPosition = new Vector3(-32f, -32f, 0f);
+					break;
+			}
+		}
+		this.MapMove = true;
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Self_localLerp : MonoBehaviour {
+
+
+	bool move = false;
+	Vector3 Start;
+	Vector3 End;
+	float Speed;
+	float moverate=0;
+
+
+	//coroutine 的 smooth 設計方式(線性插完前會跑)
+	void Update(){
+		
+		// move is never reset, so once act has run the lerp keeps going past 1 and overshoots End.
+		if(move || moverate <1f)
+		{
+			moverate += Speed*Time.deltaTime;
+			transform.localPosition = Vector3.Lerp(Start,End,moverate);
+		}
+	}
+
+
+	//任務一：lerp a座標到b座標
+	public void act(Vector3 start,Vector3 end,float speed)
+	{
+		Start = start;
+		End = end;
+		Speed = speed;
+		moverate = 0;
+		move = true;
+	}
+}

@@ -1,0 +1,1325 @@
+using System;
+using UnityEngine;
+
+public class fomula : MonoBehaviour
+{
+	public float craftspeed(int StuffPoint, int WaitingTime)
+	{
+		return (float)WaitingTime / ((float)StuffPoint / 100f + 1f);
+	}
+
+	/// <summary>
+	/// Sets ATKname and MATKname as title indexes from how far the rolled attack exceeds the base
+	/// in table columns 9 and 10 of the gear row.
+	/// </summary>
+	public void GearNameSetter(ref GearClass gear)
+	{
+		// Gear in the GearCode[10] to GearCode[11] range is graded by ATKmax in whole multiples of
+		// the base; other gear is graded by ratios of ATKmin and ATKmax.
+		if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10])
+		{
+			int aTKmin = gear.ATKmin;
+			int aTKmax = gear.ATKmax;
+			int num = int.Parse(AF.Sys.Gear[gear.gearID][9]);
+			int num2 = 0;
+			if (aTKmax < num)
+			{
+				num2 = -1;
+			}
+			else if (aTKmax < num * 2)
+			{
+				num2 = 0;
+			}
+			else if (aTKmax < num * 3)
+			{
+				num2 = 1;
+			}
+			else if (aTKmax < num * 4)
+			{
+				num2 = 2;
+			}
+			else
+			{
+				num2 = 3;
+			}
+			if (num2 == -1)
+			{
+				gear.ATKname = 9;
+			}
+			else
+			{
+				// The index goes up by 6 per tier, offset by ATKmin. With ATKmin 2 at tier 1 it is
+				// 30 + 6 + 2 = 38. GearNameGenerater reverses this arithmetic, so both must change
+				// together.
+				gear.ATKname = 30 + num2 * 6 + aTKmin;
+			}
+			if (gear.magic != 0)
+			{
+				int num3 = int.Parse(AF.Sys.Gear[gear.gearID][10]);
+				aTKmin = gear.mATK_min;
+				aTKmax = gear.mATK_max;
+				num2 = 0;
+				// These tiers step by half the base. With a base of 10, an mATK_max of 27 falls
+				// below 30 and gives tier 3.
+				if (aTKmax < num3)
+				{
+					num2 = -1;
+				}
+				else if (aTKmax < num3 * 1.5)
+				{
+					num2 = 0;
+				}
+				else if (aTKmax < num3 * 2)
+				{
+					num2 = 1;
+				}
+				else if (aTKmax < num3 * 2.5)
+				{
+					num2 = 2;
+				}
+				else if (aTKmax < num3 * 3)
+				{
+					num2 = 3;
+				}
+				else
+				{
+					num2 = 4;
+				}
+				if (num2 == -1)
+				{
+					gear.MATKname = 99;
+				}
+				else
+				{
+					// Six titles per tier, one per magic value from 1 to 6.
+					gear.MATKname = num2 * 6 + gear.magic - 1;
+				}
+			}
+		}
+		else
+		{
+			int num4 = int.Parse(AF.Sys.Gear[gear.gearID][9]);
+			// The ATKmin ratio picks the band first and the ATKmax ratio picks the title inside
+			// it. A lower index means better gear, from 0 (best) to 8, and 9 means below base.
+			if ((float)gear.ATKmin / (float)num4 >= 2f)
+			{
+				if ((float)gear.ATKmax / (float)num4 >= 3f)
+				{
+					gear.ATKname = 0;
+				}
+				else if ((float)gear.ATKmax / (float)num4 >= 2.5f)
+				{
+					gear.ATKname = 1;
+				}
+				else
+				{
+					gear.ATKname = 2;
+				}
+			}
+			else if ((float)gear.ATKmin / (float)num4 >= 1.5f)
+			{
+				if ((float)gear.ATKmax / (float)num4 >= 2.5f)
+				{
+					gear.ATKname = 3;
+				}
+				else if ((float)gear.ATKmax / (float)num4 >= 2f)
+				{
+					gear.ATKname = 4;
+				}
+				else
+				{
+					gear.ATKname = 5;
+				}
+			}
+			else if (gear.ATKmin < num4)
+			{
+				gear.ATKname = 9;
+			}
+			else if ((float)gear.ATKmax / (float)num4 >= 2f)
+			{
+				gear.ATKname = 6;
+			}
+			else if ((float)gear.ATKmax / (float)num4 >= 1.5f)
+			{
+				gear.ATKname = 7;
+			}
+			else
+			{
+				gear.ATKname = 8;
+			}
+			if (gear.magic == 0)
+			{
+				return;
+			}
+			int num5 = int.Parse(AF.Sys.Gear[gear.gearID][10]);
+			// Strict comparisons here, unlike the >= used for ATK, so a ratio of exactly 2 lands
+			// in the 1.75 tier.
+			if (gear.mATK_min < num5)
+			{
+				gear.MATKname = 99;
+			}
+			else if ((float)gear.mATK_min / (float)num5 > 2f)
+			{
+				gear.MATKname = gear.magic - 1 + 24;
+			}
+			else if ((float)gear.mATK_min / (float)num5 > 1.75f)
+			{
+				gear.MATKname = gear.magic - 1 + 18;
+			}
+			else if ((float)gear.mATK_min / (float)num5 > 1.5f)
+			{
+				gear.MATKname = gear.magic - 1 + 12;
+			}
+			else if ((float)gear.mATK_min / (float)num5 > 1.25f)
+			{
+				gear.MATKname = gear.magic - 1 + 6;
+			}
+			else
+			{
+				gear.MATKname = gear.magic - 1;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Builds the coloured display name. num sums a quality score from both titles, which sets the
+	/// colour.
+	/// </summary>
+	public string GearNameGenerater(GearClass gear)
+	{
+		string text;
+		int num = 0;
+		string text2;
+		if (gear.magic == 0)
+		{
+			text2 = null;
+		}
+		else if (gear.MATKname == 99)
+		{
+			// Below-base magic reuses title 10 of the ATK table and adds no score.
+			text2 = AF.Sys.ReadString("Nametitle", "ATK" + AF.Lang[AF.LanguageSetting], 10);
+		}
+		else
+		{
+			text2 = AF.Sys.ReadString("Nametitle", "MATK" + AF.Lang[AF.LanguageSetting], gear.MATKname);
+			// Reverses the MATKname formula to its tier plus 1. With MATKname 13 and magic 2 this
+			// gives (13 - 2 + 1) / 6 + 1 = 3.
+			num += (gear.MATKname - gear.magic + 1) / 6 + 1;
+		}
+		if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10])
+		{
+			int aTKmin = gear.ATKmin;
+			if (gear.ATKname != 9)
+			{
+				num += (gear.ATKname - aTKmin - 30) / 6 + 1;
+			}
+		}
+		else if (gear.ATKname != 9)
+		{
+			// Maps ATKname 0 to 8 onto a score of 5 down to 1 by rounding (9 - n) / 2. ATKname 0
+			// gives 5.
+			num += (int)((float)(9 - gear.ATKname) / 2f + 0.5f);
+		}
+		// A null magic title concatenates as empty, which leaves a leading space in the name.
+		text = string.Concat(new string[]
+		{
+			text2,
+			" ",
+			AF.Sys.ReadString("Nametitle", "ATK" + AF.Lang[AF.LanguageSetting], gear.ATKname),
+			" ",
+			AF.Sys.Gear[gear.gearID][1 + AF.LanguageSetting]
+		});
+		if (num >= 8)
+		{
+			text = "<color=#ff8000ff>" + text + "</color>";
+		}
+		else if (num >= 6)
+		{
+			text = "<color=#ffff00ff>" + text + "</color>";
+		}
+		else if (num >= 4)
+		{
+			text = "<color=#0000ffff>" + text + "</color>";
+		}
+		else if (num >= 2)
+		{
+			text = "<color=#ffffffff>" + text + "</color>";
+		}
+		else
+		{
+			text = "<color=#c0c0c0ff>" + text + "</color>";
+		}
+		return text;
+	}
+
+	/// <summary>
+	/// Returns the luck multiplier for a craft. The tutorial state 4 is forced to exactly 1.
+	/// </summary>
+	public float LukRateCalculate(int stuffID)
+	{
+		if (AF.User.ReadInt("user_data", "tutorial", 0) == 4)
+		{
+			return 1f;
+		}
+		float result = 0f;
+		int num = int.Parse(AF.User.Stuff[stuffID][11]);
+		// Rolls an integer from 0 to 1999, since Range on ints excludes the upper bound.
+		float num2 = (float)UnityEngine.Random.Range(0, 2000);
+		int num3 = 20;
+		int num4 = 200;
+		int num5 = 1800;
+		if (AF.User.Exist("user_data", "BossSkills2", 0))
+		{
+			int num6 = AF.User.ReadInt("user_data", "BossSkills2", 0);
+			// Each BossSkills2 level widens both good-roll windows: level 0 gives ×2, level 1
+			// gives ×3.
+			num3 *= num6 + 2;
+			num4 *= num6 + 2;
+		}
+		// Luck divided by (5.5 + num3) keeps the top band narrow. With luck 100 and num3 20, only
+		// rolls up to about 3.9 hit the 1.7 to 2 band.
+		if (num2 <= (float)num / (5.5 + (double)((float)num3)))
+		{
+			result = UnityEngine.Random.Range(1.7f, 2f);
+		}
+		else if (num2 <= (float)num + (float)num4)
+		{
+			result = UnityEngine.Random.Range(1.3f, 1.5f);
+		}
+		else if (num2 >= (float)num5 + (float)num / 5.5f)
+		{
+			result = UnityEngine.Random.Range(0f, 0.2f);
+		}
+		else
+		{
+			result = UnityEngine.Random.Range(0.85f, 1.15f);
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Stat column 9 is used when Gear column 0 is 0; otherwise it is column 1 + 2k. Any ItemLevel
+	/// outside 0 to 3 leaves only the luck-scaled base.
+	/// </summary>
+	public void ATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax)
+	{
+		int num = int.Parse(AF.Sys.Gear[gearID][0]);
+		int num2;
+		if (num == 0)
+		{
+			num2 = 9;
+		}
+		else
+		{
+			num2 = 1 + num * 2;
+		}
+		int num3 = int.Parse(AF.User.Stuff[stuffID][num2]);
+		float num4;
+		float num5;
+		switch (ItemLevel)
+		{
+			case 0:
+				num4 = 0.5f;
+				num5 = 0.5f;
+				break;
+			case 1:
+				num4 = 0.75f;
+				num5 = 0.75f;
+				break;
+			case 2:
+				num4 = 0.75f;
+				num5 = 1f;
+				break;
+			case 3:
+				num4 = 1f;
+				num5 = 0.75f;
+				break;
+			default:
+				num4 = 0f;
+				num5 = 0f;
+				break;
+		}
+		// Each term is truncated separately before the sum, so the two parts round down
+		// independently.
+		atkmin = (int)(float.Parse(AF.Sys.Gear[gearID][9]) * LUKrate) + (int)((float)num3 * num4 * LUKrate);
+		atkmax = atkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * num5 * LUKrate);
+	}
+
+	public void MATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int Matkmin, ref int Matkmax, int MagicLevel)
+	{
+		int num = int.Parse(AF.User.Stuff[stuffID][7]);
+		float num2;
+		float num3;
+		// MagicLevel 1 gives 1.0, and each further level adds 0.2.
+		float num4 = (float)MagicLevel * 0.2f + 0.8f;
+		switch (ItemLevel)
+		{
+			case 0:
+				num2 = 0.5f;
+				num3 = 0.5f;
+				break;
+			case 1:
+				num2 = 0.75f;
+				num3 = 0.75f;
+				break;
+			case 2:
+				num2 = 0.75f;
+				num3 = 1f;
+				break;
+			case 3:
+				num2 = 1f;
+				num3 = 0.75f;
+				break;
+			default:
+				num2 = 0f;
+				num3 = 0f;
+				break;
+		}
+		// Magic uses 70% of the stuff's magic stat, scaled by the level, luck and magic-level
+		// factors.
+		Matkmin = (int)(float.Parse(AF.Sys.Gear[gearID][10]) * LUKrate) + (int)((float)num * 0.7f * num2 * LUKrate * num4);
+		Matkmax = Matkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * 0.7f * num3 * LUKrate * num4);
+	}
+
+	public void RingFirstCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax)
+	{
+		int num = int.Parse(AF.Sys.Gear[gearID][0]);
+		int num2;
+		if (num == 0)
+		{
+			num2 = 9;
+		}
+		else
+		{
+			num2 = 1 + num * 2;
+		}
+		int num3 = int.Parse(AF.User.Stuff[stuffID][num2]);
+		float num4;
+		float num5;
+		switch (ItemLevel)
+		{
+			case 0:
+				num4 = 0.05f;
+				num5 = 0.05f;
+				break;
+			case 1:
+				num4 = 0.1f;
+				num5 = 0.1f;
+				break;
+			case 2:
+				num4 = 0.1f;
+				num5 = 0.2f;
+				break;
+			case 3:
+				num4 = 0.2f;
+				num5 = 0.1f;
+				break;
+			default:
+				num4 = 0f;
+				num5 = 0f;
+				break;
+		}
+		// The minimum is rolled from 0 to 5 and does not depend on gear or stats.
+		atkmin = UnityEngine.Random.Range(0, 6);
+		int num6 = int.Parse(AF.Sys.Gear[gearID][9]);
+		// Stat × (min factor + max factor) × luck / 2.5. With stat 100, level 2 and luck 1 this is
+		// 100 × 0.3 / 2.5 = 12.
+		int num7 = (int)((float)num3 * (num4 + num5) * LUKrate / 2.5f);
+		atkmax = (int)((float)num6 * LUKrate) + num7;
+	}
+
+	public void RingSecondCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax, int MagicLevel)
+	{
+		int num = int.Parse(AF.User.Stuff[stuffID][7]);
+		float num2;
+		float num3;
+		switch (ItemLevel)
+		{
+			case 0:
+				num2 = 0.15f;
+				num3 = 0.15f;
+				break;
+			case 1:
+				num2 = 0.3f;
+				num3 = 0.3f;
+				break;
+			case 2:
+				num2 = 0.5f;
+				num3 = 0.5f;
+				break;
+			case 3:
+				num2 = 0.5f;
+				num3 = 0.5f;
+				break;
+			default:
+				num2 = 0f;
+				num3 = 0f;
+				break;
+		}
+		atkmin = UnityEngine.Random.Range(0, 4);
+		int num4 = int.Parse(AF.Sys.Gear[gearID][10]);
+		// num / 500 is integer division, so stats under 500 add nothing and the multiplier is just
+		// LUKrate.
+		float num5 = (float)(num / 500 * (num2 + num3)) * LUKrate + 1f * LUKrate;
+		atkmax = (int)((float)num4 * num5);
+	}
+
+	public void PriceCalculate(ref GearClass gear)
+	{
+		if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10])
+		{
+			gear.price = int.Parse(AF.Sys.Gear[gear.gearID][14]);
+			// Each point of ATKmax above base adds 4 to the price, and each point below base takes
+			// 4 away.
+			gear.price += (gear.ATKmax - int.Parse(AF.Sys.Gear[gear.gearID][9])) * 4;
+			if (gear.magic != 0)
+			{
+				gear.price += (gear.mATK_max - int.Parse(AF.Sys.Gear[gear.gearID][10])) * 4;
+			}
+			// The floor of 1 here is applied after the magic term, so magic can lower the price to
+			// as little as 1.
+			if (gear.price <= 1)
+			{
+				gear.price = 1;
+			}
+			if (AF.User.Exist("user_data", "BossSkills3", 0))
+			{
+				int num = AF.User.ReadInt("user_data", "BossSkills3", 0);
+				if (num == 3)
+				{
+					gear.price = (int)((float)gear.price * 1.5f);
+				}
+				else if (num == 2)
+				{
+					gear.price = (int)((float)gear.price * 1.3f);
+				}
+				else if (num == 1)
+				{
+					gear.price = (int)((float)gear.price * 1.2f);
+				}
+				else
+				{
+					gear.price = (int)((float)gear.price * 1.1f);
+				}
+			}
+		}
+		else
+		{
+			gear.price = 0;
+			// This branch adds 2 per point and clamps both before and after the magic term. The
+			// BossSkills3 and crafter multipliers round to nearest, and the other branch
+			// truncates.
+			gear.price += int.Parse(AF.Sys.Gear[gear.gearID][14]) + 2 * (gear.ATKmax - int.Parse(AF.Sys.Gear[gear.gearID][9]));
+			if (gear.price <= 1)
+			{
+				gear.price = 1;
+			}
+			if (gear.magic != 0)
+			{
+				gear.price += 2 * (gear.mATK_max - int.Parse(AF.Sys.Gear[gear.gearID][10]));
+			}
+			if (gear.price <= 1)
+			{
+				gear.price = 1;
+			}
+			if (AF.User.Exist("user_data", "BossSkills3", 0))
+			{
+				int num2 = AF.User.ReadInt("user_data", "BossSkills3", 0);
+				if (num2 == 3)
+				{
+					gear.price = (int)((float)gear.price * 1.5f + 0.5f);
+				}
+				else if (num2 == 2)
+				{
+					gear.price = (int)((float)gear.price * 1.3f + 0.5f);
+				}
+				else if (num2 == 1)
+				{
+					gear.price = (int)((float)gear.price * 1.2f + 0.5f);
+				}
+				else
+				{
+					gear.price = (int)((float)gear.price * 1.1f + 0.5f);
+				}
+			}
+			// The crafter bonus stacks on top of the BossSkills3 multiplier.
+			if (gear.crafter == 16)
+			{
+				gear.price = (int)((float)gear.price * 1.1f + 0.5f);
+			}
+			else if (gear.crafter == 24 || gear.crafter == 49 || gear.crafter == 50)
+			{
+				gear.price = (int)((float)gear.price * 1.2f + 0.5f);
+			}
+		}
+	}
+
+	public int CostCalculate(int stuffID, int gearID)
+	{
+		// stuffID 0 always costs nothing, checked before any table lookup.
+		if (stuffID == 0)
+		{
+			return 0;
+		}
+		int num = 0;
+		// These gear ranges use a flat 5 × base attack, and the stuff's stats are not read.
+		if (gearID != 0 && (gearID < AF.GearCode[3] || (gearID >= AF.GearCode[11] && gearID < AF.GearCode[12])))
+		{
+			num = 5 * int.Parse(AF.Sys.Gear[gearID][9]);
+			return num;
+		}
+		// Averages stat columns 3, 5, 7, 9 and 11 with integer division.
+		for (int i = 1; i <= 5; i++)
+		{
+			num += int.Parse(AF.User.Stuff[stuffID][1 + i * 2]);
+		}
+		num /= 5;
+		if (stuffID == 22)
+		{
+			num = (int)((float)num * 0.9f + 0.5f);
+		}
+		else if (stuffID == 55)
+		{
+			num = (int)((float)num * 1.05f + 0.5f);
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Always yields at least one normal material. Each extra roll adds at most one more of either
+	/// kind.
+	/// </summary>
+	public void MaterialQuantityCalculate(int stuffID, int ItemLevel, float LUKrate, ref int M_normal, ref int M_special)
+	{
+		int num = int.Parse(AF.User.Stuff[stuffID][9]);
+		M_normal = 1;
+		M_special = 0;
+		float num2 = 0f;
+		float num3 = 0f;
+		switch (ItemLevel)
+		{
+			case 0:
+				num2 = 0.1f;
+				num3 = 0.05f;
+				break;
+			case 1:
+				num2 = 0.2f;
+				num3 = 0.1f;
+				break;
+			case 2:
+				num2 = 0.4f;
+				num3 = 0.1f;
+				break;
+			case 3:
+				num2 = 0.2f;
+				num3 = 0.2f;
+				break;
+		}
+		// The chance scales with stat column 9. With stat 400, luck 1 and level 2, the extra
+		// normal chance is 0.4.
+		num2 = LUKrate * num2 * (float)num / 400f;
+		num3 = LUKrate * num3 * (float)num / 400f;
+		float num4 = UnityEngine.Random.Range(0f, 1f);
+		if (num4 < num2)
+		{
+			M_normal++;
+		}
+		num4 = UnityEngine.Random.Range(0f, 1f);
+		if (num4 < num3)
+		{
+			M_special++;
+		}
+	}
+
+	/// <summary>
+	/// Physical damage plus the elemental part of the hit. Either the left or the right hand's
+	/// ranges are used.
+	/// </summary>
+	public int DamageCalculate(StuffClass SC, StuffClass EC, bool critical, bool left)
+	{
+		int num = 0;
+		int a;
+		if (left)
+		{
+			// Int Range excludes the max, so ATKmax itself is never rolled, and equal min and max
+			// returns min.
+			a = UnityEngine.Random.Range(SC.ATKmin0, SC.ATKmax0);
+		}
+		else
+		{
+			a = UnityEngine.Random.Range(SC.ATKmin1, SC.ATKmax1);
+		}
+		int num2 = 0;
+		if (EC.Stuff)
+		{
+			num2 = (int)((float)UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax) / 2f + 0.5f);
+		}
+		else
+		{
+			num2 = UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax);
+		}
+		// Statu 20 takes priority over 18, and 33 doubles on top of either.
+		if (EC.Statu[20] > 0)
+		{
+			num2 = (int)((float)num2 * 2f);
+		}
+		else if (EC.Statu[18] > 0)
+		{
+			num2 = (int)((float)num2 * 1.5f);
+		}
+		if (EC.Statu[33] > 0)
+		{
+			num2 *= 2;
+		}
+		num += a + SC.Attribute[1];
+		// Only one charged multiplier fires per hit, and it is cleared, so it lasts a single
+		// attack.
+		if (SC.Statu[29] > 0)
+		{
+			num *= 2;
+			SC.Statu[29] = 0;
+		}
+		else if (SC.Statu[30] > 0)
+		{
+			num = (int)((float)num * 2.5f);
+			SC.Statu[30] = 0;
+		}
+		else if (SC.Statu[31] > 0)
+		{
+			num *= 3;
+			SC.Statu[31] = 0;
+		}
+		// A floor of 20 to 40% of raw damage stops defence from cancelling a hit entirely.
+		int num3 = (int)((float)num * UnityEngine.Random.Range(0.2f, 0.4f));
+		if (critical)
+		{
+			if (SC.Stuff && SC.StuffID == 33)
+			{
+				num3 = (int)((float)num3 * 1.1f);
+			}
+		}
+		else
+		{
+			// Criticals skip defence altogether, so only non-critical hits subtract DEF and
+			// Attribute[4].
+			num -= num2 + EC.Attribute[4];
+		}
+		if (num <= num3)
+		{
+			num = num3;
+		}
+		if (num <= 1)
+		{
+			num = 1;
+		}
+		int magic;
+		int mATKmin;
+		int mATKmax;
+		if (left)
+		{
+			magic = SC.magic0;
+			mATKmin = SC.MATKmin0;
+			mATKmax = SC.MATKmax0;
+		}
+		else
+		{
+			magic = SC.magic1;
+			mATKmin = SC.MATKmin1;
+			mATKmax = SC.MATKmax1;
+		}
+		int MATK = UnityEngine.Random.Range(mATKmin, mATKmax);
+		int num4 = this.MagicMeleeDamageCalculate(SC, EC, magic, MATK);
+		return num + num4;
+	}
+
+	/// <summary>
+	/// Decrements magic to a 0-based element. Elements pair as (0,1), (2,3), (4,5), and num2 is the
+	/// opposing one.
+	/// </summary>
+	public int MagicDamageCalculat(StuffClass SC, StuffClass EC, int magic, int MATK)
+	{
+		int num = 0;
+		magic--;
+		int num2;
+		if (magic % 2 == 0)
+		{
+			num2 = magic + 1;
+		}
+		else
+		{
+			num2 = magic - 1;
+		}
+		// Works on copies so that the scaling below does not change the target's stored MDEF.
+		int[] array = EC.MDEFmin.ToArray();
+		int[] array2 = EC.MDEFmax.ToArray();
+		if (EC.Stuff)
+		{
+			for (int i = 0; i < 6; i++)
+			{
+				array[i] = (int)((float)array[i] / 2f);
+				array2[i] = (int)((float)array2[i] / 2f);
+			}
+		}
+		if (EC.Statu[21] > 0)
+		{
+			for (int j = 0; j < 6; j++)
+			{
+				array[j] = (int)((float)array[j] * 2f);
+				array2[j] = (int)((float)array2[j] * 2f);
+			}
+		}
+		else if (EC.Statu[19] > 0)
+		{
+			for (int k = 0; k < 6; k++)
+			{
+				array[k] = (int)((float)array[k] * 1.5f);
+				array2[k] = (int)((float)array2[k] * 1.5f);
+			}
+		}
+		if (EC.Statu[33] > 0)
+		{
+			for (int l = 0; l < 6; l++)
+			{
+				array[l] *= 2;
+				array2[l] *= 2;
+			}
+		}
+		int num3 = 2;
+		if (SC.skills.Contains(246))
+		{
+			num3 = 4;
+		}
+		// Total minimum MDEF, which weights each element's share of the damage.
+		int num4 = 0;
+		for (int m = 0; m < 6; m++)
+		{
+			num4 += array[m];
+		}
+		// With no MDEF at all, the raw difference is added directly and can be negative here. The
+		// final clamp keeps the result at least 0.
+		if (num4 == 0)
+		{
+			int num5 = 0;
+			num5 = MATK + SC.Attribute[3] - EC.Attribute[3];
+			num += num5;
+			if (num5 < 0)
+			{
+				num5 = 0;
+			}
+		}
+		else
+		{
+			for (int n = 0; n < 6; n++)
+			{
+				if (array[n] != 0)
+				{
+					int num6 = 0;
+					// The same element does half damage and the opposing element does ×2, or ×4
+					// with skill 246.
+					if (n == magic)
+					{
+						num6 = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3]) / 2;
+					}
+					else if (n == num2)
+					{
+						num6 = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3]) * num3;
+					}
+					else
+					{
+						num6 = MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3];
+					}
+					if (num6 < 0)
+					{
+						num6 = 0;
+					}
+					// With MDEF 30 and 10 against a damage part of 20, the first element
+					// contributes 20 × 0.75 = 15.
+					num += (int)((float)num6 * ((float)array[n] / (float)num4));
+				}
+			}
+		}
+		// Each multiplier rounds separately, so changing their order can shift the result by 1.
+		if (magic == 0)
+		{
+			if (SC.skills.Contains(311))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(312))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(313))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(314))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(320))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(321))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 1)
+		{
+			if (SC.skills.Contains(313))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(314))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(311))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(312))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(322))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(323))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+			if (SC.Stuff && SC.StuffID == 18)
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+		}
+		else if (magic == 2)
+		{
+			if (SC.skills.Contains(315))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(316))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(317))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(318))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(324))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(325))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 3)
+		{
+			if (SC.skills.Contains(317))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(318))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(315))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(316))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(326))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(327))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
+		{
+			num = (int)((float)num * 1.2f + 0.5f);
+		}
+		if (magic >= 0 && magic <= 3)
+		{
+			if (EC.skills.Contains(328))
+			{
+				num = (int)((float)num * 0.7f + 0.5f);
+			}
+			if (SC.skills.Contains(319))
+			{
+				num = (int)((float)num * 1.15f + 0.5f);
+			}
+		}
+		if (EC.skills.Contains(329))
+		{
+			num = (int)((float)num * 0.5f + 0.5f);
+		}
+		if (SC.Stuff && SC.StuffID == 53)
+		{
+			num = (int)((float)num * 1.05f + 0.5f);
+		}
+		else if (EC.Stuff && EC.StuffID == 20)
+		{
+			num = (int)((float)num * 0.85f + 0.5f);
+		}
+		if (num < 0)
+		{
+			num = 0;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Same as MagicDamageCalculat except the per-element terms leave out the Attribute[3] bonus
+	/// and penalty. The two must be kept in step when edited.
+	/// </summary>
+	public int MagicMeleeDamageCalculate(StuffClass SC, StuffClass EC, int magic, int MATK)
+	{
+		int num = 0;
+		magic--;
+		int num2;
+		if (magic % 2 == 0)
+		{
+			num2 = magic + 1;
+		}
+		else
+		{
+			num2 = magic - 1;
+		}
+		int[] array = EC.MDEFmin.ToArray();
+		int[] array2 = EC.MDEFmax.ToArray();
+		if (EC.Stuff)
+		{
+			for (int i = 0; i < 6; i++)
+			{
+				array[i] = (int)((float)array[i] / 2f);
+				array2[i] = (int)((float)array2[i] / 2f);
+			}
+		}
+		if (EC.Statu[21] > 0)
+		{
+			for (int j = 0; j < 6; j++)
+			{
+				array[j] = (int)((float)array[j] * 2f);
+				array2[j] = (int)((float)array2[j] * 2f);
+			}
+		}
+		else if (EC.Statu[19] > 0)
+		{
+			for (int k = 0; k < 6; k++)
+			{
+				array[k] = (int)((float)array[k] * 1.5f);
+				array2[k] = (int)((float)array2[k] * 1.5f);
+			}
+		}
+		if (EC.Statu[33] > 0)
+		{
+			for (int l = 0; l < 6; l++)
+			{
+				array[l] *= 2;
+				array2[l] *= 2;
+			}
+		}
+		int num3 = 2;
+		if (SC.skills.Contains(246))
+		{
+			num3 = 4;
+		}
+		int num4 = 0;
+		for (int m = 0; m < 6; m++)
+		{
+			num4 += array[m];
+		}
+		if (num4 == 0)
+		{
+			int num5 = 0;
+			num5 = MATK + SC.Attribute[3] - EC.Attribute[3];
+			num += num5;
+			if (num5 < 0)
+			{
+				num5 = 0;
+			}
+		}
+		else
+		{
+			for (int n = 0; n < 6; n++)
+			{
+				if (array[n] != 0)
+				{
+					int num6 = 0;
+					if (n == magic)
+					{
+						// Here, unlike the spell version, Attribute[3] is left out wherever MDEF
+						// is present.
+						num6 = (MATK - UnityEngine.Random.Range(array[n], array2[n])) / 2;
+					}
+					else if (n == num2)
+					{
+						num6 = (MATK - UnityEngine.Random.Range(array[n], array2[n])) * num3;
+					}
+					else
+					{
+						num6 = MATK - UnityEngine.Random.Range(array[n], array2[n]);
+					}
+					if (num6 < 0)
+					{
+						num6 = 0;
+					}
+					num += (int)((float)num6 * ((float)array[n] / (float)num4));
+				}
+			}
+		}
+		if (magic == 0)
+		{
+			if (SC.skills.Contains(311))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(312))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(313))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(314))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(320))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(321))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 1)
+		{
+			if (SC.skills.Contains(313))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(314))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(311))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(312))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(322))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(323))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+			if (SC.Stuff && SC.StuffID == 18)
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+		}
+		else if (magic == 2)
+		{
+			if (SC.skills.Contains(315))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(316))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(317))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(318))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(324))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(325))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 3)
+		{
+			if (SC.skills.Contains(317))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (SC.skills.Contains(318))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(315))
+			{
+				num = (int)((float)num * 1.1f + 0.5f);
+			}
+			if (EC.skills.Contains(316))
+			{
+				num = (int)((float)num * 1.2f + 0.5f);
+			}
+			if (EC.skills.Contains(326))
+			{
+				num = (int)((float)num * 0.8f + 0.5f);
+			}
+			if (EC.skills.Contains(327))
+			{
+				num = (int)((float)num * 0.6f + 0.5f);
+			}
+		}
+		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
+		{
+			num = (int)((float)num * 1.2f + 0.5f);
+		}
+		if (magic >= 0 && magic <= 3)
+		{
+			if (EC.skills.Contains(328))
+			{
+				num = (int)((float)num * 0.7f + 0.5f);
+			}
+			if (SC.skills.Contains(319))
+			{
+				num = (int)((float)num * 1.15f + 0.5f);
+			}
+		}
+		if (EC.skills.Contains(329))
+		{
+			num = (int)((float)num * 0.5f + 0.5f);
+		}
+		if (SC.Stuff && SC.StuffID == 53)
+		{
+			num = (int)((float)num * 1.05f + 0.5f);
+		}
+		else if (EC.Stuff && EC.StuffID == 20)
+		{
+			num = (int)((float)num * 0.85f + 0.5f);
+		}
+		if (num < 0)
+		{
+			num = 0;
+		}
+		return num;
+	}
+
+	public bool CriticalCauculate(StuffClass SC)
+	{
+		// Multiplying the roll for stuff 30 or 56 makes a crit less likely for them, since the
+		// roll must stay below the threshold.
+		float num = (float)UnityEngine.Random.Range(0, 100);
+		if (SC.Stuff && (SC.StuffID == 30 || SC.StuffID == 56))
+		{
+			num *= 1.1f;
+		}
+		// Attribute[5] of 110 gives a 10% critical chance.
+		return num < (float)SC.Attribute[5] / 11f;
+	}
+
+	public bool MissCalculate(StuffClass provider, StuffClass receiver, int rate)
+	{
+		if (receiver.Stuff && (receiver.StuffID == 35 || receiver.StuffID == 56))
+		{
+			rate = (int)((float)rate * 0.9f);
+		}
+		// Dividing by the receiver's Attribute[2] gives infinity or NaN when it is 0.
+		float num = (float)provider.Attribute[2] + (float)provider.Attribute[5] * 0.25f;
+		float num2 = (float)receiver.Attribute[2] * 0.5f;
+		float num3 = num / num2 * (float)rate / 100f;
+		float num4 = UnityEngine.Random.Range(0f, 1f);
+		return num4 <= num3;
+	}
+
+	public bool AttackFirst(StuffClass Mystuff, StuffClass Myenemy)
+	{
+		float num = (float)Mystuff.Attribute[2] + (float)UnityEngine.Random.Range(0, Mystuff.Attribute[5] + 1);
+		float num2 = (float)Myenemy.Attribute[2] + (float)UnityEngine.Random.Range(0, Myenemy.Attribute[5] + 1);
+		// Ties go to Mystuff.
+		return num >= num2;
+	}
+
+	public int Exp(int level)
+	{
+		// level² / 200, rounded and clamped to 1 to 1500. Level 100 gives 50.
+		int num = (int)((float)level * ((float)level / 200f) + 0.5f);
+		if (num < 1)
+		{
+			num = 1;
+		}
+		else if (num > 1500)
+		{
+			num = 1500;
+		}
+		return num;
+	}
+
+	public int HPEXP(int level)
+	{
+		int num = (int)((float)level * ((float)level / 1000f) + 0.5f);
+		// level² / 1000, then divided by 5 with truncation. Level 100 gives 10 / 5 = 2.
+		num /= 5;
+		if (num < 1)
+		{
+			num = 1;
+		}
+		else if (num > 300)
+		{
+			num = 300;
+		}
+		return num;
+	}
+
+	public int JP(int JP, int growLv)
+	{
+		if (growLv == 0)
+		{
+			return 0;
+		}
+		return JP * (growLv * growLv);
+	}
+
+	/// <summary>
+	/// Returns the last band i where GearCode[i] ≤ id &lt; GearCode[i+1]. An id outside every band
+	/// returns 0.
+	/// </summary>
+	public int GearCode(int gearID)
+	{
+		int num = 0;
+		for (int i = 0; i < AF.GearCode.Length - 1; i++)
+		{
+			if (gearID >= AF.GearCode[i] && gearID < AF.GearCode[i + 1])
+			{
+				num = i;
+			}
+		}
+		return num;
+	}
+}
