@@ -73,16 +73,16 @@ public class MyDbpass_Sys : MonoBehaviour {
 		return value;
 	}
 
-	public List<string> ReadLine(string TableName, int IDnumber,int columes)
+	public List<string> ReadLine(string TableName, int IDnumber,int columes = -1)
 	{
 		List<string> reads = new List<string>();
 
 		SqliteDataReader reader = db.SelectWhere (TableName, new string[]{ "*" }, new string[]{"ID"}, new string[]{"="}, new string[]{IDnumber.ToString()}); 
 		while(reader.Read())
 		{
-			// Reads only the first "columes" fields of each matching row; asking for more than the
-			// table has throws.
-			for(int i=0;i<columes;i++)
+			// Reads only the first "columes" fields of each matching row (all of them when left out);
+			// asking for more than the table has throws.
+			for(int i=0;i<(columes < 0 ? reader.FieldCount : columes);i++)
 			{
 				reads.Add(reader.GetValue(i).ToString());
 			}

@@ -63,7 +63,7 @@ public class MyDbpass_User : MonoBehaviour {
 		}
 	}
 
-	public int ReadInt(string TableName, string ColumeName,int IDnumber)
+	public int ReadInt(string TableName, string ColumeName,int IDnumber = 0)
 	{
 		int value = 0;
 
@@ -75,7 +75,7 @@ public class MyDbpass_User : MonoBehaviour {
 		return value;
 	}
 
-	public List<int> ReadID(string TableName, string ColumeName,int value)
+	public List<int> ReadID(string TableName, string ColumeName,int value = 0)
 	{
 		List<int> Values = new List<int>();
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CraftTabOnclick : MonoBehaviour {
+    public int GearCode;
+
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class CraftTableAnimator : MonoBehaviour {
+
+    public void reset()
+    {
+
+    }
+
+    public void close()
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class NPCClass : MonoBehaviour {
+
+    public void VoiceClicked()
+    {
+
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using Mono.Data.Sqlite;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Each test plays in a fresh working folder (saves and PlayerPrefs live there) through the
+    /// player's own commands, starting at the logo.
+    /// </summary>
+    public abstract class PlayerTest : IDisposable
+    {
+        readonly string folder;
+        readonly string oldFolder;
+        protected GameConsole game;
+
+        protected PlayerTest()
+        {
+            oldFolder = Directory.GetCurrentDirectory();
+            folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Directory.SetCurrentDirectory(folder);
+            Restart();
+        }
+
+        /// <summary>Starts the player again in the same folder, as a person would.</summary>
+        protected void Restart()
+        {
+            game?.End();
+            game = new GameConsole(AppContext.BaseDirectory.TrimEnd('/'));
+        }
+
+        /// <summary>Runs the commands and returns the last one's output.</summary>
+        protected string Do(params string[] lines)
+        {
+            string output = "";
+            foreach (string line in lines) output = game.Do(line);
+            return output;
+        }
+
+        protected string Show() { return game.Do("show"); }
+
+        protected void NoErrors() { Assert.Empty(Host.Errors); }
+
+        /// <summary>Boots to the title screen's menu.</summary>
+        protected void ToTitle() { Do("wait 2.1", "wait 2.1"); }
+
+        /// <summary>Runs SQL against a slot's save file, as a saved game would have left it.</summary>
+        protected object SaveQuery(int slot, string sql)
+        {
+            string path = Directory.GetFiles(folder, "*" + TitleScenes.SaveNames[slot]).Single();
+            using SqliteConnection c = new SqliteConnection("data source=" + path);
+            c.Open();
+            using SqliteCommand cmd = c.CreateCommand();
+            cmd.CommandText = sql;
+            return cmd.ExecuteScalar();
+        }
+
+        public void Dispose()
+        {
+            game.End();
+            Directory.SetCurrentDirectory(oldFolder);
+            try { Directory.Delete(folder, true); } catch (IOException) { }
+        }
+    }
+}
