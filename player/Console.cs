@@ -23,8 +23,8 @@ namespace Player
             SysDatabase.Ensure(Path.Combine(dataPath, "StreamingAssets"), TitleScenes.SysDBName);
             Host.RegisterScene("Logo", TitleScenes.Logo);
             Host.RegisterScene("Start", TitleScenes.Start);
-            Host.RegisterScene("NewGame", () => { });
-            Host.RegisterScene("AF", () => { });
+            Host.RegisterScene("NewGame", NewGameScene.Build);
+            Host.RegisterScene("AF", ShopScene.Build);
             Host.LoadScene("Logo");
         }
 
@@ -99,32 +99,47 @@ namespace Player
             return "";
         }
 
-        /// <summary>The scene's name and what a person would see, in the scene's order.</summary>
+        /// <summary>The scene's name and what a person would see, in the scene's order. Buttons
+        /// without a label of their own are listed together on one line.</summary>
         public static string Show()
         {
             StringBuilder sb = new StringBuilder("scene: " + Host.SceneName + "\n");
+            List<string> unlabelled = new List<string>();
             foreach (GameObject go in Host.LiveObjects().Where(g => g.transform.parent == null))
-                Describe(go, sb);
+                Describe(go, sb, unlabelled);
+            Flush(sb, unlabelled);
             return sb.ToString();
         }
 
-        static void Describe(GameObject go, StringBuilder sb)
+        static void Flush(StringBuilder sb, List<string> unlabelled)
         {
-            if (!go.activeInHierarchy) return;
+            if (unlabelled.Count > 0) sb.Append("  [buttons] " + string.Join(", ", unlabelled) + "\n");
+            unlabelled.Clear();
+        }
+
+        static void Describe(GameObject go, StringBuilder sb, List<string> unlabelled)
+        {
+            // A panel moved up past the screen's top edge is out of view.
+            if (!go.activeInHierarchy || go.transform.position.y >= Screen.height) return;
             foreach (Component c in go.GetComponents<Component>())
             {
-                switch (c)
+                string state = c is Button b && !b.interactable ? " (not interactable)" : "";
+                if (c is Button && go.GetComponentInChildren<Text>() == null) { unlabelled.Add(go.name + state); continue; }
+                string line = c switch
                 {
-                    case Text t when t.enabled && t.text != "": sb.Append("  " + go.name + ": " + t.text.Replace("\n", " / ") + "\n"); break;
-                    case Button b: sb.Append("  [button] " + go.name + (b.interactable ? "" : " (not interactable)") + "\n"); break;
-                    case Dropdown d:
-                        sb.Append("  [dropdown] " + go.name + ": " + d.value + " " + (d.value < d.options.Count ? d.options[d.value].text : "") +
-                            " (" + string.Join(" | ", d.options.Select((o, i) => i + " " + o.text)) + ")\n"); break;
-                    case InputField f: sb.Append("  [input] " + go.name + ": \"" + f.text + "\"\n"); break;
-                    case Scrollbar s: sb.Append("  [scrollbar] " + go.name + ": " + s.value.ToString("0.##", CultureInfo.InvariantCulture) + "\n"); break;
-                }
+                    Text t when t.enabled && t.text != "" => go.name + ": " + t.text.Replace("\n", " / "),
+                    Button => "[button] " + go.name + state,
+                    Dropdown d => "[dropdown] " + go.name + ": " + d.value + " " + (d.value < d.options.Count ? d.options[d.value].text : "") +
+                        " (" + string.Join(" | ", d.options.Select((o, i) => i + " " + o.text)) + ")",
+                    InputField f => "[input] " + go.name + ": \"" + f.text + "\"",
+                    Scrollbar s => "[scrollbar] " + go.name + ": " + s.value.ToString("0.##", CultureInfo.InvariantCulture),
+                    _ => null
+                };
+                if (line == null) continue;
+                Flush(sb, unlabelled);
+                sb.Append("  " + line + "\n");
             }
-            foreach (Transform child in go.transform) Describe(child.gameObject, sb);
+            foreach (Transform child in go.transform) Describe(child.gameObject, sb, unlabelled);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using static Player.SceneKit;
 
@@ -81,11 +82,21 @@ namespace Player
                 ButtonText(Btn("NoButton", ask, "", sc.ButtonClick, delete.No)) };
 
             // The settings window.
-            GameObject settingUI = Obj("SettingUI", null, false);
-            sc.SettingUI = settingUI;
+            Setting set = SettingWindow(null, sys, sc.ButtonClick);
+            sc.SettingUI = set.gameObject;
+            set.SC = sc;
+
+            sc.loading = LoadingScreen();
+            choose.Loading = sc.loading;
+        }
+
+        /// <summary>The settings window (inactive), on the title screen and over the shop; click
+        /// plays the button sound.</summary>
+        public static Setting SettingWindow(GameObject parent, MyDbpass_Sys sys, UnityAction click)
+        {
+            GameObject settingUI = Obj("SettingUI", parent, false);
             Setting set = settingUI.AddComponent<Setting>();
             set.Sys = sys;
-            set.SC = sc;
             set.texts = new List<Text> { Label("SettingTitle", settingUI), Label("LanguageLabel", settingUI) };
             set.language = Obj("LanguageDropdown", settingUI).AddComponent<Dropdown>();
             foreach (string lang in new[] { "English", "简体中文", "繁體中文", "日本語" })
@@ -99,17 +110,15 @@ namespace Player
             set.Music = Obj("MusicScrollbar", settingUI).AddComponent<Scrollbar>();
             set.texts.Add(Label("SFXLabel", settingUI));
             set.SFX = Obj("SFXScrollbar", settingUI).AddComponent<Scrollbar>();
-            set.texts.Add(ButtonText(Btn("DefaultButton", settingUI, "", sc.ButtonClick, set.Default)));
-            set.texts.Add(ButtonText(Btn("ConfirmButton", settingUI, "", sc.ButtonClick, set.Confirm)));
-            set.texts.Add(ButtonText(Btn("CreditButton", settingUI, "", sc.ButtonClick, set.CreditButton)));
-            Btn("CloseButton", settingUI, "X", sc.ButtonClick, set.Close);
+            set.texts.Add(ButtonText(Btn("DefaultButton", settingUI, "", click, set.Default)));
+            set.texts.Add(ButtonText(Btn("ConfirmButton", settingUI, "", click, set.Confirm)));
+            set.texts.Add(ButtonText(Btn("CreditButton", settingUI, "", click, set.CreditButton)));
+            Btn("CloseButton", settingUI, "X", click, set.Close);
             GameObject credit = Obj("Credit", settingUI, false);
             set.Credit = credit;
             Label("CreditText", credit, "Made with love by the shop's team.");
-            Btn("CreditClose", credit, "X", sc.ButtonClick, () => credit.SetActive(false));
-
-            sc.loading = LoadingScreen();
-            choose.Loading = sc.loading;
+            Btn("CreditClose", credit, "X", click, () => credit.SetActive(false));
+            return set;
         }
 
         /// <summary>The loading screen that Loading.Onload animates while the next scene loads.</summary>

@@ -88,6 +88,7 @@ public class CharacterSpeak : MonoBehaviour {
 					if(c[n] == '>')
 					{
 						WriteRich = false;
+						WriteRichMiddle = false;
 						displayrich = true;
 					}
 				}
@@ -198,6 +199,7 @@ public class CharacterSpeak : MonoBehaviour {
 						if(c[n] == '>')
 						{
 							WriteRich = false;
+							WriteRichMiddle = false;
 							displayrich = true;
 						}
 					}

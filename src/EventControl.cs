@@ -369,8 +369,7 @@ public class EventControl : MonoBehaviour {
 
     /// <summary>
     /// The Onevent guard makes a second call, such as a skip after a fade ending, do nothing, so
-    /// the reward is granted at most once. StopAllCoroutines also stops any Skipall still running,
-    /// so the black fade that Skipall clears after this point would not be cleared.
+    /// the reward is granted at most once. StopAllCoroutines also stops any Skipall still running.
     /// </summary>
     public void EndEvent()
     {
@@ -424,6 +423,12 @@ public class EventControl : MonoBehaviour {
         AF.UI_s.GetComponent<Animator>().SetBool("Black", true);
         yield return new WaitForSeconds(0.5f);
         EndEvent();
+        // EndEvent stops this coroutine, so the fade is cleared by a new one.
+        StartCoroutine(Unblack());
+    }
+
+    IEnumerator Unblack()
+    {
         yield return new WaitForSeconds(0.5f);
         AF.UI_s.GetComponent<Animator>().SetBool("Black", false);
     }

@@ -13,6 +13,13 @@ public class Purse : MonoBehaviour
         Time.timeScale = 0;
     }
 
+    /// <summary>
+    /// However the menu closes (Resume or a right click), game time runs again.
+    /// </summary>
+    void OnDisable()
+    {
+        Time.timeScale = 1;
+    }
     public void Resume()
     {
         Time.timeScale = 1;

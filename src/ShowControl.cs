@@ -399,13 +399,14 @@ public class ShowControl:MonoBehaviour{
 	
 	public void SelectSex()
 	{
-		// Saves the boss choice from the active sex frame, then the name and zero money, and moves
-		// to the pet page.
-		if(inputfield.text==null)return;
+		// Saves the boss choice from the active sex frame, then the name, zero money and a pet (so a
+		// save left on the pet page still starts), and moves to the pet page.
+		if(string.IsNullOrEmpty(inputfield.text))return;
 		if(SexFrame[0].activeSelf)User.WriteInt("user_data","BOSS",0,0);
 		else if(SexFrame[1].activeSelf)User.WriteInt("user_data","BOSS",0,1);
 		User.WriteString("user_data","PlayerName",0,inputfield.text);
 		User.WriteInt("user_data","money",0,0);
+		User.WriteInt("user_data","Pet",0,PC.PetID);
 		Pages[0].SetActive(false);
 		Pages[1].SetActive(true);
 	}

@@ -76,6 +76,7 @@ public class TutorUI : MonoBehaviour {
                     if (test[i] == '>')
                     {
                         isNameOfsth = false;
+                        isSize = false;
                         Attached = true;
                     }
                 }

@@ -32,6 +32,11 @@ namespace UnityEngine
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
+        static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
+        /// <summary>Script execution order, as the project settings give it: lower runs first.</summary>
+        public static void SetExecutionOrder(Type type, int order) { executionOrder[type] = order; }
+        static int Order(Component c) { return executionOrder.TryGetValue(c.GetType(), out int o) ? o : 0; }
+
         /// <summary>Marks a built object as a prefab template: it is not part of the scene.</summary>
         public static GameObject Prefab(GameObject go) { go.asset = true; return go; }
 
@@ -53,8 +58,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components.ToArray())
                         if (c is Behaviour b && b.enabled && c.awoken) Send(c, "OnDisable");
-            foreach (GameObject go in objects) if (!go.IsAsset) go.destroyed = true;
-            foreach (GameObject go in objects) if (go.IsAsset) go.destroyed = true;
+            foreach (GameObject go in objects) Kill(go);
             objects.Clear();
             coroutines.Clear();
             toDestroy.Clear();
@@ -64,8 +68,18 @@ namespace UnityEngine
             Building = true;
             try { scenes[name](); }
             finally { Building = false; }
+            List<Component> all = new List<Component>();
             foreach (GameObject go in objects.ToList())
-                if (go.transform.parentInternal == null && !go.IsAsset) Activate(go);
+                if (go.transform.parentInternal == null && !go.IsAsset) Collect(go, all);
+            foreach (Component c in all.OrderBy(Order))
+                if (!c.destroyed && c.owner.activeInHierarchy) Wake(c);
+        }
+
+        static void Collect(GameObject go, List<Component> all)
+        {
+            if (!go.active) return;
+            all.AddRange(go.components);
+            foreach (Transform child in go.transform.children) Collect(child.owner, all);
         }
 
         internal static void RequestScene(string name) { pendingScene = name; }
@@ -83,6 +97,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is MonoBehaviour m && m.enabled && c.awoken) live.Add(c);
+            live = live.OrderBy(Order).ToList();
             foreach (Component c in live)
                 if (!c.started && !c.destroyed && c.owner.activeInHierarchy && ((Behaviour)c).enabled) { c.started = true; Send(c, "Start"); }
             foreach (Component c in live)
@@ -116,8 +131,8 @@ namespace UnityEngine
                 toDestroy.RemoveAt(0);
                 if (go.destroyed) continue;
                 if (go.activeInHierarchy && !go.IsAsset) Deactivate(go);
-                MarkDestroyed(go.transform);
                 go.transform.SetParentQuiet(null);
+                MarkDestroyed(go.transform);
             }
             if (pendingAsync != null && pendingAsync.ready) { string n = pendingAsync.scene; pendingAsync.isDone = true; LoadScene(n); }
             else if (pendingScene != null) LoadScene(pendingScene);
@@ -128,10 +143,15 @@ namespace UnityEngine
         {
             foreach (Transform c in t.children.ToArray()) MarkDestroyed(c);
             GameObject go = t.owner;
-            go.destroyed = true;
-            foreach (Component c in go.components) c.destroyed = true;
+            Kill(go);
             foreach (Coroutine co in coroutines) if (go.components.Contains(co.owner)) co.done = true;
             objects.Remove(go);
+        }
+
+        static void Kill(GameObject go)
+        {
+            go.destroyed = true;
+            foreach (Component c in go.components) c.destroyed = true;
         }
 
         internal static void QueueDestroy(GameObject go)
@@ -157,7 +177,7 @@ namespace UnityEngine
         /// <summary>Starts anew: no scene, time at zero, no input, no errors (tests start here).</summary>
         public static void Reset()
         {
-            foreach (GameObject go in objects) go.destroyed = true;
+            foreach (GameObject go in objects) Kill(go);
             objects.Clear(); coroutines.Clear(); toDestroy.Clear(); Errors.Clear();
             pendingScene = null; pendingAsync = null; SceneName = null;
             QuitRequested = false; quitSent = false;

@@ -139,10 +139,24 @@ namespace UnityEngine
         {
             CheckAlive();
             T c = (T)Activator.CreateInstance(typeof(T), true);
+            Serialized(c);
             c.Attach(this);
             components.Add(c);
             if (!Host.Building && !IsAsset && activeInHierarchy) Host.Wake(c);
             return c;
+        }
+
+        /// <summary>As Unity's serializer leaves them: public lists, arrays and strings are never null.</summary>
+        internal static void Serialized(Component c)
+        {
+            foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (f.IsInitOnly || f.GetValue(c) != null) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(c, "");
+                else if (t.IsArray && t.GetArrayRank() == 1 && !t.GetElementType().IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) && !t.GetGenericArguments()[0].IsGenericType) f.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

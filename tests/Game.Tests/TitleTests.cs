@@ -133,7 +133,7 @@ namespace Game.Tests
         {
             ToTitle();
             Do("click StartButton");
-            SaveQuery(0, "UPDATE user_data SET PlayerName = 'Cy' WHERE ID = 0");
+            SaveQuery(0, "UPDATE user_data SET PlayerName = 'Cy', BOSS = 0, Pet = 0 WHERE ID = 0");
             Do("click Slot1Start");
             Assert.Contains("LoadText: Loading", Show());
             Do("wait 0.5");

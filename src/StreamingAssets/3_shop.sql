@@ -1,0 +1,77 @@
+-- The shop floor: the opening event and its missions, tutor pages, the bosses, the fallback gear
+-- of the random request, and the texts the shop shows.
+INSERT INTO Language (ID, english, chinese, tw_chinese, japanese) VALUES
+(18, 'OK', '好', '好', 'OK'),
+(74, 'OK', '确定', '確定', 'OK'),
+(90, 'The shop is open!', '商店开张了！', '商店開張了！', 'お店が開いた！'),
+(179, 'Reward', '奖励', '獎勵', '報酬'),
+(216, '<color=#ffff00ff>Tip</color>', '<color=#ffff00ff>提示</color>', '<color=#ffff00ff>提示</color>', '<color=#ffff00ff>ヒント</color>'),
+(226, 'Another <color=#ffff00ff>fine</color> day for <color=#00ff00ff>business</color>.', '又是<color=#ffff00ff>做生意</color>的<color=#00ff00ff>好日子</color>。', '又是<color=#ffff00ff>做生意</color>的<color=#00ff00ff>好日子</color>。', '今日も<color=#ffff00ff>商売</color><color=#00ff00ff>日和</color>だ。'),
+(227, 'Polish the counter, please.', '请把柜台擦干净。', '請把櫃檯擦乾淨。', 'カウンターを磨いて。'),
+(228, 'Gold does not grow on trees.', '钱可不会从树上长出来。', '錢可不會從樹上長出來。', '金は木に実らない。'),
+(229, 'Who left a hammer here?', '谁把锤子放这儿了？', '誰把錘子放這兒了？', '誰だ、槌を置いたのは？'),
+(230, 'Smile for the customers!', '对客人笑一笑！', '對客人笑一笑！', 'お客様に笑顔を！'),
+(231, 'I am the boss here.', '这里我说了算。', '這裡我說了算。', 'ここでは私がボスだ。'),
+(279, 'Purr...', '咕噜……', '咕嚕……', 'ゴロゴロ…'),
+(280, 'Mrrrow!', '喵呜！', '喵嗚！', 'ニャーオ！'),
+(281, 'Hint', '提示', '提示', 'ヒント'),
+(289, 'I am empty...', '我是空的……', '我是空的……', '空っぽだ…'),
+(290, 'Nothing inside yet.', '里面还什么都没有。', '裡面還什麼都沒有。', 'まだ何もない。'),
+(291, 'Feed me some gear!', '给我点装备吧！', '給我點裝備吧！', '装備をちょうだい！'),
+(292, 'I am full!', '我满了！', '我滿了！', 'もう満杯！'),
+(293, 'No more room!', '没有空间了！', '沒有空間了！', 'もう入らない！'),
+(294, 'Sell something!', '卖点东西吧！', '賣點東西吧！', '何か売って！'),
+(295, 'Keeping your gear safe.', '我在保管你的装备。', '我在保管你的裝備。', '装備を預かってるよ。'),
+(296, 'Still some room left.', '还有些空间。', '還有些空間。', 'まだ入るよ。'),
+(325, 'Nice shop you have here.', '你这家店真不错。', '你這家店真不錯。', 'いいお店ですね。'),
+(326, 'Any new swords today?', '今天有新剑吗？', '今天有新劍嗎？', '今日は新しい剣ある？'),
+(327, 'I am just looking.', '我只是看看。', '我只是看看。', '見ているだけです。'),
+(328, 'The dungeon was scary!', '地下城好可怕！', '地下城好可怕！', 'ダンジョンは怖かった！'),
+(329, 'I will come back later.', '我晚点再来。', '我晚點再來。', 'また来ます。'),
+(330, 'Resume', '继续', '繼續', '再開'),
+(331, 'Quit', '返回标题', '返回標題', 'タイトルへ'),
+(332, 'Workers', '员工', '員工', '従業員'),
+(333, 'Bestiary', '图鉴', '圖鑑', '図鑑'),
+(334, 'Shop', '商店', '商店', 'ショップ'),
+(335, 'Missions', '任务', '任務', '依頼'),
+(336, 'Adventure', '冒险', '冒險', '冒険'),
+(337, 'Move', '移动', '移動', '移動'),
+(338, 'Skip', '跳过', '跳過', 'スキップ'),
+(339, 'new!', '新！', '新！', '新着！');
+
+INSERT INTO tutorial (ID, english, chinese, tw_chinese, japanese) VALUES
+(0, 'Open the <color=#ffff00ff>Shop</color> and buy a <color=#ff0000ff>furnace</color>.', '打开<color=#ffff00ff>商店</color>买一座<color=#ff0000ff>熔炉</color>。', '打開<color=#ffff00ff>商店</color>買一座<color=#ff0000ff>熔爐</color>。', '<color=#ffff00ff>ショップ</color>で<color=#ff0000ff>炉</color>を買おう。'),
+(1, 'Now buy a chest to keep your gear.', '再买一个箱子来存放装备。', '再買一個箱子來存放裝備。', '装備をしまう箱も買おう。'),
+(2, 'Welcome back! Check the shop.', '欢迎回来！看看商店吧。', '歡迎回來！看看商店吧。', 'おかえり！ショップを見よう。'),
+(3, 'Open the workers list.', '打开员工列表。', '打開員工列表。', '従業員一覧を開こう。'),
+(4, 'Choose a worker for the station.', '为工作台选一名员工。', '為工作台選一名員工。', '作業台に従業員を選ぼう。');
+
+-- Event 0 opens a new game: the boss's counterpart (prefab 0 or 1) and worker 2 greet the boss.
+INSERT INTO Event (ID, character, lines_en, lines_cn, lines_tw, lines_jp, mission) VALUES
+(0, '0@1&2@2',
+ '0&Welcome, boss! This shop is yours now.;^002;1&I can work the stations for you.;^10013;100&Then let us open the doors!',
+ '0&欢迎，老板！这家店现在是你的了。;^002;1&我可以帮你操作工作台。;^10013;100&那就开门营业吧！',
+ '0&歡迎，老闆！這家店現在是你的了。;^002;1&我可以幫你操作工作台。;^10013;100&那就開門營業吧！',
+ '0&ようこそ、ボス！この店はあなたのもの。;^002;1&作業台は任せてください。;^10013;100&では開店しよう！',
+ 0);
+
+INSERT INTO Mission (ID, people, name_en, name_cn, name_tw, name_jp, detail_en, detail_cn, detail_tw, detail_jp, required, event, mission, mission_bond, reward, MissionType) VALUES
+(0, 2, 'Grand opening', '盛大开业', '盛大開業', 'グランドオープン', 'Open the shop.', '让商店开张。', '讓商店開張。', '店を開こう。', 'Z0', NULL, 'M1', NULL, 'C500', 0),
+(1, 2, 'A first sword', '第一把剑', '第一把劍', '最初の剣', 'Show a sword to the worker.', '给员工看一把剑。', '給員工看一把劍。', '従業員に剣を見せよう。', 'W351@N1', NULL, NULL, NULL, 'C100', 0);
+
+INSERT INTO stuff (ID, name_en, name_cn, name_tw, name_jp, HP, STR, DEX, INT, VIT, LUK, detail_en, detail_cn, detail_tw, detail_jp,
+ word0_en, word0_cn, word0_tw, word0_jp, word1_en, word1_cn, word1_tw, word1_jp, word2_en, word2_cn, word2_tw, word2_jp) VALUES
+(0, 'Mira', '米拉', '米拉', 'ミラ', 30, 5, 5, 5, 5, 5, 'The shop''s boss.', '店主。', '店主。', '店主。',
+ 'Hmm, what to craft next?', '嗯，下一个做什么呢？', '嗯，下一個做什麼呢？', 'さて、次は何を作ろう？',
+ 'Business is good.', '生意不错。', '生意不錯。', '商売繁盛だ。',
+ 'Time for tea.', '该喝茶了。', '該喝茶了。', 'お茶の時間だ。'),
+(1, 'Oren', '奥伦', '奧倫', 'オレン', 30, 5, 5, 5, 5, 5, 'The shop''s boss.', '店主。', '店主。', '店主。',
+ 'Hmm, what to craft next?', '嗯，下一个做什么呢？', '嗯，下一個做什麼呢？', 'さて、次は何を作ろう？',
+ 'Business is good.', '生意不错。', '生意不錯。', '商売繁盛だ。',
+ 'Time for tea.', '该喝茶了。', '該喝茶了。', 'お茶の時間だ。');
+
+-- Gear 351: the random request's fallback, a plain long sword of the forge.
+INSERT INTO gear (ID, item_type, name_en, name_cn, name_tw, name_jp, detail_en, detail_cn, detail_tw, detail_jp,
+ atk, matk, lv, grow_attr, skill, price, time, hands) VALUES
+(351, 1, 'Long sword', '长剑', '長劍', 'ロングソード', 'A plain long sword.', '一把普通的长剑。', '一把普通的長劍。', '普通のロングソード。',
+ 20, 0, 1, 1, 0, 300, 30, 1);
