@@ -8,6 +8,12 @@ namespace Player
     /// <summary>The adventure page (moved off screen while the shop shows) and the result window.</summary>
     public static partial class ShopScene
     {
+        /// <summary>The stable's view in the craft window (Craft_Advanture and CraftUIControl's adventure fields).</summary>
+        static void AdventureView(CraftUIControl cui)
+        {
+            ui.Craft_Advanture = Obj("Craft_Advanture", cui.gameObject);
+        }
+
         static void AdventureWindows()
         {
             GameObject page = Obj("Advanture", canvas);

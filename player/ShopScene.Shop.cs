@@ -3,7 +3,7 @@ using static Player.SceneKit;
 
 namespace Player
 {
-    /// <summary>The shop window: stations and chests, boss skills, decorations.</summary>
+    /// <summary>The shop window (stations and chests, boss skills, decorations) and the station upgrade window.</summary>
     public static partial class ShopScene
     {
         static void ShopWindows()
@@ -11,6 +11,9 @@ namespace Player
             GameObject shop = Obj("ShopUpgradeUI", canvas, false);
             shop.AddComponent<ShopUpgradeUI>();
             ui.ShopUpgradeUI = shop;
+            GameObject upgrade = Obj("ShopItemUpgrade", canvas, false);
+            upgrade.AddComponent<ShopItemUpgrade>();
+            ui.ShopItemUpgrade = upgrade;
         }
     }
 }
