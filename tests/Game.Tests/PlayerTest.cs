@@ -33,6 +33,8 @@ namespace Game.Tests
         protected void Restart()
         {
             game?.End();
+            // A new start of the program: the game's statics begin unset again.
+            AF.shop_running = AF.Dragable = AF.OnAdvanturePage = false;
             game = new GameConsole(AppContext.BaseDirectory.TrimEnd('/'));
         }
 
@@ -60,6 +62,19 @@ namespace Game.Tests
             using SqliteCommand cmd = c.CreateCommand();
             cmd.CommandText = sql;
             return cmd.ExecuteScalar();
+        }
+
+        /// <summary>
+        /// Makes a save in slot 0 (user_data set as given, e.g. "tutorial = 99, money = 500"; more
+        /// SQL may follow), then enters the shop through the title screen.
+        /// </summary>
+        protected void EnterShop(string userData, params string[] moreSql)
+        {
+            ToTitle();
+            Do("click StartButton");
+            SaveQuery(0, "UPDATE user_data SET PlayerName = 'Ann', BOSS = 0, Pet = 0, " + userData + " WHERE ID = 0");
+            foreach (string sql in moreSql) SaveQuery(0, sql);
+            Do("click Slot0Start", "wait 1");
         }
 
         public void Dispose()
