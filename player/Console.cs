@@ -59,7 +59,14 @@ namespace Player
         /// <summary>Ends the game as quitting does: the live components get OnApplicationQuit.</summary>
         public void End() { Host.SendQuit(); }
 
-        static GameObject Find(string name) { return Host.FindAll(name).FirstOrDefault(); }
+        /// <summary>The active object named NAME; NAME#N is the N-th of several that share a name (list rows).</summary>
+        static GameObject Find(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n) && n >= 1 && Host.FindAll(name).Count == 0)
+                return Host.FindAll(name.Substring(0, hash)).Skip(n - 1).FirstOrDefault();
+            return Host.FindAll(name).FirstOrDefault();
+        }
 
         string Click(string name)
         {
@@ -84,6 +91,7 @@ namespace Player
             Input.MoveMouse(new Vector3(x, y, 0));
             foreach (Component c in go.GetComponents<Component>()) Host.Send(c, "OnMouseDrag");
             Host.Frame();
+            Host.Touch(go, new Vector3(x, y, 0));
             foreach (Component c in go.GetComponents<Component>()) Host.Send(c, "OnMouseUp");
             Host.Frame();
             return "";
@@ -94,10 +102,14 @@ namespace Player
             GameObject go = Find(name);
             T field = go == null ? null : go.GetComponent<T>();
             if (field == null) return "no active " + typeof(T).Name + " named " + name + "\n";
+            if (field is Selectable s && !s.interactable) return "refused: " + name + " is not interactable\n";
             act(field);
             Host.Frame();
             return "";
         }
+
+        /// <summary>Panels that the scene shows and hides by moving them (the builders add them).</summary>
+        public static readonly HashSet<GameObject> MovedPanels = new HashSet<GameObject>();
 
         /// <summary>The scene's name and what a person would see, in the scene's order. Buttons
         /// without a label of their own are listed together on one line.</summary>
@@ -119,8 +131,9 @@ namespace Player
 
         static void Describe(GameObject go, StringBuilder sb, List<string> unlabelled)
         {
-            // A panel moved up past the screen's top edge is out of view.
-            if (!go.activeInHierarchy || go.transform.position.y >= Screen.height) return;
+            // A panel that the game shows by moving it on screen is out of view while moved up past
+            // the screen's top edge.
+            if (!go.activeInHierarchy || (MovedPanels.Contains(go) && go.transform.position.y >= Screen.height)) return;
             foreach (Component c in go.GetComponents<Component>())
             {
                 string state = c is Button b && !b.interactable ? " (not interactable)" : "";

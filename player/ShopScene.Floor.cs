@@ -94,7 +94,7 @@ namespace Player
                     fo.Smoke = Audio("Smoke", go);
                     break;
                 case 2:
-                    go.AddComponent<CraftTableAnimator>();
+                    go.AddComponent<CraftTableAnimator>().ASwork = Audio("ASwork", go);
                     break;
                 case 3:
                     MagicAnimator ma = go.AddComponent<MagicAnimator>();
@@ -119,7 +119,10 @@ namespace Player
                     HayAnimator ha = go.AddComponent<HayAnimator>();
                     ha.horse = Obj("horse", go);
                     ha.horse.AddComponent<SpriteRenderer>();
-                    ha.horse.AddComponent<HorseAnimator>();
+                    HorseAnimator hoa = ha.horse.AddComponent<HorseAnimator>();
+                    hoa.Sprite_idle = Blanks("horseidle", 2);
+                    hoa.Sprite_right = Blanks("horseright", 3);
+                    hoa.Sprite_left = Blanks("horseleft", 3);
                     ha.horse.AddComponent<Self_randommove>().speed = 0.5f;
                     ha.horse_defult = new Vector3(10, 0, 0);
                     ha.horse_goout = new Vector3(200, 0, 0);

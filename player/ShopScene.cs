@@ -23,6 +23,7 @@ namespace Player
             // UI_shop.Start places the boss and the stations before MainControl.Start rolls the
             // opening event.
             Host.SetExecutionOrder(typeof(UI_shop), -10);
+            GameConsole.MovedPanels.Clear();
             Managers();
             Prefabs();
             Hud();
@@ -88,6 +89,10 @@ namespace Player
             item.Food = Blanks("food", 3);
             item.AdvantureBG = Blanks("adventurebg", 51);
             item.gearCraftItem = new int[1130];
+            // The station (gear item_type) of each craftable row; 0, the furnace, is the default.
+            foreach (int id in new[] { 301, 302, 351, 352, 501 }) item.gearCraftItem[id] = 1;
+            foreach (int id in new[] { 271, 272, 401, 451, 551, 601 }) item.gearCraftItem[id] = 2;
+            for (int id = 1001; id <= 1006; id++) item.gearCraftItem[id] = 3;
             item.Char_prefab = new List<GameObject>();
             for (int i = 0; i < 164; i++) item.Char_prefab.Add(Character(i));
             item.Pets_prefab = new List<GameObject>();
@@ -244,6 +249,8 @@ namespace Player
             GameObject overall = Obj("Overall_UI", canvas, false);
             UI_overall ov = overall.AddComponent<UI_overall>();
             ov.title = Label("OverallTitle", overall);
+            ov.title.gameObject.AddComponent<Outline>();
+            ov.title.gameObject.AddComponent<MissionFianal>();
             ov.main = Label("OverallMain", overall);
             ov.button = ButtonText(Btn("OverallButton", overall, "", ov.Close));
             af.MainControl.Overall_UI = overall;

@@ -189,11 +189,11 @@ public class AdvantureResult : MonoBehaviour {
 			// With no bonus nothing is displayed on defeat, so no materials are added.
 			if(bonus!=0){
 				// Walks backwards so RemoveAt does not skip the entry that shifts into place. Each
-				// item is dropped with a chance of bonus percent, so a bonus of 75 removes about
-				// three in four.
+				// item is kept with a chance of bonus percent, so a bonus of 75 keeps about three
+				// in four.
 				for (var i=Inventory.Count-1; i>=0; i--) {
 					int ram=Random.Range(0,100);
-					if(ram<bonus)
+					if(ram>=bonus)
 						Inventory.RemoveAt(i);
 				}
 				if(Inventory!=null){

@@ -390,7 +390,7 @@ public class CraftControl : MonoBehaviour {
 			AF.fomula.PriceCalculate(ref gear);
 			string NAME = AF.fomula.GearNameGenerater(gear);
 			
-			AF.MC.RenewInfoColor(AF.User.Stuff[StuffID][0] + AF.MC.GetString(87) + NAME + "!",AF.MagicColor[gear.magic-1]/6);
+			AF.MC.RenewInfoColor(AF.User.Stuff[StuffID][0] + AF.MC.GetString(87) + NAME + "!",AF.MagicColor[gear.magic-1]/255);
 			int StorageSpace = AF.User.ReadInt("user_data","storage",0);
 			int userStorage = AF.User.Storage.Count;
 			// With storage full the gear is parked in temp and the queue is not advanced, so the

@@ -171,7 +171,7 @@ public class CraftUIControl : MonoBehaviour
                     // For magic gear the queue value is an index into Temp, and Temp column 10
                     // holds the magic colour code.
                     Order = int.Parse(AF.User.CraftList[i][(ItemCode * 4) + ItemID]);
-                    MagicColor = int.Parse(AF.User.Temp[Order][10]);
+                    MagicColor = (i == 0 && CC.craft_rate >= 1) ? 1000 + int.Parse(AF.User.Temp[(ItemCode - 1) * 4 + ItemID][5]) : int.Parse(AF.User.Temp[Order][10]);
                     if (i == 0)
                     {
                         // Once crafting of slot 0 has finished (rate reaches 1), its data is read
@@ -781,6 +781,12 @@ public class CraftUIControl : MonoBehaviour
     /// </summary>
     public void TakeThingsFromCraftList(int gearID, int MyID)
     {
+        // A queued enchantment stays queued while storage is at capacity, since its weapon has
+        // nowhere to go back to.
+        if (ItemCode == 3 && AF.User.Storage.Count >= AF.User.ReadInt("user_data", "storage", 0))
+        {
+            return;
+        }
         int CarftNumber = 0;
         // Finds the last filled slot among 0 to 9. With an empty queue this gives 0.
         for (int i = 9; i >= 0; i--)
@@ -808,32 +814,24 @@ public class CraftUIControl : MonoBehaviour
         //give back material
         if (ItemCode == 3)
         {
-            // The magic refund is skipped when storage is at capacity. This check runs after the
-            // queue entry has already been cleared.
-            int storage_num = AF.User.Storage.Count;
-            int storage_size = AF.User.ReadInt("user_data", "storage", 0);
-            if (storage_num >= storage_size)
-            {
-                return;
-            }
-            // Magic gear has two material columns. Each is refunded inside a try, so a blank or
-            // unparsable cell skips only that material.
+            // The element's recipe (Temp column 10) has two material columns. Each is refunded
+            // inside a try, so a blank or unparsable cell skips only that material.
             for (int i = 0; i <= 1; i++)
             {
                 try
                 {
                     int Code = 0;
                     int Number = 0;
-                    Code = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][0])][17 + i * 2]);
-                    Number = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][0])][18 + i * 2]);
+                    Code = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][17 + i * 2]);
+                    Number = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][18 + i * 2]);
                     AF.User.Material[Code] += Number;
-                    AF.UI_s.PutTempInStorageMagic(gearID);
-                    DisplayAvailableTabs();
                 }
                 catch
                 {
                 }
             }
+            AF.UI_s.PutTempInStorageMagic(gearID);
+            DisplayAvailableTabs();
         }
         else
         {

@@ -86,7 +86,7 @@ public class ForgeAnimator : MonoBehaviour {
         CraftGear.SetActive(true);
         // While hammering, sorting order 5 draws the tool above the anvil. It is set back to the
         // worker's own order afterwards.
-        CA.LeftleftHandWeapon.GetComponentInChildren<SpriteRenderer>().sortingOrder=5;
+        CA.LeftleftHandWeapon.GetComponentInChildren<SpriteRenderer>(true).sortingOrder=5;
         for(int j=0;j<3;j++)
         {
             CA.ItemGrabWave(1, true, true,true,harmer);
@@ -95,16 +95,16 @@ public class ForgeAnimator : MonoBehaviour {
             Instantiate(AF.item.Partical_Shop[3], this.Partical0 + this.transform.position, Quaternion.identity);
             yield return new WaitForSeconds(1.0f);
         }
-        CA.LeftleftHandWeapon.GetComponentInChildren<SpriteRenderer>().sortingOrder = CA.GetComponent<SpriteRenderer>().sortingOrder;
+        CA.LeftleftHandWeapon.GetComponentInChildren<SpriteRenderer>(true).sortingOrder = CA.GetComponent<SpriteRenderer>().sortingOrder;
         CraftGear.SetActive(false);
         CA.Animate_start(1, "front");
         yield return new WaitForSeconds(2.0f);
         CA.Animate_start(1, "right");
         yield return new WaitForSeconds(1.0f);
-        CA.LeftHandWeapon.GetComponentInChildren<SpriteOutline>().enabled = false;
+        CA.LeftHandWeapon.GetComponentInChildren<SpriteOutline>(true).enabled = false;
         CA.ItemGrabWave(1, true, false,true,AF.item.GearList[gearID]);
         // The red tint marks the finished gear as hot. close sets it back to white.
-        CA.LeftHandWeapon.GetComponentInChildren<SpriteRenderer>().color = Color.red;
+        CA.LeftHandWeapon.GetComponentInChildren<SpriteRenderer>(true).color = Color.red;
         yield return new WaitForSeconds(1.0f);
         Instantiate(AF.item.Partical_Shop[4], this.Partical1 + this.transform.position, Quaternion.identity);
         AF.MC.PlayAudio(Smoke);

@@ -42,9 +42,9 @@ public class FurnaceAnimator : MonoBehaviour {
 
         for (int j = 0; j < 3;j++ )
         {
-            // Columns 17, 19 and 21 hold up to three material ids. Null columns are skipped, so a
+            // Columns 17, 19 and 21 hold up to three material ids. Empty columns are skipped, so a
             // gear with fewer materials makes fewer trips.
-            if (AF.Sys.Gear[gearID][17 + j * 2] != null)
+            if (!string.IsNullOrEmpty(AF.Sys.Gear[gearID][17 + j * 2]))
             {
                 CA.Animate_start(1, "back");
                 yield return new WaitForSeconds(1);
@@ -56,17 +56,17 @@ public class FurnaceAnimator : MonoBehaviour {
                 // sprite the worker carries.
                 CA.ItemGrabWave(1, true, true, false, AF.item.GearList[int.Parse(AF.Sys.Gear[gearID][17 + j * 2])]);
                 yield return new WaitForSeconds(0.5f);
-                Instantiate(AF.item.Partical_Shop[1], CA.LeftleftHandWeapon.transform.GetComponentInChildren<SpriteRenderer>().transform.position, Quaternion.identity);
+                Instantiate(AF.item.Partical_Shop[1], CA.LeftleftHandWeapon.transform.GetComponentInChildren<SpriteRenderer>(true).transform.position, Quaternion.identity);
                 yield return new WaitForSeconds(1.0f);
                 CA.Animate_start(1, "back");
                 AF.MC.PlayAudio(ASfire);
                 yield return new WaitForSeconds(2);
                 CA.Animate_start(1, "right");
                 yield return new WaitForSeconds(1.0f);
-                CA.LeftHandWeapon.GetComponentInChildren<SpriteOutline>().enabled = false;
+                CA.LeftHandWeapon.GetComponentInChildren<SpriteOutline>(true).enabled = false;
                 CA.ItemGrabWave(1, true, false, false, AF.item.GearList[gearID]);
                 yield return new WaitForSeconds(0.5f);
-                Instantiate(AF.item.Partical_Shop[1], CA.LeftHandWeapon.transform.GetComponentInChildren<SpriteRenderer>().transform.position, Quaternion.identity);
+                Instantiate(AF.item.Partical_Shop[1], CA.LeftHandWeapon.transform.GetComponentInChildren<SpriteRenderer>(true).transform.position, Quaternion.identity);
                 yield return new WaitForSeconds(1.0f);
                 AF.MC.PlayAudio(ASheavy);
                 RightObject.GetComponent<Self_resize>().enabled = true;

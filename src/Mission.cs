@@ -57,6 +57,7 @@ public class Mission : MonoBehaviour
     public void Reset(MissionClass MC, MissionDisplay md)
     {
         thisMC = MC;
+        MD = md;
         List<string> list = new List<string>();
         // A random quest that is already delivered shows only a finished text with no reward,
         // keeps the button disabled, and returns before anything else runs.
@@ -85,7 +86,6 @@ public class Mission : MonoBehaviour
             list = AF.Sys.ReadLine("Mission", MC.MissionID);
         }
         MissionID = MC.MissionID;
-        MD = md;
         int NPC;
         if (MissionID == -1)
         {
@@ -94,8 +94,8 @@ public class Mission : MonoBehaviour
         }
         else
         {
-            // Column 1 of the mission row holds the giver NPC. It is also used below as the
-            // "stuff" ID in the name.
+            // Column 1 of the mission row holds the giver NPC. It is also used below, swapped like
+            // the sprite, as the "stuff" ID in the name.
             NPC = int.Parse(list[1]);
             Time.gameObject.SetActive(false);
         }
@@ -244,7 +244,7 @@ public class Mission : MonoBehaviour
         {
             // Title is the giver NPC's name, ':' and the title for the current language. Title
             // columns start at 2 and detail columns at 6, one column per language.
-            MissionName.text = AF.Sys.ReadString("stuff", "name" + AF.Lang[AF.LanguageSetting], int.Parse(list[1])) + ":" + list[2 + AF.LanguageSetting];
+            MissionName.text = AF.Sys.ReadString("stuff", "name" + AF.Lang[AF.LanguageSetting], NPC) + ":" + list[2 + AF.LanguageSetting];
             MissionDetail.text = list[6 + AF.LanguageSetting];
         }
 
@@ -389,29 +389,6 @@ public class Mission : MonoBehaviour
             catch{}
         }
         AF.MC.ReceiveMissionReword(MissionID);
-        // Column 12 lists follow-up missions as '@'-separated letter+ID. Each is added, or reset,
-        // with state 0. A bad entry stops the rest silently.
-        if (MissionID != -1)
-        {
-            try
-            {
-                string part1 = list[12];
-                string[] Missions = part1.Split('@');
-                foreach (string singleMission in Missions)
-                {
-                    int ID = int.Parse(singleMission.Remove(0, 1));
-                    if (!AF.User.Exist("Mission", "mission", ID))
-                    {
-                        AF.User.InsertInto("Mission", new string[] { ID.ToString(), (0).ToString() });
-                    }
-                    else
-                    {
-                        AF.User.WriteInt("Mission", "mission", ID, 0);
-                    }
-                }
-            }
-            catch{}
-        }
         // Rebuilds the current tab so that rows reflect the new state.
         MD.Reset(MD.CurrentButtonID);
     }

@@ -101,12 +101,12 @@ public class ShopItemGenerator : MonoBehaviour {
 		return;
 		}
 		// Each category holds at most four slots (0..3), matching the ItemCode*4+itemID button
-		// index; the first missing slot stops the scan, so slots must be filled contiguously.
+		// index; a missing slot is skipped, since chests may be bought into any slot.
 		for (int j=0 ; j<=3 ; ++j)
 		{
 			if (!AF.User.Exist(TablenameUser,AF.ItemName[i],j))
 			{
-				break;
+				continue;
 			}
 			CreateItem(i,j,false);
 		}
@@ -119,8 +119,9 @@ public class ShopItemGenerator : MonoBehaviour {
 	public void CreateItem(int ItemCode , int itemID, bool Upgrade)
 	{
 		GameObject currentItem = Instantiate(AllItems[ItemCode][AF.User.ReadInt(TablenameUser,AF.ItemName[ItemCode],itemID)],AllPositions[ItemCode][itemID], Quaternion.identity) as GameObject;
-		// The indexer throws when the slot has no object yet, and the catch appends instead; this
-		// only keeps the list aligned if slots are created in increasing order.
+		// The list is padded to the slot first, so index itemID is always this slot's object
+		// (null while the slot was empty), whatever order the slots are bought in.
+		while (ExistItems[ItemCode].Count <= itemID) ExistItems[ItemCode].Add(null);
 		try
 		{
 			Destroy(ExistItems[ItemCode][itemID]);

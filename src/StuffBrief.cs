@@ -14,7 +14,7 @@ public class StuffBrief : MonoBehaviour
     public int itemCode;
 
     /// <summary>
-    /// Fills the card from a StuffBriefClass; colours are reset first because cards are reused.
+    /// Fills the card from a StuffBriefClass.
     /// </summary>
     public void Reset(StuffBriefClass SBC)
     {
@@ -42,25 +42,24 @@ public class StuffBrief : MonoBehaviour
             // row 1110.
             StuffDetail[5].text = AF.Sys.Gear[1101+itemCode*4+AF.User.ReadInt("shop_item", AF.ItemName[itemCode], SBC.ItemID)][1+AF.LanguageSetting];
             StuffDetail[6].text = AF.MC.GetString(188);
-        }
 
-        // itemCode keeps its old value when the worker is idle, so the highlight can come from an
-        // earlier fill. Tool 0 marks VIT, tool 4 marks all four stats, and any other tool marks
-        // the stat at its own index.
-        switch (itemCode)
-        {
-            case 0:
-                StuffDetail[4].color = Color.green;
-                break;
-            case 4:
-                for (int a = 1; a <= 4; a++)
-                {
-                    StuffDetail[a].color = Color.yellow;
-                }
-                break;
-            default:
-                StuffDetail[itemCode].color = Color.green;
-                break;
+            // Only a working worker's stat is marked: tool 0 marks VIT, tool 4 marks all four
+            // stats, and any other tool marks the stat at its own index.
+            switch (itemCode)
+            {
+                case 0:
+                    StuffDetail[4].color = Color.green;
+                    break;
+                case 4:
+                    for (int a = 1; a <= 4; a++)
+                    {
+                        StuffDetail[a].color = Color.yellow;
+                    }
+                    break;
+                default:
+                    StuffDetail[itemCode].color = Color.green;
+                    break;
+            }
         }
 
     }

@@ -531,6 +531,8 @@ public class UI_shop : MonoBehaviour {
         int neededSkill = int.Parse(AF.Sys.Gear[GearID][13]);
         if (!AF.User.Exist("stuff_skill", "stuff" + stuffID.ToString(), neededSkill))
         {
+            // WriteInt only updates, so the skill's row is made first.
+            if (!AF.User.IDExist("stuff_skill", neededSkill)) AF.User.InsertID("stuff_skill", neededSkill);
             AF.User.WriteInt("stuff_skill", "stuff" + stuffID.ToString(), neededSkill, 0);
         }
        

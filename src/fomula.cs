@@ -695,7 +695,7 @@ public class fomula : MonoBehaviour
 		{
 			if (SC.Stuff && SC.StuffID == 33)
 			{
-				num3 = (int)((float)num3 * 1.1f);
+				num = (int)((float)num * 1.1f);
 			}
 		}
 		else
@@ -986,8 +986,8 @@ public class fomula : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same as MagicDamageCalculat except the per-element terms leave out the Attribute[3] bonus
-	/// and penalty. The two must be kept in step when edited.
+	/// Same as MagicDamageCalculat except that Attribute[3] takes no part, so a weapon hit gains
+	/// nothing from INT. The two must be kept in step when edited.
 	/// </summary>
 	public int MagicMeleeDamageCalculate(StuffClass SC, StuffClass EC, int magic, int MATK)
 	{
@@ -1049,7 +1049,7 @@ public class fomula : MonoBehaviour
 		if (num4 == 0)
 		{
 			int num5 = 0;
-			num5 = MATK + SC.Attribute[3] - EC.Attribute[3];
+			num5 = MATK;
 			num += num5;
 			if (num5 < 0)
 			{
@@ -1065,8 +1065,7 @@ public class fomula : MonoBehaviour
 					int num6 = 0;
 					if (n == magic)
 					{
-						// Here, unlike the spell version, Attribute[3] is left out wherever MDEF
-						// is present.
+						// Here, unlike the spell version, Attribute[3] is left out.
 						num6 = (MATK - UnityEngine.Random.Range(array[n], array2[n])) / 2;
 					}
 					else if (n == num2)

@@ -40,9 +40,9 @@ INSERT INTO Language (ID, english, chinese, tw_chinese, japanese) VALUES
 (339, 'new!', '新！', '新！', '新着！');
 
 INSERT INTO tutorial (ID, english, chinese, tw_chinese, japanese) VALUES
-(0, 'Open the <color=#ffff00ff>Shop</color> and buy a <color=#ff0000ff>furnace</color>.', '打开<color=#ffff00ff>商店</color>买一座<color=#ff0000ff>熔炉</color>。', '打開<color=#ffff00ff>商店</color>買一座<color=#ff0000ff>熔爐</color>。', '<color=#ffff00ff>ショップ</color>で<color=#ff0000ff>炉</color>を買おう。'),
-(1, 'Now buy a chest to keep your gear.', '再买一个箱子来存放装备。', '再買一個箱子來存放裝備。', '装備をしまう箱も買おう。'),
-(2, 'Welcome back! Check the shop.', '欢迎回来！看看商店吧。', '歡迎回來！看看商店吧。', 'おかえり！ショップを見よう。'),
+(0, 'Open the <color=#ffff00ff>Shop</color> to buy a <color=#ff0000ff>work table</color>.', '打开<color=#ffff00ff>商店</color>买一张<color=#ff0000ff>工作台</color>。', '打開<color=#ffff00ff>商店</color>買一張<color=#ff0000ff>工作台</color>。', '<color=#ffff00ff>ショップ</color>で<color=#ff0000ff>作業台</color>を買おう。'),
+(1, 'Buy a work table for your workers.', '为员工买一张工作台。', '為員工買一張工作台。', '従業員のために作業台を買おう。'),
+(2, 'Now buy a chest to keep your gear.', '再买一个箱子来存放装备。', '再買一個箱子來存放裝備。', '装備をしまう箱も買おう。'),
 (3, 'Open the workers list.', '打开员工列表。', '打開員工列表。', '従業員一覧を開こう。'),
 (4, 'Choose a worker for the station.', '为工作台选一名员工。', '為工作台選一名員工。', '作業台に従業員を選ぼう。');
 

@@ -67,7 +67,10 @@ namespace UnityEngine
     }
 
     public class Collider2D : Behaviour { }
-    public class BoxCollider2D : Collider2D { }
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = new Vector2(1, 1);
+    }
 
     public class Collision2D
     {

@@ -238,6 +238,22 @@ namespace UnityEngine
             return found;
         }
 
+        /// <summary>
+        /// A drop at a point: the dragged object gets OnCollisionStay2D for each other object whose
+        /// enabled BoxCollider2D holds the point (no physics runs here).
+        /// </summary>
+        public static void Touch(GameObject dragged, Vector3 point)
+        {
+            foreach (GameObject other in LiveObjects())
+            {
+                BoxCollider2D box = other.GetComponent<BoxCollider2D>();
+                if (other == dragged || !other.activeInHierarchy || box == null || !box.enabled) continue;
+                Vector3 p = other.transform.position;
+                if (Math.Abs(point.x - p.x) > box.size.x / 2 || Math.Abs(point.y - p.y) > box.size.y / 2) continue;
+                foreach (Component c in dragged.GetComponents<Component>()) Send(c, "OnCollisionStay2D", new Collision2D(other));
+            }
+        }
+
         public static void LogError(Exception e)
         {
             Errors.Add(e.ToString());

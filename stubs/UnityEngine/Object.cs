@@ -123,10 +123,10 @@ namespace UnityEngine
             return default(T);
         }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             CheckAlive();
-            return _transform.FindInChildren<T>();
+            return _transform.FindInChildren<T>(includeInactive);
         }
 
         public T[] GetComponents<T>()
@@ -179,7 +179,7 @@ namespace UnityEngine
         public GameObject gameObject { get { CheckAlive(); return _gameObject; } }
         public Transform transform { get { CheckAlive(); return _gameObject.transform; } }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parentInternal)

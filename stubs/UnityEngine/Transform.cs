@@ -59,15 +59,15 @@ namespace UnityEngine
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
 
-        internal T FindInChildren<T>()
+        internal T FindInChildren<T>(bool includeInactive = false)
         {
             GameObject go = owner;
-            if (go.destroyed || !go.activeInHierarchy) return default(T);
+            if (go.destroyed || !(includeInactive || go.activeInHierarchy)) return default(T);
             T found = go.GetComponent<T>();
             if (found != null) return found;
             foreach (Transform c in children.ToArray())
             {
-                T f = c.FindInChildren<T>();
+                T f = c.FindInChildren<T>(includeInactive);
                 if (f != null) return f;
             }
             return default(T);

@@ -12,7 +12,9 @@ namespace UnityEngine.UI
 
     public class Text : Graphic
     {
-        public string text = "";
+        string shown = "";
+        // As in Unity, a null text is kept as an empty one.
+        public string text { get { return shown; } set { shown = value ?? ""; } }
         public int fontSize = 14;
     }
 
@@ -85,7 +87,20 @@ namespace UnityEngine.UI
 
     public class InputField : Selectable
     {
-        public string text = "";
+        public class OnChangeEvent : UnityEvent<string> { }
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        string typed = "";
+        // As in Unity, setting the text sends onValueChanged.
+        public string text
+        {
+            get { return typed; }
+            set
+            {
+                if (typed == (value ?? "")) return;
+                typed = value ?? "";
+                onValueChanged.Invoke(typed);
+            }
+        }
     }
 
     public class Shadow : Behaviour

@@ -53,7 +53,7 @@ namespace Game.Tests
             EnterShop("tutorial = 0, money = 0");
             SkipEvent();
             string tutor = Show();
-            Assert.Contains("<color=#ff0000ff>f</color><color=#ff0000ff>u</color>", tutor);
+            Assert.Contains("<color=#ff0000ff>w</color><color=#ff0000ff>o</color>", tutor);
             Assert.DoesNotContain("</<", tutor);
         }
 
@@ -71,13 +71,13 @@ namespace Game.Tests
         public void TutorPagesTurnWithinTheReachedOnesAndClose()
         {
             EnterShop("tutorial = 1, money = 500");
-            Assert.Contains("Welcome back! Check the shop.", Show());
-            Do("click TutorLeft");
             Assert.Contains("Now buy a chest", Show());
+            Do("click TutorLeft");
+            Assert.Contains("Buy a work table", Show());
             Do("click TutorLeft", "click TutorLeft");
             Assert.Contains("Open the", Show());
             Do("click TutorRight", "click TutorRight", "click TutorRight");
-            Assert.Contains("Welcome back!", Show());
+            Assert.Contains("Now buy a chest", Show());
             Do("click TutorClose");
             Assert.DoesNotContain("TutorText", Show());
             NoErrors();
