@@ -98,14 +98,23 @@ namespace Player
             item.Pets_prefab = new List<GameObject>();
             for (int i = 0; i < 8; i++) item.Pets_prefab.Add(Pet(i));
             item.AudioShop = new List<GameObject>();
-            for (int i = 0; i < 7; i++) item.AudioShop.Add(Host.Prefab(Audio("ShopSound" + i, null).gameObject));
+            for (int i = 0; i < 7; i++) item.AudioShop.Add(Effect(Audio("ShopSound" + i, null).gameObject));
             item.Partical_Shop = new List<GameObject>();
-            for (int i = 0; i < 5; i++) item.Partical_Shop.Add(Host.Prefab(Obj("ShopParticle" + i)));
-            item.Shock = Host.Prefab(Audio("Shock", null).gameObject);
+            for (int i = 0; i < 5; i++) item.Partical_Shop.Add(Effect(Obj("ShopParticle" + i)));
+            item.Shock = Effect(Audio("Shock", null).gameObject);
             GameObject attributeAdd = Host.Prefab(Obj("AttributeAdd"));
             attributeAdd.AddComponent<Text>();
             Label("Text", attributeAdd);
+            attributeAdd.AddComponent<Self_moveup>();
+            attributeAdd.AddComponent<Self_destroy>().time = 10;
             item.AttributeAdd = attributeAdd;
+        }
+
+        /// <summary>A sound or particle prefab: each copy goes away once played.</summary>
+        static GameObject Effect(GameObject go)
+        {
+            go.AddComponent<Self_destroy>().time = 2;
+            return Host.Prefab(go);
         }
 
         /// <summary>A worker, boss (0 and 1) or visitor (100 on) as Char_prefab holds them.</summary>
@@ -235,7 +244,7 @@ namespace Player
             locator.Text = lineText;
             Obj("End", line).AddComponent<Self_jumping>();
             ui.line_prefab = line;
-            ui.PetCoin = Host.Prefab(Audio("PetCoin", null).gameObject);
+            ui.PetCoin = Effect(Audio("PetCoin", null).gameObject);
             GameObject clock = Host.Prefab(Obj("Clock"));
             Label("ClockText", clock);
             clock.AddComponent<Self_destroy>().time = 3;
@@ -244,6 +253,7 @@ namespace Player
             plus.AddComponent<SpriteRenderer>();
             plus.AddComponent<SpriteOutline>();
             Label("ItemPlusText", plus);
+            plus.AddComponent<Self_destroy>().time = 3;
             ui.ItemPlusPrefab = plus;
 
             GameObject overall = Obj("Overall_UI", canvas, false);
