@@ -21,8 +21,7 @@ namespace Player
             for (int i = 0; i < 8; i++)
             {
                 int location = i;
-                Button b = Btn("AdvLocation" + i, things, null, () => cui.Button_AdvantureDetail(location));
-                b.gameObject.AddComponent<ClickOnButton>();
+                Button b = SoundBtn("AdvLocation" + i, things, null, () => cui.Button_AdvantureDetail(location));
                 GameObject pic = Obj("AdvLocationPic" + i, b.gameObject);
                 SelfDisplayAdvanturePic sd = pic.AddComponent<SelfDisplayAdvanturePic>();
                 sd.MyImage = pic.AddComponent<Image>();

@@ -15,8 +15,7 @@ namespace Player
             ui.Craft_UI = craft;
             cui.text_title = Label("CraftTitle", craft);
             cui.Shop_item = Obj("ShopItemPic", craft).AddComponent<SpriteRenderer>();
-            Button upgrade = Btn("CraftUpgradeButton", craft, "", cui.ShowShopItemUpgradeUI);
-            upgrade.gameObject.AddComponent<ClickOnButton>();
+            Button upgrade = SoundBtn("CraftUpgradeButton", craft, "", cui.ShowShopItemUpgradeUI);
             cui.UpgradeButton = ButtonText(upgrade);
             LangBtn("CraftClose", craft, 382, cui.close);
             cui.waitingBar = Obj("waitingBar", craft);

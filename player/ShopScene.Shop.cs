@@ -42,8 +42,7 @@ namespace Player
                 int id = a;
                 if (a >= 5) sip.Displays.Add(Obj("ChestPic" + (a - 5), frame).AddComponent<Image>());
                 sip.Descriptions.Add(Label("ShopItemText" + a, frame));
-                Button buy = Btn("ShopBuy" + a, frame, "", () => sip.Purchase(id));
-                buy.gameObject.AddComponent<ClickOnButton>();
+                Button buy = SoundBtn("ShopBuy" + a, frame, "", () => sip.Purchase(id));
                 sip.Prices.Add(ButtonText(buy));
                 sip.Buttons.Add(buy);
             }
@@ -66,8 +65,7 @@ namespace Player
                 int group = groups[i];
                 sbs.Skill_name.Add(Label("BossSkillName" + i, frame));
                 sbs.Skill_detail.Add(Label("BossSkillDetail" + i, frame));
-                Button buy = Btn("BossBuy" + i, frame, "", () => sbs.Purchase(group));
-                buy.gameObject.AddComponent<ClickOnButton>();
+                Button buy = SoundBtn("BossBuy" + i, frame, "", () => sbs.Purchase(group));
                 sbs.Price.Add(ButtonText(buy));
             }
             return frame;
@@ -93,8 +91,7 @@ namespace Player
                 for (int flat = 0; flat < 8; flat++)
                 {
                     int choice = flat;
-                    Button b = Btn(layers[d] + "Deco" + flat, row, null, () => dd.Click(choice));
-                    b.gameObject.AddComponent<ClickOnButton>();
+                    Button b = SoundBtn(layers[d] + "Deco" + flat, row, null, () => dd.Click(choice));
                     Label("new", b.gameObject).gameObject.AddComponent<UI_text_autoLanguage>().dbCode = 339;
                     groups[flat / 2].Add(b.gameObject);
                 }

@@ -44,11 +44,9 @@ namespace Player
             cr.Detail = Label("GearDetailText", panel);
             cr.Crafter = Label("GearDetailCrafter", panel);
             cr.Price = Label("GearDetailPrice", panel);
-            Button ok = Btn("GearDetailButton", panel, "", cr.ButtonClick);
-            ok.gameObject.AddComponent<ClickOnButton>();
+            Button ok = SoundBtn("GearDetailButton", panel, "", cr.ButtonClick);
             cr.Button = ButtonText(ok);
-            Button other = Btn("GearDetailButton1", panel, "", cr.Button1Click);
-            other.gameObject.AddComponent<ClickOnButton>();
+            Button other = SoundBtn("GearDetailButton1", panel, "", cr.Button1Click);
             cr.Button1 = ButtonText(other);
         }
 

@@ -48,11 +48,9 @@ namespace Player
             sb.StuffDetail = new List<Text> { Label("BriefName", card) };
             for (int i = 1; i <= 4; i++) sb.StuffDetail.Add(Label("Brief" + StatNames[i], card));
             sb.StuffDetail.Add(Label("BriefStation", card));
-            Button work = Btn("BriefWork", card, "", sb.workButton);
-            work.gameObject.AddComponent<ClickOnButton>();
+            Button work = SoundBtn("BriefWork", card, "", sb.workButton);
             sb.StuffDetail.Add(ButtonText(work));
-            sb.B_detail = Btn("BriefDetail", card, "", sb.ShowStuffDetail);
-            sb.B_detail.gameObject.AddComponent<ClickOnButton>();
+            sb.B_detail = SoundBtn("BriefDetail", card, "", sb.ShowStuffDetail);
             ds.Prefab_StuffBrief = card;
         }
 
@@ -97,8 +95,7 @@ namespace Player
                 GameObject pic = Obj("Gear" + i + "Image", slot);
                 sd.EquipImage.Add(pic.AddComponent<SpriteRenderer>());
                 pic.AddComponent<SpriteOutline>();
-                Button equip = Btn("Gear" + i, slot, "", sgb.button);
-                equip.gameObject.AddComponent<ClickOnButton>();
+                Button equip = SoundBtn("Gear" + i, slot, "", sgb.button);
                 sd.EquipText.Add(ButtonText(equip));
                 sd.GearButtons.Add(equip);
                 sd.GearButtons.Add(LangBtn("Gear" + i + "Off", slot, 402, sgb.unequip));
@@ -116,8 +113,7 @@ namespace Player
                 SwitchSkillButton ssb = slot.AddComponent<SwitchSkillButton>();
                 ssb.SkillPosition = i;
                 sd.SkillImage.Add(Obj("Skill" + i + "Image", slot).AddComponent<Image>());
-                Button pick = Btn("Skill" + i, slot, "", ssb.Click);
-                pick.gameObject.AddComponent<ClickOnButton>();
+                Button pick = SoundBtn("Skill" + i, slot, "", ssb.Click);
                 sd.SkillText.Add(ButtonText(pick));
                 sd.SkillButtons.Add(pick);
                 sd.SkillButtons.Add(LangBtn("Skill" + i + "Off", slot, 402, ssb.TakeOffSkill));
@@ -134,8 +130,8 @@ namespace Player
                 sd.ElementText.Add(Label("ElementName" + i, sd.ElementDetail));
                 sd.ElementValue.Add(Label("ElementValue" + i, sd.ElementDetail));
             }
-            Btn("LastStuff", detail, "<", sd.LastStuff).gameObject.AddComponent<ClickOnButton>();
-            Btn("NextStuff", detail, ">", sd.NextStuff).gameObject.AddComponent<ClickOnButton>();
+            SoundBtn("LastStuff", detail, "<", sd.LastStuff);
+            SoundBtn("NextStuff", detail, ">", sd.NextStuff);
             LangBtn("StuffDetailClose", detail, 382, sd.Close);
         }
 
@@ -190,8 +186,7 @@ namespace Player
                 us.enemy_images.Add(Obj("EnemyDrop" + i + "Picture", enemies).AddComponent<Image>());
                 us.enemy_texts.Add(Label("EnemyDrop" + i, enemies));
             }
-            Button hard = Btn("HardButton", enemies, "", us.HardButtonClick);
-            hard.gameObject.AddComponent<ClickOnButton>();
+            Button hard = SoundBtn("HardButton", enemies, "", us.HardButtonClick);
             us.HardButton = hard.gameObject;
             LangBtn("SkillClose", skill, 382, us.Close);
         }

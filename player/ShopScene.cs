@@ -299,8 +299,15 @@ namespace Player
         /// <summary>A button whose label reads Language dbCode when it is shown.</summary>
         static Button LangBtn(string name, GameObject parent, int dbCode, params UnityEngine.Events.UnityAction[] handlers)
         {
-            Button b = Btn(name, parent, "", handlers);
+            Button b = SoundBtn(name, parent, "", handlers);
             ButtonText(b).gameObject.AddComponent<UI_text_autoLanguage>().dbCode = dbCode;
+            return b;
+        }
+
+        /// <summary>A button that plays the click sound (ClickOnButton) besides its handlers.</summary>
+        static Button SoundBtn(string name, GameObject parent, string label, params UnityEngine.Events.UnityAction[] handlers)
+        {
+            Button b = Btn(name, parent, label, handlers);
             b.gameObject.AddComponent<ClickOnButton>();
             return b;
         }
