@@ -191,7 +191,8 @@ public class AdvantureControl : MonoBehaviour {
         // What was met is recorded at once, so the view and the bestiary show it after a defeat
         // too.
         Count("Advanture", i < 5 ? "e" + i : "b" + (i - 5), AdvID, 1);
-        Count("EnemyAvailable", "available", id, 0);
+        if (!AF.User.IDExist("EnemyAvailable", id))
+            AF.User.InsertInto("EnemyAvailable", new string[] { id.ToString(), "0", "0", "0", "0" });
         if (i >= 5)
         {
             UA.boss[slot] = id;

@@ -67,6 +67,7 @@ public class NPCmoveInAndTalk : MonoBehaviour {
             npc.GetComponent<Self_randommove>().Move(Door);
             npc.GetComponent<CharacterAnimator>().Animate_start(1, "front");
             yield return new WaitForSeconds(2);
+            npc.GetComponent<CharacterSpeak>().DestroySpeek();
             Destroy(npc);
             npc = null;
         }

@@ -31,7 +31,7 @@ public class StuffClass {
 	public List<int> MDEFmin = new List<int>();
 	public List<int> MDEFmax = new List<int>();
 	public int AttackRate;
-	public float SkillRate;
+	public float SkillRate = 2;
 	/// <summary>
 	/// Status counters; fomula reads up to index 33.
 	/// </summary>

@@ -76,8 +76,9 @@ namespace Game.Tests
             Battle();
             Do("key space");
             string seen = "";
-            for (int i = 0; i < 16; i++) seen += Do("wait 0.5", "show");
+            for (int i = 0; i < 40; i++) seen += Do("wait 0.5", "show");
             Assert.Contains("LaneInfo0: <color=#00ff00ff>Tomas</color> +Iron ore", seen);
+            Assert.Contains("LaneInfo0: <color=#00ff00ff>Tomas</color> Power strike", seen);
             Assert.Contains("<color=#00ff00ff>Tomas</color> 60/60  VS  <color=#ff0000ff>Slime</color> 12/12", seen);
             Assert.Contains("Damage(Clone): -", seen);
             float rate = Stable().craft_rate;
@@ -113,6 +114,7 @@ namespace Game.Tests
             Assert.Equal(found, Saved("SELECT SUM(number) FROM material"));
             Assert.Equal(1, Saved("SELECT AdvPlayed * e0 * b1 FROM Advanture WHERE ID = 0"));
             Assert.Equal(7, Saved("SELECT SUM(available) FROM EnemyAvailable"));
+            Assert.Equal(0, Saved("SELECT COUNT(*) FROM EnemyAvailable WHERE item0 + item1 + item2 IS NULL"));
             Assert.Equal(7, Saved("SELECT SUM(stuff2) FROM stuff_enemy"));
             Assert.True(Saved("SELECT STR FROM stuff WHERE ID = 2") > 8);
             Assert.Equal(999, Saved("SELECT stuff2 FROM stuff_skill WHERE ID = 1"));

@@ -129,8 +129,11 @@ namespace Game.Tests
             Do("click VoiceButton", "wait 3");
             Assert.False(bubble);
             Assert.Contains(lines, l => Spoken().Contains(l));
-            Do("wait 20");
+            // A click while it walks out starts a line that goes with it.
+            Assert.Equal("", Do("wait 7", "click VoiceButton"));
+            Do("wait 3");
             Assert.False(visitor);
+            Assert.Empty(Host.FindAll("LineText"));
             NoErrors();
         }
 
