@@ -261,6 +261,12 @@ public class AdvantureResult : MonoBehaviour {
 		}
 		
 		Advantures[ItemID].SetActive(false);
+		// The first adventure's result at tutorial step 9 opens the missions (step 10).
+		if(AF.User.ReadInt("user_data","tutorial",0)==9){
+			AF.User.WriteInt("user_data","tutorial",0,10);
+			AF.UI_s.tutorial(3);
+			AF.MC.SetTutorUI(32);
+		}
 		if(TriggerEvent){
 			AF.UI_s.GotoShop();
 			AF.EC.Act(10);

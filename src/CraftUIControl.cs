@@ -418,7 +418,7 @@ public class CraftUIControl : MonoBehaviour
         SetAllSubFramDisable();
         AF.UI_s.Craft_gear.SetActive(true);
 
-        CraftButton.GetComponentInChildren<Text>().text = AF.MC.GetString(45);
+        CraftButton.GetComponentInChildren<Text>(true).text = AF.MC.GetString(45);
         // CraftList[10][12] acts as the switch that unlocks auto crafting. Row 10 holds each shop
         // item's auto-craft gear code, where 0 means none. Auto is never offered for magic.
         if (AF.User.CraftList[10][12] == 1.ToString() && ItemCode != 3)

@@ -21,7 +21,7 @@ public class StuffBrief : MonoBehaviour
         StuffID = SBC.StuffID;
         stuffSprite.sprite = AF.item.Character[StuffID];
         StuffDetail[0].text = AF.User.Stuff[StuffID][0];
-        B_detail.GetComponentInChildren<Text>().text = AF.MC.GetString(22);
+        B_detail.GetComponentInChildren<Text>(true).text = AF.MC.GetString(22);
         StuffDetail[1].text = SBC.STR.ToString();
         StuffDetail[2].text = SBC.DEX.ToString();
         StuffDetail[3].text = SBC.INT.ToString();
