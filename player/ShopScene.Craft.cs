@@ -94,7 +94,12 @@ namespace Player
             cui.StuffExplain = Label("WorkerExplain", stuff);
             cui.StuffDetail = ButtonText(Btn("WorkerDetailButton", stuff, "", cui.Button_StuffDetail));
             cui.Signs = new List<GameObject>();
-            for (int i = 0; i < 6; i++) cui.Signs.Add(Obj("Sign" + i, stuff));
+            // Each sign is a help button: what the station asks of the worker (CraftUIControl.ShowSignTutor).
+            for (int i = 0; i < 6; i++)
+            {
+                int sign = i;
+                cui.Signs.Add(Btn("Sign" + i, stuff, null, () => cui.ShowSignTutor(sign)).gameObject);
+            }
         }
 
         /// <summary>The gear panel (Craft_gear): picture, texts, materials, Craft/Auto and the element choice.</summary>

@@ -23,6 +23,16 @@ namespace Game.Tests
         string Saved(string sql) { return Convert.ToString(SaveQuery(0, sql)); }
 
         [Fact]
+        public void TheWorkerPanelsSignsExplainTheStation()
+        {
+            Shop("forge", "money = 0, storage = 5");
+            Do("click ShopItem4", "click Sign0");
+            Assert.Contains("OverallTitle: Help\n  OverallMain: STR sets the forge's speed, and forging trains it.", Show());
+            Assert.Contains("no active object", Do("click Sign1"));
+            NoErrors();
+        }
+
+        [Fact]
         public void CraftPaysQueuesAndTheWorkerMakesTheSwordIntoStorage()
         {
             Shop("forge", "money = 100, storage = 5", "INSERT INTO material VALUES (201, 5)");
