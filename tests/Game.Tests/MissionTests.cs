@@ -153,7 +153,5 @@ namespace Game.Tests
             Assert.Equal("24", Saved("SELECT group_concat(ATKmax) FROM gear_storage"));
             Assert.Equal("1", Saved("SELECT group_concat(ID) FROM Advanture"));
         }
-
-        string ShowAfter(params string[] commands) { Do(commands); return Show(); }
     }
 }

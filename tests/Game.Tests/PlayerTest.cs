@@ -48,6 +48,9 @@ namespace Game.Tests
 
         protected string Show() { return game.Do("show"); }
 
+        /// <summary>Runs the commands and returns what the screen shows then.</summary>
+        protected string ShowAfter(params string[] commands) { Do(commands); return Show(); }
+
         protected void NoErrors() { Assert.Empty(Host.Errors); }
 
         /// <summary>Boots to the title screen's menu.</summary>
