@@ -298,12 +298,12 @@ public class DbAccess
         }
 
         // The operator is joined in as given, so it must be a valid SQL comparison.
-        query += " FROM " + tableName + " WHERE " + col[0] + operation[0] + " @p0 ";
+        query += " FROM " + tableName + " WHERE " + col[0] + " " + operation[0] + " @p0 ";
         parameterValues.Add(values[0]);
 
         for (int i = 1; i < col.Length; ++i)
         {
-            query += " AND " + col[i] + operation[i] + " @p" + i + " ";
+            query += " AND " + col[i] + " " + operation[i] + " @p" + i + " ";
             parameterValues.Add(values[i]);
         }
 
@@ -322,12 +322,12 @@ public class DbAccess
 
         // Only col[0] and operation[0] are used; every value becomes another OR choice on that one
         // column.
-        query += " FROM " + tableName + " WHERE " + col[0] + operation[0] + " @p0 ";
+        query += " FROM " + tableName + " WHERE " + col[0] + " " + operation[0] + " @p0 ";
         parameterValues.Add(values[0]);
 
         for (int i = 1; i < values.Length; ++i)
         {
-            query += " OR " + col[0] + operation[0] + " @p" + i + " ";
+            query += " OR " + col[0] + " " + operation[0] + " @p" + i + " ";
             parameterValues.Add(values[i]);
         }
 
@@ -373,6 +373,7 @@ public class DbAccess
         dbCommand.CommandText = string.Format("SELECT * FROM {0}", dt.TableName);
         // The adapter builds its update from the SELECT and writes only the rows changed in dt.
         SqliteDataAdapter adapter = new SqliteDataAdapter(dbCommand);
+        new SqliteCommandBuilder(adapter);
         adapter.Update(dt);
     }
 

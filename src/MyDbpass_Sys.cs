@@ -52,6 +52,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 		{
 			value = reader.GetInt32 (0);
 		}
+		reader.Close();
 		return value;
 	}
 
@@ -67,9 +68,10 @@ public class MyDbpass_Sys : MonoBehaviour {
 			try{
 				value = reader.GetString (0);
 			}catch{
-				value = reader.GetFloat(0).ToString();
+				value = reader.IsDBNull(0) ? null : reader.GetFloat(0).ToString();
 			}
 		}
+		reader.Close();
 		return value;
 	}
 
@@ -77,7 +79,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 	{
 		List<string> reads = new List<string>();
 
-		SqliteDataReader reader = db.SelectWhere (TableName, new string[]{ "*" }, new string[]{"ID"}, new string[]{"="}, new string[]{IDnumber.ToString()}); 
+		using SqliteDataReader reader = db.SelectWhere (TableName, new string[]{ "*" }, new string[]{"ID"}, new string[]{"="}, new string[]{IDnumber.ToString()}); 
 		while(reader.Read())
 		{
 			// Reads only the first "columes" fields of each matching row (all of them when left out);
@@ -105,6 +107,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 				ExistAlready = true;
 			}
 		}
+		count.Close();
 		return ExistAlready;
 	}
 
@@ -117,6 +120,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 			NextIP = count.GetInt32(0);
 			Debug.Log(NextIP);
 		}
+		count.Close();
 		return NextIP;
 	}
 

@@ -154,7 +154,7 @@ public class MyDbpass_User : MonoBehaviour {
 			try{
 				value = reader.GetString (0);
 			}catch{
-				value = reader.GetFloat(0).ToString();
+				value = reader.IsDBNull(0) ? null : reader.GetFloat(0).ToString();
 			}
 		}
 		return value;
@@ -299,7 +299,7 @@ public class MyDbpass_User : MonoBehaviour {
 			try{
 				value.Add(reader.GetString (0));
 			}catch{
-				value.Add(reader.GetFloat(0).ToString());
+				value.Add(reader.IsDBNull(0) ? null : reader.GetFloat(0).ToString());
 			}
 		}
 		return value;
