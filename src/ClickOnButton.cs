@@ -8,12 +8,11 @@ public class ClickOnButton : MonoBehaviour {
 
     public int ID;//0=Buttonclick,1=Tabswitch.
 
-    void OnEnable()
+    void Awake()
     {
         try
         {
-            // Runs on every enable, so a button enabled again gets one more listener and plays the
-            // sound once per listener.
+            // Runs once, so a button enabled again still plays the sound once per click.
             transform.GetComponent<Button>().onClick.AddListener(ButtonClicked);
         }catch { }
         

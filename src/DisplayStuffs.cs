@@ -40,7 +40,7 @@ public class DisplayStuffs : MonoBehaviour , IBeginDragHandler, IDragHandler, IE
     }
     /// <summary>
     /// Remembers where the drag began so that OnDrag can measure the vertical distance from this
-    /// point.
+    /// point; each OnDrag then moves it to the pointer.
     /// </summary>
     public void OnBeginDrag(PointerEventData eventData)
     {
@@ -53,6 +53,7 @@ public class DisplayStuffs : MonoBehaviour , IBeginDragHandler, IDragHandler, IE
         // Drag distance is scaled by the scrollable height and divided by 10, so a long drag moves
         // the bar only a little. Dragging down lowers the value.
         scroll.value = (scroll.value) - ((DragFromY - eventData.position.y) / (DisplayArea.GetComponent<RectTransform>().sizeDelta.y - 259)) / 10;
+        DragFromY = eventData.position.y;
     }
 
     public void OnEndDrag(PointerEventData eventData)

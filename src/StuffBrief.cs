@@ -30,6 +30,7 @@ public class StuffBrief : MonoBehaviour
         StuffDetail[2].color = Color.white;
         StuffDetail[3].color = Color.white;
         StuffDetail[4].color = Color.white;
+        working = false;
 
         StuffDetail[5].text= AF.MC.GetString(92);
         StuffDetail[6].text = AF.MC.GetString(189);

@@ -283,8 +283,7 @@ public class UI_Skill : MonoBehaviour {
 		// least once; otherwise an unknown sprite and label appear.
 		for(int i=0;i<3;i++)
 		{
-			if(AF.User.Exist("EnemyAvailable","item"+i.ToString(),DisplayingSkillID))
-				if(AF.User.ReadInt("EnemyAvailable","item"+i.ToString(),DisplayingSkillID) > 0)
+			if(AF.User.Exist("EnemyAvailable","item"+i.ToString(),DisplayingSkillID) && AF.User.ReadInt("EnemyAvailable","item"+i.ToString(),DisplayingSkillID) > 0)
 				{
 
 					int materialID = AF.Sys.ReadInt("enemy","item"+i,DisplayingSkillID);

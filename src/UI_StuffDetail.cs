@@ -309,7 +309,7 @@ public class UI_StuffDetail : MonoBehaviour {
 	{
 		// Moves forward to the next non-null character and wraps to index 0 at the end. If no
 		// other character exists, the loop comes back round to the current one.
-		for(int i=stuffID+1;i<AF.User.Stuff.Length;i++)
+		for(int i=(stuffID+1)%AF.User.Stuff.Length;i<AF.User.Stuff.Length;i++)
 		{
 			if(AF.User.Stuff[i] != null)
 			{
@@ -328,7 +328,7 @@ public class UI_StuffDetail : MonoBehaviour {
 	{
 		// Moves backward with the same wrap-around; setting i to Length turns into Length-1 after
 		// the decrement.
-		for(int i=stuffID-1;i>=0;i--)
+		for(int i=(stuffID+AF.User.Stuff.Length-1)%AF.User.Stuff.Length;i>=0;i--)
 		{
 			if(AF.User.Stuff[i] != null)
 			{

@@ -194,5 +194,49 @@ namespace Game.Tests
             Assert.DoesNotContain("HardButton", fire);
             NoErrors();
         }
+
+        [Fact]
+        public void ADropWithNoRecordShowsUnknownAfterAnotherEnemy()
+        {
+            // A row from an older save: the hard slime was met, its drops hold no count.
+            EnterWithWorkers("", "INSERT INTO EnemyAvailable VALUES (1, 1, 1, 0, 0)", "INSERT INTO EnemyAvailable (ID, available) VALUES (101, 1)");
+            Do("click BookButton", "click HardButton");
+            Assert.Contains("EnemyDrop0: Unknown", Show());
+            NoErrors();
+        }
+
+        [Fact]
+        public void PreviousFromTheFirstWorkerWrapsToTheLast()
+        {
+            EnterWithWorkers("", "INSERT INTO stuff VALUES (0, 'Mira', 30, 0, 5, 0, 5, 0, 5, 0, 5, 0, 5, 0, 999, 999, 999, 999, 999, 2)");
+            Do("click StuffButton", "click BriefDetail#3");
+            Assert.Contains("Placeholder: Mira", Show());
+            Do("click LastStuff");
+            Assert.Contains("Placeholder: Bram", Show());
+            NoErrors();
+        }
+
+        [Fact]
+        public void AReopenedListsTabPlaysTheSoundOnce()
+        {
+            EnterWithWorkers();
+            Do("click StuffButton", "click StuffOverviewClose", "click StuffButton");
+            int played = AF.AC.ASs[1].timesPlayed;
+            Do("click SortSTR");
+            Assert.Equal(played + 1, AF.AC.ASs[1].timesPlayed);
+        }
+
+        [Fact]
+        public void ASteadyDragScrollsTheListByThePointersTravel()
+        {
+            // Eight workers: the list is 8 x 37 = 296 high, 37 more than the visible 259.
+            EnterWithWorkers("", Enumerable.Range(5, 5).Select(i => "INSERT INTO stuff VALUES (" + i + ", 'W" + i + "', 30, 0, 5, 0, 5, 0, 5, 0, 5, 0, 5, 0, 999, 999, 999, 999, 999, 2)").ToArray());
+            Do("click StuffButton");
+            DisplayStuffs list = Host.FindAll("StuffList")[0].GetComponent<DisplayStuffs>();
+            list.OnBeginDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(0, 100) });
+            for (int y = 110; y <= 130; y += 10) list.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(0, y) });
+            // 30 units of travel move the bar by 30 / 37 / 10.
+            Assert.Equal(30f / 37 / 10, Host.FindAll("StuffScroll")[0].GetComponent<Scrollbar>().value, 3);
+        }
     }
 }
