@@ -36,9 +36,11 @@ public class CharacterSpeak : MonoBehaviour {
 	}
 
 	public void Speak(string line,float Speed, bool SelfDestroy) {
-		// Only one bubble per speaker: the old one is destroyed before the new one is made.
+		// Only one bubble per speaker: the old one is destroyed and its typing stopped before the new
+		// one is made.
 		if(g!=null){
 			DestroyObject(g);}
+		StopAllCoroutines();
 		count = 0;
 		speakover = false;
 		g = Instantiate(AF.UI_s.line_prefab, this.transform.position + new Vector3(0,30,0) + PositionAdjust, Quaternion.identity) as GameObject;
@@ -101,6 +103,7 @@ public class CharacterSpeak : MonoBehaviour {
 					}else{
 						rich0 += c [n];
 						rich1 += c [n];
+						if(c[n] == '>'){WriteRich = false; displayrich = true;}
 					}
 				}
 				} else {
@@ -168,6 +171,7 @@ public class CharacterSpeak : MonoBehaviour {
 
 		t = g.GetComponent<LineLocator>().Text.GetComponent<Text>();
 		t.text = null;
+		count = 0;
 
 		string[] line0 = Regex.Split(Line, @"@");
 		for(int i0= 0; i0 < line0.Length; i0++)
@@ -212,6 +216,7 @@ public class CharacterSpeak : MonoBehaviour {
 						}else{
 							rich0 += c [n];
 							rich1 += c [n];
+							if(c[n] == '>'){WriteRich = false; displayrich = true;}
 						}
 					}
 				} else {
@@ -242,6 +247,7 @@ public class CharacterSpeak : MonoBehaviour {
 
 		Vector2 v2 = g.GetComponent<RectTransform> ().sizeDelta;
 		v2.Set( t.gameObject.GetComponent<RectTransform>().sizeDelta.x,  20);
+		g.GetComponent<RectTransform> ().sizeDelta = v2;
 		TextAdd(" ");
         g.transform.FindChild("End").gameObject.SetActive(true);
 		speakover = true;

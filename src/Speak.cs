@@ -75,6 +75,7 @@ public class Speak:MonoBehaviour{
 					if(c[i]=='>')
 					{
 						WriteRich=false;
+						WriteRichMiddle=false;
 						displayrich=true;
 					}
 				}
@@ -91,6 +92,7 @@ public class Speak:MonoBehaviour{
 					else{
 						rich0+=c[i];
 						rich1+=c[i];
+						if(c[i]=='>'){WriteRich=false;displayrich=true;}
 					}
 				}
 			}
@@ -148,6 +150,7 @@ public class Speak:MonoBehaviour{
 		}
 		Vector2 v = g.GetComponent<RectTransform>().sizeDelta;
 		v.Set(t.gameObject.GetComponent<RectTransform>().sizeDelta.x,20);
+		g.GetComponent<RectTransform>().sizeDelta=v;
 		t.text+=" ";
 		g.transform.FindChild("End").gameObject.SetActive(true);
 		speakover=true;

@@ -91,6 +91,11 @@ public class TutorUI : MonoBehaviour {
                 {
                     fstring += test[i];
                     sstring += test[i];
+                    if (test[i] == '>')
+                    {
+                        isNameOfsth = false;
+                        Attached = true;
+                    }
                 }
             }
             else

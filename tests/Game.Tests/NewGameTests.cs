@@ -72,5 +72,17 @@ namespace Game.Tests
             Do("click StartButton");
             Assert.Contains("SlotName0: Cy", Show());
         }
+
+        [Fact]
+        public void TaggedWordsInACutsceneLineAreTypedWithEachTagClosed()
+        {
+            ToNewGame();
+            Speak npc = Host.FindAll("NPC0")[0].GetComponent<Speak>();
+            npc.Speaking("<b>No</b> <color=red>shop</color> <color=blue>here</color>", 1F, false, Host.FindAll("Canvas")[0]);
+            string said = ShowAfter("wait 1");
+            Assert.Contains("<b>N</b><b>o</b> <color=red>s</color>", said);
+            Assert.Contains("<color=blue>h</color><color=blue>e</color>", said);
+            NoErrors();
+        }
     }
 }

@@ -157,5 +157,31 @@ namespace Game.Tests
             Assert.True(game.Ended);
             NoErrors();
         }
+
+        [Fact]
+        public void ABoldWordIsTypedAndSkippedWithItsTagClosed()
+        {
+            EnterShop("tutorial = 99, money = 100");
+            CharacterSpeak boss = AF.MC.Boss.GetComponent<CharacterSpeak>();
+            boss.Speak("<b>Hi</b> there", 1, false);
+            Do("wait 2");
+            Assert.Contains("<b>H</b><b>i</b> there", Spoken());
+            boss.Speak("<b>Hi</b> there", 1, false);
+            boss.EndSpeak();
+            Do("wait 0.1");
+            Assert.Contains("<b>H</b><b>i</b> there", Spoken());
+            NoErrors();
+        }
+
+        [Fact]
+        public void APetClickedAgainWhileTalkingSaysItsLineWhole()
+        {
+            EnterShop("tutorial = 99, money = 100");
+            for (int i = 0; i < 6; i++) Do("click PetButton", "wait 0.1");
+            Do("wait 1");
+            Assert.Contains("Purr...", Spoken());
+            Assert.All(Host.FindAll("LineText"), g => Assert.Equal("Purr...", g.GetComponent<UnityEngine.UI.Text>().text));
+            NoErrors();
+        }
     }
 }
