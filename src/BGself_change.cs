@@ -20,6 +20,7 @@ public class BGself_change : MonoBehaviour {
 			yield return new WaitForSeconds(0.5f);
 		}
 		
+		yield return null;
 		StartCoroutine(SpritesSwap());
 	}
 	

@@ -73,7 +73,8 @@ public class FurnaceAnimator : MonoBehaviour {
                 yield return new WaitForSeconds(1.0f);
             }
         }
-        // Starts a fresh pass, so the sequence repeats until close.
+        // Starts a fresh pass a frame later, so the sequence repeats until close.
+        yield return null;
         StartCoroutine(work());
     }
 
