@@ -53,6 +53,7 @@ public class MapSelfMove : MonoBehaviour
 				if (base.transform.position.y <= -32f || base.transform.position.y >= 32f)
 				{
 					this.MapMove = false;
+					base.transform.position = this.NewPosition;
 					this.OldPosition = this.NewPosition;
 					this.SetMapMove();
 				}

@@ -13,8 +13,8 @@ public class Self_localLerp : MonoBehaviour {
 	//coroutine 的 smooth 設計方式(線性插完前會跑)
 	void Update(){
 		
-		// move is never reset, so once act has run the lerp keeps going past 1 and overshoots End.
-		if(move || moverate <1f)
+		// Runs only after act, until moverate reaches 1; Lerp clamps, so the last step lands on End.
+		if(move && moverate <1f)
 		{
 			moverate += Speed*Time.deltaTime;
 			transform.localPosition = Vector3.Lerp(Start,End,moverate);

@@ -15,7 +15,7 @@ public class Self_moveLerp : MonoBehaviour {
 
 		// Same stepping as Self_localLerp but in world space; moverate grows by Speed per second,
 		// so a Speed of 2 reaches End in half a second.
-		if(move || moverate <1f)
+		if(move && moverate <1f)
 		{
 			moverate += Speed*Time.deltaTime;
 			transform.position = Vector3.Lerp(Start,End,moverate);

@@ -6,11 +6,15 @@ public class Self_shaking : MonoBehaviour {
 	float shakeFequency;
 	int shakeTimes;
 	Vector3 position;
+	bool shakingNow;
 
 	public void act(float Frequency, int Times){
 		shakeFequency = Frequency;
 		shakeTimes = Times;
-		position = transform.localPosition;
+		// A shake still running keeps its rest position, and only the new one goes on.
+		if(!shakingNow) position = transform.localPosition;
+		shakingNow = true;
+		StopAllCoroutines();
 
 		// Each shake cycle takes three waits, so 5 times at 0.1 seconds lasts 1.5 seconds.
 		StartCoroutine(shaking());
@@ -28,6 +32,7 @@ public class Self_shaking : MonoBehaviour {
 			yield return new WaitForSeconds(shakeFequency);
 		}
 		transform.localPosition = position;
+		shakingNow = false;
 		yield break;
 	}
 

@@ -154,5 +154,21 @@ namespace Game.Tests
             Do("click ExitButton");
             Assert.True(game.Ended);
         }
+
+        [Fact]
+        public void TheMapAlsoWalksAnEdgeToANeighbouringCorner()
+        {
+            ToTitle();
+            Transform map = Host.FindAll("map")[0].transform;
+            bool edge = false;
+            for (int i = 0; i < 80 && !edge; i++)
+            {
+                Vector3 p = map.position;
+                edge = (System.Math.Abs(p.x) == 32 && System.Math.Abs(p.y) < 30) || (System.Math.Abs(p.y) == 32 && System.Math.Abs(p.x) < 30);
+                Do("wait 0.5");
+            }
+            Assert.True(edge);
+            NoErrors();
+        }
     }
 }
