@@ -171,11 +171,10 @@ public class CharacterAnimator : MonoBehaviour {
 		case "back_bat":
 			coroutine = AniIE_regular(speed,Sprite_Bossbat_back);
 			break;
-		// An unknown code leaves coroutine holding the previous, already stopped enumerator, so
-		// StartCoroutine below resumes that one rather than starting nothing.
+		// An unknown code starts nothing; the previous animation is already stopped.
 		default:
 			Debug.Log("wrong animation Code:"+Animation);
-			break;
+			return;
 
 
 		}

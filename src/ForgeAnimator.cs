@@ -69,6 +69,7 @@ public class ForgeAnimator : MonoBehaviour {
             CharacterAnimator CA = base.GetComponent<CraftControl>().stuff.GetComponent<CharacterAnimator>();
             CA.LeftHandWeapon.GetComponentInChildren<SpriteRenderer>().color = Color.white;
             CA.Animate_start(1, "idle");
+            CA.LeftleftHandWeapon.GetComponentInChildren<SpriteRenderer>(true).sortingOrder = CA.GetComponent<SpriteRenderer>().sortingOrder;
         }catch { }
     }
 

@@ -31,6 +31,7 @@ public class Weaponwave : MonoBehaviour {
 	/// Puts the part back to its rest pose and stops any movement still running in Update.
 	/// </summary>
 	public void defalt(){
+		StopAllCoroutines();
 		if(shield)
 		{	
 			transform.localRotation = Quaternion.identity;
