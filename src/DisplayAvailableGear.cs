@@ -60,8 +60,9 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
     {
         Scrollbar scr = Scrollbar.GetComponent<Scrollbar>();
         // Drag distance is scaled by the travel and divided by 10, so dragging the full travel
-        // moves the bar by 0.1 per event, counted from the drag start.
+        // moves the bar by 0.1, counted from the previous event.
         scr.value -= ((DragFromY - eventData.position.y) / (this.gameObject.GetComponent<RectTransform>().sizeDelta.y - 140)) / 10f;
+        DragFromY = eventData.position.y;
     }
 
     public void OnEndDrag(PointerEventData eventData)
@@ -124,7 +125,7 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
                 }
             }
 
-            if (Y > 2)
+            if (Y > 3 || (Y == 3 && X > 0))
             {
                 Scrollbar.SetActive(true);
                 Scrollable = true;
@@ -212,8 +213,8 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
                 }
             }
 
-            // More than two full rows, which is 21 or more buttons, turns scrolling on.
-            if (Y > 2)
+            // More than three full rows, which is 22 or more buttons, turns scrolling on.
+            if (Y > 3 || (Y == 3 && X > 0))
             {
                 Scrollbar.SetActive(true);
                 Scrollable = true;

@@ -57,6 +57,7 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         // Drag distance is scaled down by content height and by 100, so a drag moves the scrollbar
         // only slightly.
         ss.value = ss.value - (DragFromY - eventData.position.y) / (gameObject.GetComponent<RectTransform>().sizeDelta.y - 170) / 100;
+        DragFromY = eventData.position.y;
     }
     public void OnEndDrag(PointerEventData eventData)
     {

@@ -196,6 +196,7 @@ public class ShopItemGenerator : MonoBehaviour {
 	public void CreateStuffInShop(int itemID, int ItemCode)
 	{
 		GameObject Stuffholder = new GameObject() ;
+		GameObject EmptyHolder = Stuffholder;
 		if (ItemCode == 4)
 		{
 			GameObject[] hay_int = GameObject.FindGameObjectsWithTag("hay");
@@ -219,6 +220,7 @@ public class ShopItemGenerator : MonoBehaviour {
 			}
 		}
 
+		if (Stuffholder != EmptyHolder) Destroy(EmptyHolder);
 		int equipedStuff = AF.User.ReadInt(TablenameUser,AF.ItemName[ItemCode]+"_user",itemID);
 		GameObject Character = Instantiate(AF.item.Char_prefab[equipedStuff], Stuffholder.transform.position, Quaternion.identity) as GameObject;
 		Character.GetComponent<StuffDrag>().StuffID = equipedStuff;

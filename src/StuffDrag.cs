@@ -18,7 +18,8 @@ public class StuffDrag : MonoBehaviour {
     // Update is called once per frame
 	void Update()
 	{
-		// The cursor is read in Update and the position is applied in OnMouseDrag.
+		// The cursor is read in Update (and on the first drag frame) and the position is applied in
+		// OnMouseDrag.
 		if (OnDrag)
 		{
 			x = Input.mousePosition.x;
@@ -91,6 +92,8 @@ public class StuffDrag : MonoBehaviour {
 		if(!OnDrag)
 		{
 			OnDrag = true;
+			x = Input.mousePosition.x;
+			y = Input.mousePosition.y;
 			GameObject CopyshockW;
 			CopyshockW = Instantiate(AF.item.Shock, transform.position + new Vector3(0, 35, 0), Quaternion.identity)as GameObject;
 			GetComponent<SpriteRenderer>().sortingOrder = 5;
