@@ -121,9 +121,12 @@ public class AdvantureResult : MonoBehaviour {
 			// Attribute 0 uses the HPEXP curve and caps at 9999; the other five use Exp and cap at
 			// 999.
 			if(i==0){
-				// At the cap the bar and stored values are left as they are and Rolls stays 0.
-				if(lv>=9999)
+				// At the cap the stored values are left as they are, the bar shows this exp and
+				// Rolls stays 0.
+				if(lv>=9999){
+					ExpValue[i]=AttributeExp[i].fillAmount=(float)exp/AF.fomula.HPEXP(lv);
 					continue;
+				}
 				AttributeExp[i].fillAmount=(float)exp/AF.fomula.HPEXP(lv);
 				while(allexp>=AF.fomula.HPEXP(lv)){
 					allexp-=AF.fomula.HPEXP(lv);
@@ -143,8 +146,10 @@ public class AdvantureResult : MonoBehaviour {
 				// fill.
 				ExpValue[i]=(float)allexp/AF.fomula.HPEXP(lv);
 			}else{
-				if(lv>=999)
+				if(lv>=999){
+					ExpValue[i]=AttributeExp[i].fillAmount=(float)exp/AF.fomula.Exp(lv);
 					continue;
+				}
 				AttributeExp[i].fillAmount=(float)exp/AF.fomula.Exp(lv);
 				while(allexp>=AF.fomula.Exp(lv)){
 					allexp-=AF.fomula.Exp(lv);

@@ -206,10 +206,10 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
             }
             
 
-            // An empty list shows one of two messages, which depends on whether the detail panel
-            // is open. Otherwise every chest is closed first. The method returns before Buttons[0]
-            // is used.
-            if (Buttons.Count == 0)
+            // An empty list (in mode 0, an empty storage that has only padding slots) shows one of
+            // two messages, which depends on whether the detail panel is open. Otherwise every
+            // chest is closed first. The method returns before Buttons[0] is used.
+            if (Buttons.Count == 0 || Limit == 0)
             {
                 if (AF.UI_s.Stuff_detail.activeSelf)
                 {

@@ -34,6 +34,8 @@ public class StuffDBmanager : MonoBehaviour
 			Stuff.Attribute_o[s] = Stuff.Attribute[s];
 			}
 		Stuff.skills = StuffSkills(stuffID);
+		// Set before the skill pass, whose worker bonuses (37, 38, 57) check it.
+		Stuff.Stuff = true;
 	
 		CalculateATKDEF(ref Stuff);//看裝備有沒有影響攻守數值
 		GetRingAttribute(ref Stuff);//看裝備有沒有影響數值
@@ -43,7 +45,6 @@ public class StuffDBmanager : MonoBehaviour
 		{ Stuff.Statu[x] = 0; }
 		
 		Stuff.skill269 = false;		//魔力附加
-		Stuff.Stuff = true;
 		CheckShield(ref Stuff);
 		Stuff.steal = false;
 	}
@@ -105,12 +106,12 @@ public class StuffDBmanager : MonoBehaviour
 		for (int x = 0; x < Enemy.Statu.Length; x++)
 		{ Enemy.Statu[x] = 0; }
 		
-		// Enemies skip gear and ring steps, but GetSkillAttribute still reads Onuse at EnemyID*5,
-		// the same slots a worker with that ID would use.
+		// Enemies skip gear and ring steps; with Stuff false GetSkillAttribute also skips the
+		// skills that read a worker's Onuse slots.
+		Enemy.Stuff = false;
 		GetSkillAttribute(ref Enemy);
 		
 		Enemy.skill269 = false;								//魔力附加
-		Enemy.Stuff = false;
 		Enemy.LeftShield = false;
 		Enemy.RightShield = false;
 		Enemy.steal = false;
@@ -340,7 +341,7 @@ public class StuffDBmanager : MonoBehaviour
 
 		// Applies only when the left weapon is of metal type 1 and the right hand is empty: 20 to
 		// 30 becomes 30 to 45.
-		if (Stuff.skills.Contains(203))
+		if (Stuff.skills.Contains(203) && Stuff.Stuff)
 		{
 			if (AF.User.Onuse[Stuff.StuffID * 5] != null)
 			{
@@ -461,7 +462,7 @@ public class StuffDBmanager : MonoBehaviour
 		}
 		// Silver bonuses 214 to 216 stack with each other and with character 37's bonus, each
 		// truncating: 100 becomes 110, then 132.
-		if (Stuff.skills.Contains(214))
+		if (Stuff.skills.Contains(214) && Stuff.Stuff)
 		{
 			if (Stuff.ATKmin0 > 0)
 			{
@@ -488,7 +489,7 @@ public class StuffDBmanager : MonoBehaviour
 
 			}
 		}
-		if (Stuff.skills.Contains(215))
+		if (Stuff.skills.Contains(215) && Stuff.Stuff)
 		{
 			if (Stuff.ATKmin0 > 0)
 			{
@@ -515,7 +516,7 @@ public class StuffDBmanager : MonoBehaviour
 
 			}
 		}
-		if (Stuff.skills.Contains(216))
+		if (Stuff.skills.Contains(216) && Stuff.Stuff)
 		{
 			if (Stuff.ATKmin0 > 0)
 			{
@@ -575,7 +576,7 @@ public class StuffDBmanager : MonoBehaviour
 				}
 			}
 		}
-		if (Stuff.skills.Contains(252))
+		if (Stuff.skills.Contains(252) && Stuff.Stuff)
 		{
 			float addAmount = 0.05f;
 			for (int i = 0; i <= 1; i++)
@@ -598,7 +599,7 @@ public class StuffDBmanager : MonoBehaviour
 				}
 			}
 		}
-		if (Stuff.skills.Contains(253))
+		if (Stuff.skills.Contains(253) && Stuff.Stuff)
 		{
 			float addAmount = 0.1f;
 			for (int i = 0; i <= 1; i++)
@@ -621,7 +622,7 @@ public class StuffDBmanager : MonoBehaviour
 				}
 			}
 		}
-		if (Stuff.skills.Contains(254))
+		if (Stuff.skills.Contains(254) && Stuff.Stuff)
 		{
 			float addAmount = 0.15f;
 			for (int i = 0; i <= 1; i++)

@@ -449,12 +449,12 @@ public class UI_shop : MonoBehaviour {
             //check position 1's gear
             int GearID_0 = int.Parse(AF.User.Onuse[stuffID * 5 + position][0]);
             // Gear IDs at or above GearCode[7] skip the lookup of gear type, column 16, in
-            // Sys.Gear. This also returns before the skill bookkeeping at the end of the method.
-            if (GearID_0 >= AF.GearCode[7])
+            // Sys.Gear and are never two-handed.
+            int gearType = 0;
+            if (GearID_0 < AF.GearCode[7])
             {
-                return;
+                gearType = int.Parse(AF.Sys.Gear[GearID_0][16]);
             }
-            int gearType = int.Parse(AF.Sys.Gear[GearID_0][16]);
             // Gear type 2 is treated as two-handed. Unless the stuff has skill 202 among its five
             // skill columns (13 to 17, 999 meaning empty), the gear in slot 1 is sent back to
             // storage.
@@ -490,11 +490,11 @@ public class UI_shop : MonoBehaviour {
             if (AF.User.Onuse[stuffID * 5] != null)
             {
                 int GearID_0 = int.Parse(AF.User.Onuse[stuffID * 5][0]);
-                if (GearID_0 >= AF.GearCode[7])
+                int gearType = 0;
+                if (GearID_0 < AF.GearCode[7])
                 {
-                    return;
+                    gearType = int.Parse(AF.Sys.Gear[GearID_0][16]);
                 }
-                int gearType = int.Parse(AF.Sys.Gear[GearID_0][16]);
                 if (gearType == 2)
                 {
                     List<int> SkillID = new List<int>();

@@ -276,9 +276,9 @@ public class fomula : MonoBehaviour
 			num3 *= num6 + 2;
 			num4 *= num6 + 2;
 		}
-		// Luck divided by (5.5 + num3) keeps the top band narrow. With luck 100 and num3 20, only
-		// rolls up to about 3.9 hit the 1.7 to 2 band.
-		if (num2 <= (float)num / (5.5 + (double)((float)num3)))
+		// The top band is num3 plus luck / 5.5 wide, as the bottom band is narrowed by luck / 5.5.
+		// With luck 100 and num3 20, rolls up to about 38.2 hit the 1.7 to 2 band.
+		if (num2 <= (float)num / 5.5f + (float)num3)
 		{
 			result = UnityEngine.Random.Range(1.7f, 2f);
 		}

@@ -192,5 +192,16 @@ namespace Game.Tests
             Assert.Equal(-1, rs.Act(guard, new StuffClass()));
             Assert.Equal(0, guard.Statu[33]);
         }
+
+        [Fact]
+        public void AnEnemysGearSkillReadsNoWorkersEquipment()
+        {
+            EnterStable(500);
+            // A fresh enemy (Stuff false) with the silver skill 214 and an ID past the workers' slots.
+            StuffClass foe = new StuffClass { StuffID = 60, ATKmin0 = 10, ATKmax0 = 10 };
+            foe.skills.Add(214);
+            AF.StuffDB.GetSkillAttribute(ref foe);
+            Assert.Equal(10, foe.ATKmax0);
+        }
     }
 }

@@ -208,5 +208,30 @@ namespace Game.Tests
             Assert.Contains("Info: Brann made 1 x Silver ingot", Show());
             NoErrors();
         }
+
+        [Fact]
+        public void AnEmptyStorageShowsItsMessageInsteadOfAPaddingSlot()
+        {
+            Shop("forge", "money = 0, storage = 3");
+            // The chest's own call, on a storage that holds nothing.
+            AF.UI_s.Gear_result.SetActive(true);
+            AF.UI_s.Storage.SetActive(true);
+            DisplayStorage ds = AF.UI_s.Storage.GetComponentInChildren<DisplayStorage>();
+            ds.Mode = 0;
+            ds.Display();
+            string shown = Show();
+            Assert.Contains("OverallMain: Nothing to show.", shown);
+            Assert.DoesNotContain("GearDetail", shown);
+            NoErrors();
+        }
+
+        [Fact]
+        public void TheBossSkillWidensTheBestLuckBand()
+        {
+            Shop("forge", "money = 0, storage = 5, BossSkills2 = 0");
+            // Brann's luck 5: rolls up to 40 + 5 / 5.5 of 2000 give 1.7 to 2, about 2 in 100.
+            int best = Enumerable.Range(0, 1000).Count(i => AF.fomula.LukRateCalculate(40) >= 1.7f);
+            Assert.InRange(best, 10, 40);
+        }
     }
 }

@@ -206,6 +206,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Worker37SwingsATwoHandedWeaponHarder()
+        {
+            EnterWithWorkers("", "INSERT INTO stuff VALUES (37, 'Vera', 40, 0, 8, 0, 5, 0, 3, 0, 7, 0, 4, 0, 999, 999, 999, 999, 999, 2)",
+                "INSERT INTO gear_onuse VALUES (185, 302, 5, 0, 15, 18, 0, 0, 0, 2, 200)");
+            Do("click StuffButton", "click BriefDetail#4", "click ElementButton");
+            string vera = Show();
+            Assert.Contains("Placeholder: Vera", vera);
+            // The axe's ATK 15 - 18 with her ten percent, truncated.
+            Assert.Contains("ElementValue12: 16 - 19", vera);
+            NoErrors();
+        }
+
+        [Fact]
         public void PreviousFromTheFirstWorkerWrapsToTheLast()
         {
             EnterWithWorkers("", "INSERT INTO stuff VALUES (0, 'Mira', 30, 0, 5, 0, 5, 0, 5, 0, 5, 0, 5, 0, 999, 999, 999, 999, 999, 2)");
@@ -237,6 +250,17 @@ namespace Game.Tests
             for (int y = 110; y <= 130; y += 10) list.OnDrag(new UnityEngine.EventSystems.PointerEventData { position = new Vector2(0, y) });
             // 30 units of travel move the bar by 30 / 37 / 10.
             Assert.Equal(30f / 37 / 10, Host.FindAll("StuffScroll")[0].GetComponent<Scrollbar>().value, 3);
+        }
+
+        [Fact]
+        public void EquippingBesideAShieldInTheLeftHandStillGrantsTheGearsSkill()
+        {
+            EnterWithWorkers("", "UPDATE gear_onuse SET gearID = 501 WHERE ID = 10", "INSERT INTO gear_storage VALUES (0, 501, 5, 0, 5, 6, 0, 0, 0, 2, 150)");
+            Do("click StuffButton", "click BriefDetail#3", "click Gear1", "click GearDetailButton");
+            Assert.Contains("Gear1Text: <color=#ffffffff> Fine Iron shield</color>", Show());
+            // The shield's skill 101 now has a progress cell.
+            Assert.Equal(0, SaveInt("SELECT stuff2 FROM stuff_skill WHERE ID = 101"));
+            NoErrors();
         }
     }
 }
