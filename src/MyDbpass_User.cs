@@ -25,7 +25,7 @@ public class MyDbpass_User : MonoBehaviour {
 	public List<string>[] Temp = new List<string>[50];
 
 	//on_use table
-	public List<string>[] Onuse = new List<string>[285];
+	public List<string>[] Onuse = new List<string>[300];
 
 	//Crafting table
 	public List<string>[] CraftList = new List<string>[11];

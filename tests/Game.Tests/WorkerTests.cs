@@ -206,15 +206,20 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Worker37SwingsATwoHandedWeaponHarder()
+        public void Workers37And57SwingTheirWeaponsHarder()
         {
             EnterWithWorkers("", "INSERT INTO stuff VALUES (37, 'Vera', 40, 0, 8, 0, 5, 0, 3, 0, 7, 0, 4, 0, 999, 999, 999, 999, 999, 2)",
-                "INSERT INTO gear_onuse VALUES (185, 302, 5, 0, 15, 18, 0, 0, 0, 2, 200)");
+                "INSERT INTO gear_onuse VALUES (185, 302, 5, 0, 15, 18, 0, 0, 0, 2, 200)",
+                "INSERT INTO stuff VALUES (57, 'Zed', 40, 0, 8, 0, 5, 0, 3, 0, 7, 0, 4, 0, 999, 999, 999, 999, 999, 2)",
+                "INSERT INTO gear_onuse VALUES (285, 351, 4, 0, 18, 22, 0, 0, 0, 2, 300)");
             Do("click StuffButton", "click BriefDetail#4", "click ElementButton");
             string vera = Show();
             Assert.Contains("Placeholder: Vera", vera);
             // The axe's ATK 15 - 18 with her ten percent, truncated.
             Assert.Contains("ElementValue12: 16 - 19", vera);
+            // Worker 57 gets ten percent on a one-handed sword: 18 - 22 becomes 19 - 24.
+            Do("click StuffDetailClose", "click BriefDetail#5", "click ElementButton");
+            Assert.Contains("ElementValue12: 19 - 24", Show());
             NoErrors();
         }
 
