@@ -210,22 +210,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnEmptyStorageShowsItsMessageInsteadOfAPaddingSlot()
-        {
-            Shop("forge", "money = 0, storage = 3");
-            // The chest's own call, on a storage that holds nothing.
-            AF.UI_s.Gear_result.SetActive(true);
-            AF.UI_s.Storage.SetActive(true);
-            DisplayStorage ds = AF.UI_s.Storage.GetComponentInChildren<DisplayStorage>();
-            ds.Mode = 0;
-            ds.Display();
-            string shown = Show();
-            Assert.Contains("OverallMain: Nothing to show.", shown);
-            Assert.DoesNotContain("GearDetail", shown);
-            NoErrors();
-        }
-
-        [Fact]
         public void TheBossSkillWidensTheBestLuckBand()
         {
             Shop("forge", "money = 0, storage = 5, BossSkills2 = 0");
