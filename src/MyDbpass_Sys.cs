@@ -46,13 +46,12 @@ public class MyDbpass_Sys : MonoBehaviour {
 	{
 		int value=0;
 
-		SqliteDataReader reader = db.SelectWhere (TableName,new string[]{ColumeName}, new string[]{"ID"},new string[]{"="}, new string[]{IDnumber.ToString()}); 
+		using SqliteDataReader reader = db.SelectWhere (TableName,new string[]{ColumeName}, new string[]{"ID"},new string[]{"="}, new string[]{IDnumber.ToString()}); 
 		// If several rows match, the last one wins; with no row the result stays 0.
 		while(reader.Read())
 		{
 			value = reader.GetInt32 (0);
 		}
-		reader.Close();
 		return value;
 	}
 
@@ -60,7 +59,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 	{
 		string value =null;
 
-		SqliteDataReader reader = db.SelectWhere (TableName,new string[]{ColumeName}, new string[]{"ID"},new string[]{"="}, new string[]{IDnumber.ToString()}); 
+		using SqliteDataReader reader = db.SelectWhere (TableName,new string[]{ColumeName}, new string[]{"ID"},new string[]{"="}, new string[]{IDnumber.ToString()}); 
 		while(reader.Read())
 		{
 			// A column holding a real number makes GetString throw, so the value is read as a
@@ -71,7 +70,6 @@ public class MyDbpass_Sys : MonoBehaviour {
 				value = reader.IsDBNull(0) ? null : reader.GetFloat(0).ToString();
 			}
 		}
-		reader.Close();
 		return value;
 	}
 
@@ -95,7 +93,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 	public bool Exist(string TableName, string ColumName,int ID)
 	{
 		bool ExistAlready=false;
-		SqliteDataReader count = db.Exist(TableName,ColumName,"ID",ID);
+		using SqliteDataReader count = db.Exist(TableName,ColumName,"ID",ID);
 		while(count.Read())
 		{
 			// Any non-zero count from db.Exist counts as present; with no result row this returns
@@ -107,20 +105,18 @@ public class MyDbpass_Sys : MonoBehaviour {
 				ExistAlready = true;
 			}
 		}
-		count.Close();
 		return ExistAlready;
 	}
 
 	public int Count(string TableName, string ColumeName)
 	{
 		int NextIP=0;
-		SqliteDataReader count = db.Count(TableName,ColumeName);
+		using SqliteDataReader count = db.Count(TableName,ColumeName);
 		while(count.Read())
 		{
 			NextIP = count.GetInt32(0);
 			Debug.Log(NextIP);
 		}
-		count.Close();
 		return NextIP;
 	}
 
