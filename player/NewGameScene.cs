@@ -96,7 +96,7 @@ namespace Player
 
             // Page 1: the pet.
             GameObject petPage = Obj("PetPage", canvas, false);
-            Petchoose pc = petPage.AddComponent<Petchoose>();
+            PetChoose pc = petPage.AddComponent<PetChoose>();
             show.PC = pc;
             Text petTitle = Label("PetTitle", petPage);
             pc.PetSprites = Blanks("pet", 8);

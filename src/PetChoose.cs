@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Holds the chosen pet index; sprites are picked by PetID, so PetSprites must have at least eight
 /// entries.
 /// </summary>
-public class Petchoose:MonoBehaviour{
+public class PetChoose:MonoBehaviour{
 	public int PetID;
 	public List<Sprite> PetSprites;
 	public Image Pet;

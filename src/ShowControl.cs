@@ -31,7 +31,7 @@ public class ShowControl:MonoBehaviour{
 	public List<string>DBname;
 	public List<GameObject> Pages;
 	public List<Text>texts;
-	public Petchoose PC;
+	public PetChoose PC;
 	
 	public AudioSource BGmusic;
 	public AudioSource Button;

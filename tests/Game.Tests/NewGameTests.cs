@@ -38,7 +38,7 @@ namespace Game.Tests
         {
             ToNewGame();
             Do("click Boss1Button", "type NameInput Bo", "click NextButton");
-            int first = Host.FindAll("PetPage")[0].GetComponent<Petchoose>().PetID;
+            int first = Host.FindAll("PetPage")[0].GetComponent<PetChoose>().PetID;
             for (int i = 0; i < 8; i++) Do("click PetRight");
             Do("click PetLeft", "click PetOK");
             Assert.Equal((first + 7) % 8, Convert.ToInt32(UserData("Pet")));
