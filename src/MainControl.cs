@@ -210,8 +210,7 @@ public class MainControl : MonoBehaviour
 
 	public string GetString(int ID)
 	{
-		string text = AF.Sys.ReadString("Language", AF.Language[AF.LanguageSetting], ID);
-		return text;
+		return AF.Sys.ReadString("Language", AF.Language[AF.LanguageSetting], ID);
 	}
 
 	public void ChangeValue(string TableName, string ColumeName, int ID, int ValueChange)
@@ -1020,15 +1019,13 @@ public class MainControl : MonoBehaviour
 
 	public int GetGearType(int gearID)
 	{
-		int num = 0;
 		for (int i = 0; i < AF.GearCode.Length - 1; i++)
 		{
 			if (gearID >= AF.GearCode[i] && gearID < AF.GearCode[i + 1])
 			{
-				num = i;
-				return num;
+				return i;
 			}
 		}
-		return num;
+		return 0;
 	}
 }
