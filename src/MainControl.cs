@@ -314,7 +314,7 @@ public class MainControl : MonoBehaviour
 		int type = int.Parse(AF.Sys.Gear[GearID][0]);
 		// Finds the first GearCode band whose upper bound is above GearID and marks index i for
 		// this item type. IDs at or above GearCode[13] mark nothing.
-		for (int i = 0; i < 13; i++)
+		for (int i = 0; i < AF.GearCode.Length - 1; i++)
 		{
 			if (GearID < AF.GearCode[i + 1])
 			{
