@@ -33,18 +33,18 @@ public class MainControl : MonoBehaviour
 		ResetRandomMission();
 	}
 
-	public void ShowTutorial(int a, int b)
+	public void ShowTutorial(int first, int last)
 	{
-		StartCoroutine(ShowTutorialIE(a, b));
+		StartCoroutine(ShowTutorialIE(first, last));
 	}
 
-	IEnumerator ShowTutorialIE(int a, int b)
+	IEnumerator ShowTutorialIE(int first, int last)
 	{
-		for (int i = a; i <= b; i++)
+		for (int i = first; i <= last; i++)
 		{
 			// These ranges show each step right away and then wait 3 s. Other ranges wait 5 s
 			// before each step.
-			if (a == 7 || b == 34)
+			if (first == 7 || last == 34)
 			{
 				AF.MC.SetTutorUI(i);
 				yield return new WaitForSeconds(3);
@@ -57,7 +57,7 @@ public class MainControl : MonoBehaviour
 		}
 		// Finishing step 34 writes 99 into tutorial, so RollEvent closes the tutor UI on later
 		// starts.
-		if (b == 34)
+		if (last == 34)
 		{
 			AF.User.WriteInt("user_data", "tutorial", 0, 99);
 		}
@@ -670,12 +670,12 @@ public class MainControl : MonoBehaviour
 
 	public void PutNewStuffIntoGame(int stuffID)
 	{
-		List<string> temp = AF.Sys.ReadLine("stuff", stuffID, 11);
+		List<string> stuffRow = AF.Sys.ReadLine("stuff", stuffID, 11);
 		// New stuff is only built when the slot is empty, so a repeated reward does not reset
 		// existing stats.
 		if(AF.User.Stuff[stuffID] == null)
 		{
-			AF.User.Stuff[stuffID] = new List<string> {temp[1 + AF.LanguageSetting], temp[5], 0.ToString(), temp[6], 0.ToString(), temp[7], 0.ToString(), temp[8], 0.ToString(), temp[9], 0.ToString(), temp[10], 0.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 2.ToString()};
+			AF.User.Stuff[stuffID] = new List<string> {stuffRow[1 + AF.LanguageSetting], stuffRow[5], 0.ToString(), stuffRow[6], 0.ToString(), stuffRow[7], 0.ToString(), stuffRow[8], 0.ToString(), stuffRow[9], 0.ToString(), stuffRow[10], 0.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 999.ToString(), 2.ToString()};
 			AF.User.WriteStuff();
 			PutStuffIntoGame(stuffID);
 		}
@@ -730,22 +730,22 @@ public class MainControl : MonoBehaviour
 		{
 			AF.User.InsertInto("CraftAvailable", new string[]{gearID.ToString(), 0.ToString()});
 		}
-		int num = 0;
-		// num stays 0 when gearID lies outside every GearCode band.
+		int gearType = 0;
+		// gearType stays 0 when gearID lies outside every GearCode band.
 		for (int i = 0; i < AF.GearCode.Length - 1; i++)
 		{
 			if (gearID >= AF.GearCode[i] && gearID < AF.GearCode[i + 1])
 			{
-				num = i;
+				gearType = i;
 			}
 		}
-		if (!AF.User.IDExist("CraftGearCodeAvailable", num))
+		if (!AF.User.IDExist("CraftGearCodeAvailable", gearType))
 		{
-			AF.User.InsertID("CraftGearCodeAvailable", num);
+			AF.User.InsertID("CraftGearCodeAvailable", gearType);
 		}
-		if (!AF.User.Exist("CraftGearCodeAvailable", AF.ItemName[type], num))
+		if (!AF.User.Exist("CraftGearCodeAvailable", AF.ItemName[type], gearType))
 		{
-			AF.User.WriteInt("CraftGearCodeAvailable", AF.ItemName[type], num, 0);
+			AF.User.WriteInt("CraftGearCodeAvailable", AF.ItemName[type], gearType, 0);
 		}
 	}
 
@@ -867,19 +867,19 @@ public class MainControl : MonoBehaviour
 
 	public void CheckChestIsFull()
 	{
-		GameObject[] charr = GameObject.FindGameObjectsWithTag("Chest");
+		GameObject[] chests = GameObject.FindGameObjectsWithTag("Chest");
 		// The storage capacity comes from user_data "storage". At or above it, every chest shows
 		// its Full marker.
 		if (AF.User.Storage.Count >= AF.User.ReadInt("user_data", "storage", 0))
 		{
-			foreach (GameObject item in charr)
+			foreach (GameObject item in chests)
 			{
 				item.GetComponent<ChestOnclick>().Full.SetActive(true);
 			}
 		}
 		else
 		{
-			foreach (GameObject item in charr)
+			foreach (GameObject item in chests)
 			{
 				item.GetComponent<ChestOnclick>().Full.SetActive(false);
 			}
