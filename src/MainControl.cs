@@ -355,36 +355,36 @@ public class MainControl : MonoBehaviour
 
 		if (AF.Sys.Exist("Mission", "mission", MissionID))
 		{
-			string str1 = AF.Sys.ReadString("Mission", "mission", MissionID);
-			string[] arr1 = str1.Split(new Char[]{'@'});
-			foreach (string item in arr1)
+			string nextMissions = AF.Sys.ReadString("Mission", "mission", MissionID);
+			string[] nextMissionTokens = nextMissions.Split(new Char[]{'@'});
+			foreach (string item in nextMissionTokens)
 			{
 				// Each token is a one-letter prefix followed by a mission ID, so the first
 				// character is dropped before parsing.
-				int a = int.Parse(item.Remove(0, 1));
+				int nextID = int.Parse(item.Remove(0, 1));
 				// Mission 76 is only added once missions 75 and 8 have both been marked 1 (reward
 				// taken). Otherwise it is skipped, not reset.
-				if (a == 76)//76號任務 時空裂痕(76) 出現的必要條件 任務75 時空鑰匙 及 8 帶使命的防寒大衣
+				if (nextID == 76)//76號任務 時空裂痕(76) 出現的必要條件 任務75 時空鑰匙 及 8 帶使命的防寒大衣
 				{
 					if (AF.User.Exist("Mission", "mission", 75) && AF.User.Exist("Mission", "mission", 8) && AF.User.ReadInt("Mission", "mission", 75) == 1 && AF.User.ReadInt("Mission", "mission", 8) == 1)
 					{
-						if (!AF.User.Exist("Mission", "mission", a))
+						if (!AF.User.Exist("Mission", "mission", nextID))
 						{
-							AF.User.InsertInto("Mission", new string[]{a.ToString(), 0.ToString()});
+							AF.User.InsertInto("Mission", new string[]{nextID.ToString(), 0.ToString()});
 						}
 					}
 				}
 				else
 				{
-					if (!AF.User.Exist("Mission", "mission", a))
+					if (!AF.User.Exist("Mission", "mission", nextID))
 					{
-						AF.User.InsertInto("Mission", new string[]{a.ToString(), 0.ToString()});
+						AF.User.InsertInto("Mission", new string[]{nextID.ToString(), 0.ToString()});
 					}
 					else
 					{
 						// A follow-up mission that already exists is set back to 0, so it becomes
 						// open again.
-						AF.User.WriteInt("Mission", "mission", a, 0);
+						AF.User.WriteInt("Mission", "mission", nextID, 0);
 					}
 				}
 			}
@@ -392,61 +392,61 @@ public class MainControl : MonoBehaviour
 
 		if (AF.Sys.Exist("Mission", "mission_bond", MissionID))
 		{
-			string str2 = AF.Sys.ReadString("Mission", "mission_bond", MissionID);
-			string[] arr2 = str2.Split(new Char[]{'@'});
-			foreach (string item in arr2)
+			string bondMissions = AF.Sys.ReadString("Mission", "mission_bond", MissionID);
+			string[] bondTokens = bondMissions.Split(new Char[]{'@'});
+			foreach (string item in bondTokens)
 			{
-				int b = int.Parse(item.Remove(0, 1));
+				int bondID = int.Parse(item.Remove(0, 1));
 				// Bonded missions are stored as 1, the same mark this method writes for a reward
 				// already taken.
-				if (!AF.User.Exist("Mission", "mission", b))
+				if (!AF.User.Exist("Mission", "mission", bondID))
 				{
-					AF.User.InsertInto("Mission", new string[]{b.ToString(), 1.ToString()});
+					AF.User.InsertInto("Mission", new string[]{bondID.ToString(), 1.ToString()});
 				}
 				else
 				{
-					AF.User.WriteInt("Mission", "mission", b, 1);
+					AF.User.WriteInt("Mission", "mission", bondID, 1);
 				}
 			}
 		}
-		string str3;
+		string requirement;
 		if(MissionID == -1)
 		{
-			str3 = PlayerPrefs.GetString("RMRequirement");
+			requirement = PlayerPrefs.GetString("RMRequirement");
 		}
 		else
 		{
-			str3 = AF.Sys.ReadString("Mission", "required", MissionID);
+			requirement = AF.Sys.ReadString("Mission", "required", MissionID);
 		}
-		string[] arr3 = str3.Split(new Char[]{'@'});
-		char[] ch_0 = arr3[0].ToCharArray();
+		string[] requirementTokens = requirement.Split(new Char[]{'@'});
+		char[] costToken = requirementTokens[0].ToCharArray();
 		// Requirement strings are '@'-separated tokens, each a letter prefix and a number. The
 		// first token selects the cost kind: C (money), G (material, with its amount in the second
 		// token), W (stored items, with the count in the second token). Z, S and K take nothing.
-		if (ch_0[0] == 'Z' || ch_0[0] == 'S')
+		if (costToken[0] == 'Z' || costToken[0] == 'S')
 		{
 		}//措辞
-		else if (ch_0[0] == 'C')
+		else if (costToken[0] == 'C')
 		{
-			int a = int.Parse(arr3[0].Remove(0, 1));
-			setmoney(getmoney() - a);
+			int cost = int.Parse(requirementTokens[0].Remove(0, 1));
+			setmoney(getmoney() - cost);
 		}
-		else if (ch_0[0] == 'G')
+		else if (costToken[0] == 'G')
 		{
-			int mat = int.Parse(arr3[0].Remove(0, 1));
-			int value = int.Parse(arr3[1].Remove(0, 1));
+			int mat = int.Parse(requirementTokens[0].Remove(0, 1));
+			int value = int.Parse(requirementTokens[1].Remove(0, 1));
 			AF.User.Material[mat] = AF.User.Material[mat] - value;
 		}
-		else if (ch_0[0] == 'W')
+		else if (costToken[0] == 'W')
 		{
-			int type = int.Parse(arr3[0].Remove(0, 1));
-			int value = int.Parse(arr3[1].Remove(0, 1));
+			int type = int.Parse(requirementTokens[0].Remove(0, 1));
+			int value = int.Parse(requirementTokens[1].Remove(0, 1));
 			int remain = value;
 			List<int> Target = new List<int> ();
 			for (int i = 0; i < AF.User.Storage.Count; i++)
 			{
-				int type2 = int.Parse(AF.User.Storage[i][0]);
-				if (type2 == type)
+				int storedType = int.Parse(AF.User.Storage[i][0]);
+				if (storedType == type)
 				{
 					// For mission 1 a matching item lowers the count but is not added to Target,
 					// so no item is removed from storage.
@@ -456,7 +456,7 @@ public class MainControl : MonoBehaviour
 					}
 					else
 					{
-						if (arr3.Length == 2)
+						if (requirementTokens.Length == 2)
 						{
 							remain --;
 							Target.Add(i);
@@ -464,29 +464,29 @@ public class MainControl : MonoBehaviour
 						else
 						{
 							bool Match = true;
-							for (int j = 2; j < arr3.Length; j++)
+							for (int j = 2; j < requirementTokens.Length; j++)
 							{
-								char[] preF = arr3[j].ToCharArray();
-								if (preF[0] == 'M')
+								char[] condition = requirementTokens[j].ToCharArray();
+								if (condition[0] == 'M')
 								{
-									int mod = int.Parse(arr3[j].Remove(0, 1));
+									int mod = int.Parse(requirementTokens[j].Remove(0, 1));
 									if (int.Parse(AF.User.Storage[i][5]) != mod)
 									{
 										Match = false;
 									}
 								}
-								else if (preF[0] == 'A')
+								else if (condition[0] == 'A')
 								{
-									int acc = int.Parse(arr3[j].Remove(0, 1));
+									int acc = int.Parse(requirementTokens[j].Remove(0, 1));
 									if (int.Parse(AF.User.Storage[i][4]) < acc)
 									{
 										Match = false;
 									}
 								}
-								else if (preF[0] == 'I')
+								else if (condition[0] == 'I')
 								{
-									int I = int.Parse(arr3[j].Remove(0, 1));
-									if (int.Parse(AF.User.Storage[i][7]) < I)
+									int minI = int.Parse(requirementTokens[j].Remove(0, 1));
+									if (int.Parse(AF.User.Storage[i][7]) < minI)
 									{
 										Match = false;
 									}
@@ -516,36 +516,36 @@ public class MainControl : MonoBehaviour
 			AF.UI_s.NewSpaceMadeInStorage();
 			AF.MC.CheckChestIsFull();
 		}
-		else if (ch_0[0] == 'K')
+		else if (costToken[0] == 'K')
 		{
 		}//materialSub
 
-		string str4;
+		string reward;
 		if(MissionID == -1)
 		{
-			str4 = PlayerPrefs.GetString("RMPrice");
+			reward = PlayerPrefs.GetString("RMPrice");
 		}
 		else
 		{
-			str4 = AF.Sys.ReadString("Mission", "reward", MissionID);
+			reward = AF.Sys.ReadString("Mission", "reward", MissionID);
 		}
-		string[] arr4 = str4.Split(new Char[]{'@'});
+		string[] rewardTokens = reward.Split(new Char[]{'@'});
 		string notice = null;
 		bool ShowBossUnlockedNotice = false;
-		for (int i = 0; i < arr4.Length; i++)
+		for (int i = 0; i < rewardTokens.Length; i++)
 		{
-			char[] ch = arr4[i].ToCharArray();
-			if (ch[0] == 'C')
+			char[] token = rewardTokens[i].ToCharArray();
+			if (token[0] == 'C')
 			{
 				if (notice != null)
 				{
 					notice = notice + "\n";
 				}
-				int value = int.Parse(arr4[i].Remove(0, 1));
+				int value = int.Parse(rewardTokens[i].Remove(0, 1));
 				setmoney(getmoney() + value);
 				notice = notice + value.ToString() + " G";
 			}
-			else if (ch[0] == 'G')
+			else if (token[0] == 'G')
 			{
 				if (notice != null)
 				{
@@ -553,13 +553,13 @@ public class MainControl : MonoBehaviour
 				}
 				// A material reward reads as "G<mat>^<amount>", for example "G12^3" gives 3 of
 				// material 12. The amount has no prefix letter.
-				string[] arr5 = arr4[i].Split(new Char[]{'^'});
-				int mat = int.Parse(arr5[0].Remove(0, 1));
-				int value = int.Parse(arr5[1]);
+				string[] materialAndAmount = rewardTokens[i].Split(new Char[]{'^'});
+				int mat = int.Parse(materialAndAmount[0].Remove(0, 1));
+				int value = int.Parse(materialAndAmount[1]);
 				AF.User.Material[mat] = AF.User.Material[mat] + value;
 				notice = notice + AF.Sys.Gear[mat][1 + AF.LanguageSetting] + " x " + value.ToString();
 			}
-			else if (ch[0] == 'I')//stuff
+			else if (token[0] == 'I')//stuff
 			{
 				if (notice != null)
 				{
@@ -578,37 +578,37 @@ public class MainControl : MonoBehaviour
 					notice = notice + AF.User.Stuff[id][0] + AF.MC.GetString(186);
 				}
 			}
-			else if (ch[0] == 'R')//receipt
+			else if (token[0] == 'R')//receipt
 			{
 				if (notice != null)
 				{
 					notice = notice + "\n";
 				}
-				int NewCraftID = int.Parse(arr4[i].Remove(0, 1));
+				int NewCraftID = int.Parse(rewardTokens[i].Remove(0, 1));
 				NewReceiptAvailable(NewCraftID);
 				notice = notice + AF.Sys.Gear[NewCraftID][1 + AF.LanguageSetting] + AF.MC.GetString(269);
 			}
-			else if (ch[0] == 'D')//decoration
+			else if (token[0] == 'D')//decoration
 			{
 				if (notice != null)
 				{
 					notice = notice + "\n";
 				}
-				int id = int.Parse(arr4[i].Remove(0, 1));
+				int id = int.Parse(rewardTokens[i].Remove(0, 1));
 				AF.User.WriteInt("user_data", "DecorationLock", 0, id);
 				notice = notice + AF.MC.GetString(285);
 			}
-			else if (ch[0] == 'S')
+			else if (token[0] == 'S')
 			{
 				// Unlocked stuff adds no line of its own. A single colored notice is appended
 				// after the loop instead.
-				int id = int.Parse(arr4[i].Remove(0, 1));
+				int id = int.Parse(rewardTokens[i].Remove(0, 1));
 				PutNewStuffIntoGame(id);
 				ShowBossUnlockedNotice = true;
 			}
-			else if (ch[0] == 'A')
+			else if (token[0] == 'A')
 			{
-				int id = int.Parse(arr4[i].Remove(0, 1));
+				int id = int.Parse(rewardTokens[i].Remove(0, 1));
 				UnlockAdvanture(id);
 				if (notice != null)
 				{
@@ -617,16 +617,16 @@ public class MainControl : MonoBehaviour
 				// The notice tag depends on id % 4. Remainders 0 and 1 are shown green, 2 and 3
 				// red, with label text string 35+t.
 				int t = id % 4;
-				string a = null;
+				string label = null;
 				if (t <= 1)
 				{
-					a = "<color=#00ff00ff>" + "[" + AF.MC.GetString(35 + t) + "]" + "</color>";
+					label = "<color=#00ff00ff>" + "[" + AF.MC.GetString(35 + t) + "]" + "</color>";
 				}
 				else
 				{
-					a = "<color=#ff0000ff>" + "[" + AF.MC.GetString(35 + t) + "]" + "</color>";
+					label = "<color=#ff0000ff>" + "[" + AF.MC.GetString(35 + t) + "]" + "</color>";
 				}
-				notice = notice + AF.MC.GetString(182) + "<color=#00ff00ff>" + AF.Sys.ReadString("Advanture", "name" + AF.Lang[AF.LanguageSetting], id) + "</color>" + a;
+				notice = notice + AF.MC.GetString(182) + "<color=#00ff00ff>" + AF.Sys.ReadString("Advanture", "name" + AF.Lang[AF.LanguageSetting], id) + "</color>" + label;
 			}
 		}
 		if (ShowBossUnlockedNotice)
