@@ -36,8 +36,7 @@ public class DbAccess
         }
         catch (Exception e)
         {
-            string temp = e.ToString();
-            Debug.Log(temp);
+            Debug.Log(e.ToString());
         }
     }
 

@@ -25,9 +25,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 
 	public void ReadGears()
 	{
-		DataTable data = new DataTable();
-
-		data = ReadTable("gear");
+		DataTable data = ReadTable("gear");
 		foreach (DataRow row in data.Rows)
 		{
 			List<string> array = new List<string>();
@@ -138,8 +136,7 @@ public class MyDbpass_Sys : MonoBehaviour {
 
 	private string getPath()
 	{
-		string tempPath = "data source="+Application.dataPath + "/StreamingAssets/";
-		return tempPath;
+		return "data source="+Application.dataPath + "/StreamingAssets/";
 	}
 
 	void OnApplicationQuit()

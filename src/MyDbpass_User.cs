@@ -539,11 +539,10 @@ public class MyDbpass_User : MonoBehaviour {
 
 	void ReadMaterial()
 	{
-		DataTable temps = new DataTable();
 		// Indexed by material ID, so material IDs must stay below 1002.
 		Material = new int[1002];
 
-		temps = ReadTable ("material");
+		DataTable temps = ReadTable ("material");
 		foreach (DataRow row in temps.Rows)
 		{
 			Material[int.Parse(row[0].ToString())] =int.Parse(row[1].ToString());
@@ -567,16 +566,13 @@ public class MyDbpass_User : MonoBehaviour {
 	{
 		//找出storage 庫存的武器
 		for (int j = 0; j < CountID ("gear_storage"); j++) {
-			List<string> temp1 = new List<string> ();
-			temp1 = ReadLine ("gear_storage", j, 11);
+			List<string> temp1 = ReadLine ("gear_storage", j, 11);
 			// Drops the ID so that list index i is the storage index, which WriteStorage turns
 			// back into the ID.
 			temp1.RemoveAt (0);//刪除ID編號 ,變成後面使用武器編號從0起算
 			Storage.Add (temp1);
 		}
-		DataTable Datas = new DataTable();
-
-		Datas = ReadTable ("gear_onuse");
+		DataTable Datas = ReadTable ("gear_onuse");
 		foreach (DataRow row in Datas.Rows)
 		{
 			List<string> array = new List<string>();
@@ -601,9 +597,7 @@ public class MyDbpass_User : MonoBehaviour {
 
 	void ReadCraftingList()
 	{
-		DataTable Datas = new DataTable();
-
-		Datas = ReadTable ("CraftingList");
+		DataTable Datas = ReadTable ("CraftingList");
 		foreach (DataRow row in Datas.Rows)
 		{
 			List<string> array = new List<string>();
@@ -626,8 +620,7 @@ public class MyDbpass_User : MonoBehaviour {
 
 	void ReadStuff()
 	{
-		DataTable Datas = new DataTable();
-		Datas = ReadTable ("stuff");
+		DataTable Datas = ReadTable ("stuff");
 		foreach(DataRow row in Datas.Rows)
 		{
 			List<string> array = new List<string>();
@@ -732,8 +725,7 @@ public class MyDbpass_User : MonoBehaviour {
 		if(!Directory.Exists(tempPath)){
 			Directory.CreateDirectory (tempPath);
 		}
-		tempPath = "data source=" + tempPath;
-		return tempPath;
+		return "data source=" + tempPath;
 	}
 
 	string getFilePath()
