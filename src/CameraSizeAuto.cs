@@ -26,9 +26,9 @@ public class CameraSizeAuto : MonoBehaviour {
         {
             // Taller screens keep a width of 480 and extend the height; at 1024 by 768 the scale
             // is about 2.13, giving a height of 360 and a size of 180.
-            float mrate = Screen.width / 480f;
-            newsize = Screen.height / mrate / 2;
-            Vector2 newvec = new Vector2(480f, Screen.height / mrate);
+            float widthScale = Screen.width / 480f;
+            newsize = Screen.height / widthScale / 2;
+            Vector2 newvec = new Vector2(480f, Screen.height / widthScale);
             foreach(GameObject o in UIs)
             {
                 o.GetComponent<RectTransform>().sizeDelta = newvec;
@@ -38,9 +38,9 @@ public class CameraSizeAuto : MonoBehaviour {
         {
             // Wider screens keep a height of 320 and extend the width; at 1920 by 1080 the scale
             // is 3.375, giving a width of about 569.
-            float nrate = Screen.height / 320f;
+            float heightScale = Screen.height / 320f;
             newsize = 160f;
-            Vector2 newvec = new Vector2(Screen.width / nrate, 320f);
+            Vector2 newvec = new Vector2(Screen.width / heightScale, 320f);
             foreach (GameObject o in UIs)
             {
                 o.GetComponent<RectTransform>().sizeDelta = newvec;
