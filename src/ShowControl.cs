@@ -339,12 +339,12 @@ public class ShowControl:MonoBehaviour{
 	
 	void CreateText(int n){
 		// Language 0 gets a smaller caption font size of 20; other languages keep the prefab size.
-		int l=PlayerPrefs.GetInt("language");
-		string a=Sys.ReadString("NewGameLines",Lang,n);
-		GameObject g=Instantiate(Text,Vector3.zero,Quaternion.identity)as GameObject;
-		g.transform.SetParent(Canvas.transform);
-		g.GetComponent<Text>().text=a;
-		if(l==0)g.GetComponent<Text>().fontSize=20;
+		int language=PlayerPrefs.GetInt("language");
+		string caption=Sys.ReadString("NewGameLines",Lang,n);
+		GameObject captionObject=Instantiate(Text,Vector3.zero,Quaternion.identity)as GameObject;
+		captionObject.transform.SetParent(Canvas.transform);
+		captionObject.GetComponent<Text>().text=caption;
+		if(language==0)captionObject.GetComponent<Text>().fontSize=20;
 	}
 	
 	
