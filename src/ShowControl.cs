@@ -417,8 +417,7 @@ public class ShowControl:MonoBehaviour{
 	/// </summary>
 	public void SelectPet()
 	{
-		int i=PC.PetID;
-		User.WriteInt("user_data","Pet",0,i);
+		User.WriteInt("user_data","Pet",0,PC.PetID);
         Pages[1].SetActive(false);
 		Canvas.GetComponentInChildren<Animator>().SetBool("enter",true);
 		StartCoroutine(Stage());
