@@ -107,8 +107,8 @@ public class Setting : MonoBehaviour
     /// </summary>
     public void Default()
     {
-        string System = Application.systemLanguage.ToString();
-        switch (System)
+        string systemLanguage = Application.systemLanguage.ToString();
+        switch (systemLanguage)
         {
             case "Chinese": PlayerPrefs.SetInt("language", 1); break;
             case "ChineseSimplified": PlayerPrefs.SetInt("language", 1); break;
