@@ -108,14 +108,14 @@ public class MyDbpass_Sys : MonoBehaviour {
 
 	public int Count(string TableName, string ColumeName)
 	{
-		int NextIP=0;
+		int value=0;
 		using SqliteDataReader count = db.Count(TableName,ColumeName);
 		while(count.Read())
 		{
-			NextIP = count.GetInt32(0);
-			Debug.Log(NextIP);
+			value = count.GetInt32(0);
+			Debug.Log(value);
 		}
-		return NextIP;
+		return value;
 	}
 
 	public DataTable ReadTable(string TableName)
