@@ -401,13 +401,13 @@ public class MyDbpass_User : MonoBehaviour {
 		columes = new string[17];
 		types = new string[17];
 		columes[0] = "ID";
-		int i2=1;
+		int column=1;
 		// Sixteen columns named from the first four AF.ItemName entries with suffixes 0..3; with
 		// ID that makes 17.
 		for(int i=0;i<4;i++){
 			for (int j = 0; j < 4; j++) {
-				columes[i2] = AF.ItemName[i]+ j.ToString ();
-				i2++;
+				columes[column] = AF.ItemName[i]+ j.ToString ();
+				column++;
 			}
 		}
 		for (int ii = 0; ii < 17; ii++) {
@@ -566,11 +566,11 @@ public class MyDbpass_User : MonoBehaviour {
 	{
 		//找出storage 庫存的武器
 		for (int j = 0; j < CountID ("gear_storage"); j++) {
-			List<string> temp1 = ReadLine ("gear_storage", j, 11);
+			List<string> gearRow = ReadLine ("gear_storage", j, 11);
 			// Drops the ID so that list index i is the storage index, which WriteStorage turns
 			// back into the ID.
-			temp1.RemoveAt (0);//刪除ID編號 ,變成後面使用武器編號從0起算
-			Storage.Add (temp1);
+			gearRow.RemoveAt (0);//刪除ID編號 ,變成後面使用武器編號從0起算
+			Storage.Add (gearRow);
 		}
 		DataTable Datas = ReadTable ("gear_onuse");
 		foreach (DataRow row in Datas.Rows)
