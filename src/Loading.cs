@@ -21,8 +21,7 @@ public class Loading : MonoBehaviour {
     }
     IEnumerator Load(string s)
     {
-        AsyncOperation async = null;
-        async = SceneManager.LoadSceneAsync(s);
+        AsyncOperation async = SceneManager.LoadSceneAsync(s);
         // Activation is held back, then allowed once progress reaches about 0.9. Unity reports 0.9
         // as the ready point while activation is held, so the bar never quite fills to 231.
         async.allowSceneActivation = false;
