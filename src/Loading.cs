@@ -11,17 +11,17 @@ public class Loading : MonoBehaviour {
     public Image bar;
     public Image Slame;
     public List<Sprite> slamesprites;
-    public void Onload(string s)
+    public void Onload(string sceneName)
     {
         // The bar is reset to zero width before loading starts. Its full width is 231 and its
         // height is fixed at 14.
         bar.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 14);
         StartCoroutine(animator());
-        StartCoroutine(Load(s));
+        StartCoroutine(Load(sceneName));
     }
-    IEnumerator Load(string s)
+    IEnumerator Load(string sceneName)
     {
-        AsyncOperation async = SceneManager.LoadSceneAsync(s);
+        AsyncOperation async = SceneManager.LoadSceneAsync(sceneName);
         // Activation is held back, then allowed once progress reaches about 0.9. Unity reports 0.9
         // as the ready point while activation is held, so the bar never quite fills to 231.
         async.allowSceneActivation = false;
