@@ -95,7 +95,7 @@ public class SlotChoose : MonoBehaviour
         // Resets decoration_0 to decoration_7, eight columns.
         for (int i = 0; i <= 7; i++)
         {
-            DB.WriteInt("user_data",$"decoration_{i}",0,0); ;
+            DB.WriteInt("user_data",$"decoration_{i}",0,0);
         }
         DB.CloseDB();
         Reset();
