@@ -17,35 +17,35 @@ public class MapSelfMove : MonoBehaviour
 	{
 		if (this.MapMove)
 		{
-			int num = 0;
-			int num2 = 0;
+			int stepX = 0;
+			int stepY = 0;
 			if (this.NewPosition.x > this.OldPosition.x)
 			{
-				num = 1;
+				stepX = 1;
 			}
 			else if (this.NewPosition.x < this.OldPosition.x)
 			{
-				num = -1;
+				stepX = -1;
 			}
 			else
 			{
-				num = 0;
+				stepX = 0;
 			}
 			if (this.NewPosition.y > this.OldPosition.y)
 			{
-				num2 = 1;
+				stepY = 1;
 			}
 			else if (this.NewPosition.y < this.OldPosition.y)
 			{
-				num2 = -1;
+				stepY = -1;
 			}
 			else
 			{
-				num2 = 0;
+				stepY = 0;
 			}
 			// Each axis moves only by its sign, so the path is diagonal at 8 units per second per
 			// axis, not a straight line to the target.
-			base.transform.Translate(new Vector3((float)num, (float)num2, 0f) * 8f * Time.deltaTime);
+			base.transform.Translate(new Vector3(stepX, stepY, 0f) * 8f * Time.deltaTime);
 			// Stops only when both x and y are at or past ±32, so the move ends at a corner and
 			// not on an edge.
 			if (base.transform.position.x <= -32f || base.transform.position.x >= 32f)
@@ -74,8 +74,8 @@ public class MapSelfMove : MonoBehaviour
 		// has somewhere to go.
 		while (this.NewPosition == this.OldPosition)
 		{
-			int num = UnityEngine.Random.Range(0, 4);
-			switch (num)
+			int corner = UnityEngine.Random.Range(0, 4);
+			switch (corner)
 			{
 				case 0:
 					this.NewPosition = new Vector3(32f, 32f, 0f);
