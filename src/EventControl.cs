@@ -80,19 +80,19 @@ public class EventControl : MonoBehaviour {
         foreach (string a in Events)
         {
             string[] info = Regex.Split(a, "@");
-            int i = int.Parse(info[1]);
-            int j = int.Parse(info[0]);
+            int positionIndex = int.Parse(info[1]);
+            int prefabIndex = int.Parse(info[0]);
             // Prefab 0 or 1 stands for the player's own counterpart: with BOSS set to 1 it becomes
             // 0, otherwise 1, whichever was written.
-            if (j == 1 || j == 0)
+            if (prefabIndex == 1 || prefabIndex == 0)
             {
                 int boss = AF.User.ReadInt("user_data", "BOSS", 0);
                 if (boss == 1)
-                    j = 0;
+                    prefabIndex = 0;
                 else
-                    j = 1;
+                    prefabIndex = 1;
             }
-            GameObject G = Instantiate(AF.item.Char_prefab[j], Positions[i], Quaternion.identity) as GameObject;
+            GameObject G = Instantiate(AF.item.Char_prefab[prefabIndex], Positions[positionIndex], Quaternion.identity) as GameObject;
             Characters.Add(G);
             G.GetComponent<CharacterAnimator>().Animate_start(1, "BackIdle");
             // Each later character gets the next layer, 5, 6, 7, so characters drawn later sit on
@@ -124,12 +124,12 @@ public class EventControl : MonoBehaviour {
                     yield return null;
                 }
                 nextAct = false;
-                int num = int.Parse(lines[i].TrimStart('^'));
-                yield return StartCoroutine(Animator(num));
+                int actionCode = int.Parse(lines[i].TrimStart('^'));
+                yield return StartCoroutine(Animator(actionCode));
                 // A fade to black (code 15) as the second-to-last part ends the scene at once, so
                 // the screen stays dark. The last part then only runs if EndEvent has not already
                 // stopped the coroutines.
-                if (num == 15 && i == lines.Length - 2)
+                if (actionCode == 15 && i == lines.Length - 2)
                 {
                     EndEvent();
                     eventEnd = true;
@@ -157,10 +157,10 @@ public class EventControl : MonoBehaviour {
     /// screen; 9900 walks everyone up; 10013 makes the Boss nod. CharID 99 means all spawned
     /// characters and 100 means the Boss.
     /// </summary>
-    IEnumerator Animator(int i)
+    IEnumerator Animator(int code)
     {
-        int CharID = i / 100;
-        int AniID = i % 100;
+        int CharID = code / 100;
+        int AniID = code % 100;
         List<GameObject> Char = new List<GameObject>();
         if (CharID == 99)
             Char = Characters;
@@ -395,8 +395,8 @@ public class EventControl : MonoBehaviour {
         // The mission field is optional; a scene without it gives no reward.
         if (AF.Sys.Exist("Event", "mission", eventID))
         {
-            int missius = AF.Sys.ReadInt("Event", "mission", eventID);
-            AF.MC.ReceiveMissionReword(missius);
+            int missionID = AF.Sys.ReadInt("Event", "mission", eventID);
+            AF.MC.ReceiveMissionReword(missionID);
         }
         AF.MC.Boss.GetComponent<CharacterAnimator>().Animate_start(1, "idle");
         AF.MC.Boss.GetComponent<CharacterSpeak>().DestroySpeek();
