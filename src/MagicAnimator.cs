@@ -155,12 +155,9 @@ public class MagicAnimator : MonoBehaviour {
 
     private Color RandomColor()
     {
-        Color c;
-        int i = 0;
         // Random.Range with int bounds never returns the upper bound, so i is 0..5, one of the six
         // magic colors.
-        i = Random.Range(0, 6);
-        c = AF.MagicColor[i] / 255;
-        return c;
+        int i = Random.Range(0, 6);
+        return AF.MagicColor[i] / 255;
     }
 }
