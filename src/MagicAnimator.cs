@@ -157,7 +157,7 @@ public class MagicAnimator : MonoBehaviour {
     {
         // Random.Range with int bounds never returns the upper bound, so i is 0..5, one of the six
         // magic colors.
-        int i = Random.Range(0, 6);
+        int i = Random.Range(0, AF.MagicColor.Length);
         return AF.MagicColor[i] / 255;
     }
 }
