@@ -50,24 +50,24 @@ public class MagicAnimator : MonoBehaviour {
         Gear.SetActive(false);
         Partical0.SetActive(false);
         Partical1.SetActive(false);
-        Self_randommove SR = Crystal.GetComponent<Self_randommove>();
+        Self_randommove crystalMove = Crystal.GetComponent<Self_randommove>();
         CharacterAnimator CA = base.GetComponent<CraftControl>().stuff.GetComponent<CharacterAnimator>();
         CA.Animate_start(1, "front");
         yield return new WaitForSeconds(1.0f);
-        SR.speed = 0.2f;
-        SR.Move(RotateCenter.position);
+        crystalMove.speed = 0.2f;
+        crystalMove.Move(RotateCenter.position);
         CA.Animate_start(2, "front");
         AF.MC.PlayAudio(ASdrak);
         yield return new WaitForSeconds(4);
         CA.Animate_start(0.8f, "front");
-        SR.speed = 1f;
+        crystalMove.speed = 1f;
         // The crystal swings 16 units to each side, and a flame lights on each side in turn.
-        SR.Move(RotateCenter.position - new Vector3(16, 0, 0));
+        crystalMove.Move(RotateCenter.position - new Vector3(16, 0, 0));
         yield return new WaitForSeconds(1);
         AF.MC.PlayAudio(ASFire);
         Partical0.SetActive(true);
-        SR.speed = 1f;
-        SR.Move(RotateCenter.position + new Vector3(16, 0, 0));
+        crystalMove.speed = 1f;
+        crystalMove.Move(RotateCenter.position + new Vector3(16, 0, 0));
         yield return new WaitForSeconds(1);
         AF.MC.PlayAudio(ASFire);
         Partical1.SetActive(true);
@@ -78,29 +78,29 @@ public class MagicAnimator : MonoBehaviour {
         // the result.
         Gear.GetComponent<SpriteRenderer>().sprite = AF.item.GearList[int.Parse(AF.User.Temp[base.GetComponent<CraftControl>().GearID][0])];
         Gear.GetComponent<SpriteOutline>().enabled = false;
-        Self_randommove SRR = Gear.GetComponent<Self_randommove>();
+        Self_randommove gearMove = Gear.GetComponent<Self_randommove>();
         // Its old movement is stopped before the gear is placed at the left point, so it does not
         // drift off.
-        SRR.FalseAllMoves();
+        gearMove.FalseAllMoves();
         Gear.transform.position = RotateCenter.position - new Vector3(16, 0, 0);
         Instantiate(AF.item.Partical_Shop[1], Gear.transform.position, Quaternion.identity);
         yield return new WaitForSeconds(2);
-        SR.speed = 1;
-        SR.Move(RotateCenter.position - new Vector3(16, 0, 0));
-        SRR.speed = 1;        
-        SRR.Move(RotateCenter.position + new Vector3(16, 0, 0));
+        crystalMove.speed = 1;
+        crystalMove.Move(RotateCenter.position - new Vector3(16, 0, 0));
+        gearMove.speed = 1;        
+        gearMove.Move(RotateCenter.position + new Vector3(16, 0, 0));
         yield return new WaitForSeconds(2);
-        SR.speed = 1;
-        SR.Move(RotateCenter.position + new Vector3(16, 0, 0));
-        SRR.speed = 1;
-        SRR.Move(RotateCenter.position - new Vector3(16, 0, 0));
+        crystalMove.speed = 1;
+        crystalMove.Move(RotateCenter.position + new Vector3(16, 0, 0));
+        gearMove.speed = 1;
+        gearMove.Move(RotateCenter.position - new Vector3(16, 0, 0));
         yield return new WaitForSeconds(2);
         // The spin rate doubles in each phase (−65, −130, −260 degrees per second) while the
         // worker's animation value halves.
-        SR.degreesPerSecond = -65;
-        SR.MoveCircle();
-        SRR.speed = 1;
-        SRR.Move(RotateCenter.position);
+        crystalMove.degreesPerSecond = -65;
+        crystalMove.MoveCircle();
+        gearMove.speed = 1;
+        gearMove.Move(RotateCenter.position);
         yield return new WaitForSeconds(1);
         AF.MC.PlayAudio(ASLongDark);
         Gear.GetComponent<SpriteOutline>().enabled = true;
@@ -113,8 +113,8 @@ public class MagicAnimator : MonoBehaviour {
         Gear.GetComponent<SpriteOutline>().color = RandomColor();
 
         CA.Animate_start(0.5f,"front");
-        SR.degreesPerSecond = -130;
-        SR.MoveCircle();
+        crystalMove.degreesPerSecond = -130;
+        crystalMove.MoveCircle();
         AF.MC.PlayAudio(ASLongDark);
 
         yield return new WaitForSeconds(0.5f);
@@ -127,8 +127,8 @@ public class MagicAnimator : MonoBehaviour {
         Gear.GetComponent<SpriteOutline>().color = RandomColor();
 
         CA.Animate_start(0.25f, "front");
-        SR.degreesPerSecond = -260;
-        SR.MoveCircle();
+        crystalMove.degreesPerSecond = -260;
+        crystalMove.MoveCircle();
         AF.MC.PlayAudio(ASLongDark);
 
         yield return new WaitForSeconds(0.5f);
@@ -143,8 +143,8 @@ public class MagicAnimator : MonoBehaviour {
         // The gear vanishes in a burst and the crystal returns to rest before the loop restarts.
         Instantiate(AF.item.Partical_Shop[1], Gear.transform.position, Quaternion.identity);
         Gear.SetActive(false);
-        SR.speed = 1f;
-        SR.Move(MagicDefult.position);
+        crystalMove.speed = 1f;
+        crystalMove.Move(MagicDefult.position);
         CA.Animate_start(1, "front");
         Partical0.SetActive(false);
         Partical1.SetActive(false);
