@@ -243,7 +243,7 @@ public class CharacterAnimator : MonoBehaviour {
 	/// </summary>
 	IEnumerator AniIE_GrabAndWave(float speed, bool lefthand, bool leftside, bool wave,Sprite Item)
 	{
-		List<Sprite> Spritelist = new List<Sprite>();
+		List<Sprite> Spritelist;
 		GameObject hand;
 		if(leftside)
 		{
