@@ -415,8 +415,8 @@ public class CharacterAnimator : MonoBehaviour {
 			break;
 			
 		case 1:
-			int time = Random.Range(3,6);
-			for(int i = 0; i < time;i++){
+			int shakes = Random.Range(3,6);
+			for(int i = 0; i < shakes;i++){
 			SR.sprite = Sprite_no [0];
 			yield return new WaitForSeconds (speed* RegulatSpeed * 0.5f);
 			SR.sprite = Sprite_no [1];
@@ -426,8 +426,8 @@ public class CharacterAnimator : MonoBehaviour {
 			SR.sprite = Sprite_no [1];
 			yield return new WaitForSeconds (speed* RegulatSpeed *0.5f);
 			}
-			// Time is 3 to 5, so the surprise face follows only when it is 5.
-			if (time > 4)
+			// Shakes is 3 to 5, so the surprise face follows only when it is 5.
+			if (shakes > 4)
 			{
 			SR.sprite = Sprite_surprise [0];
 			yield return new WaitForSeconds (speed* RegulatSpeed * 4);
@@ -439,8 +439,8 @@ public class CharacterAnimator : MonoBehaviour {
 			yield return new WaitForSeconds (speed* RegulatSpeed * 2);
 			SR.sprite = Sprite_laugh [1];
 			yield return new WaitForSeconds (speed* RegulatSpeed * 2);
-			int times = Random.Range(2,5);
-			for(int i = 0; i < times;i++)
+			int laughs = Random.Range(2,5);
+			for(int i = 0; i < laughs;i++)
 			{
 			SR.sprite = Sprite_laugh [2];
 			yield return new WaitForSeconds (speed* RegulatSpeed * 2);
@@ -450,8 +450,8 @@ public class CharacterAnimator : MonoBehaviour {
 			break;
 			
 		case 3:
-			int timess = Random.Range(20,40);
-			for(int i = 0; i < timess;i++){
+			int nods = Random.Range(20,40);
+			for(int i = 0; i < nods;i++){
 				SR.sprite = Sprite_yes [0];
 				yield return new WaitForSeconds (speed* RegulatSpeed * 1.5f);
 				SR.sprite = Sprite_yes [1];
