@@ -466,13 +466,13 @@ public class CharacterAnimator : MonoBehaviour {
 			{
 			// Picks one of three lines, 0 to 2, looked up by word index plus the current language
 			// suffix, for the boss or for this stuff's ID.
-			int l = Random.Range(0,3);
+			int wordIndex = Random.Range(0,3);
 				string line=null;
 				if(boss){
-					line = AF.Sys.ReadString("stuff","word"+l.ToString()+AF.Lang[AF.LanguageSetting], AF.User.ReadInt("user_data","BOSS", 0));
+					line = AF.Sys.ReadString("stuff","word"+wordIndex.ToString()+AF.Lang[AF.LanguageSetting], AF.User.ReadInt("user_data","BOSS", 0));
 				}
 				else{
-					line = AF.Sys.ReadString("stuff","word"+l.ToString()+AF.Lang[AF.LanguageSetting], GetComponent<StuffDrag>().StuffID);
+					line = AF.Sys.ReadString("stuff","word"+wordIndex.ToString()+AF.Lang[AF.LanguageSetting], GetComponent<StuffDrag>().StuffID);
 				}
 			GetComponent<CharacterSpeak>().Speak(line,0.5f,true);
 			yield return new WaitForSeconds (1);
