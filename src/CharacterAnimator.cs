@@ -41,7 +41,7 @@ public class CharacterAnimator : MonoBehaviour {
 	public bool boss;
 
 	///////CODE TBL////////
-	static Dictionary<string, int> dk = new Dictionary<string, int>(){
+	static Dictionary<string, int> animationCodes = new Dictionary<string, int>(){
 	{"left",0},
 	{"right",1},
 	{"front",2},
