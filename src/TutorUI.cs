@@ -28,41 +28,41 @@ public class TutorUI : MonoBehaviour {
 
         string textOutcome = AF.MC.GetString(216)+"\n";
         string Original = AF.Sys.ReadString("tutorial", AF.Language[AF.LanguageSetting], iD);
-        char[] test = Original.ToCharArray();
+        char[] chars = Original.ToCharArray();
 
         int letter = 0;
-        string fstring = null;
-        string sstring = null;
+        string openTag = null;
+        string closeTag = null;
 
         bool isNameOfsth = false;
-        bool isSize = false;
+        bool isTagValue = false;
         bool isEndSign = false;
         bool Attached= false;
 
-        for (int i = 0; i < test.Length; i++)
+        for (int i = 0; i < chars.Length; i++)
         {
-            // Reads test[i + 1], so a '<' as the last character throws.
-            if (test[i] == '<' && test[i + 1] != '/')
+            // Reads chars[i + 1], so a '<' as the last character throws.
+            if (chars[i] == '<' && chars[i + 1] != '/')
             {
                 isNameOfsth = true;
 
-                fstring = null;
-                fstring += test[i];
+                openTag = null;
+                openTag += chars[i];
 
                 // Builds the closing tag from the opening name up to '=': "<color=red>" gives
                 // "</color>".
-                sstring = null;
-                sstring += test[i];
-                sstring += "/";
+                closeTag = null;
+                closeTag += chars[i];
+                closeTag += "/";
             }
 
-            else if (test[i] == '<' && test[i + 1] == '/'){
+            else if (chars[i] == '<' && chars[i + 1] == '/'){
                 isEndSign = true;
             }
 
             else if (isEndSign)
             {
-                if (test[i] == '>')
+                if (chars[i] == '>')
                 {
                     isEndSign = false;
                     Attached = false;
@@ -70,28 +70,28 @@ public class TutorUI : MonoBehaviour {
             }
             else if (isNameOfsth)
             {
-                if (isSize)
+                if (isTagValue)
                 {
-                    fstring += test[i];
-                    if (test[i] == '>')
+                    openTag += chars[i];
+                    if (chars[i] == '>')
                     {
                         isNameOfsth = false;
-                        isSize = false;
+                        isTagValue = false;
                         Attached = true;
                     }
                 }
-                else if (test[i] == '=')
+                else if (chars[i] == '=')
                 {
-                    fstring += test[i];
-                    sstring += ">";
+                    openTag += chars[i];
+                    closeTag += ">";
 
-                    isSize = true;
+                    isTagValue = true;
                 }
                 else
                 {
-                    fstring += test[i];
-                    sstring += test[i];
-                    if (test[i] == '>')
+                    openTag += chars[i];
+                    closeTag += chars[i];
+                    if (chars[i] == '>')
                     {
                         isNameOfsth = false;
                         Attached = true;
@@ -102,26 +102,26 @@ public class TutorUI : MonoBehaviour {
             {
 
                 // '@' characters are dropped and do not count toward the line length.
-                if (test[i] == '@')
+                if (chars[i] == '@')
                 {
                     continue;
                 }
                 if (Attached == true)
                 {
-                    if (i == test.Length - 1)
+                    if (i == chars.Length - 1)
                     {
                         // The last character is not counted and is followed by two spaces.
-                        textOutcome += fstring + test[i] + sstring + "  ";
+                        textOutcome += openTag + chars[i] + closeTag + "  ";
                     }
                     else
                     {
-                        textOutcome += fstring + test[i] + sstring;
+                        textOutcome += openTag + chars[i] + closeTag;
                         letter++;
                         if (letter >= letterlimit)
                         {
                             if (AF.LanguageSetting == 0)
                             {
-                                if (test[i] == ' ')
+                                if (chars[i] == ' ')
                                 {
                                     textOutcome += "\n";
                                     letter = 0;
@@ -137,19 +137,19 @@ public class TutorUI : MonoBehaviour {
                 }
                 else
                 {
-                    if (i == test.Length-1)
+                    if (i == chars.Length-1)
                     {
-                        textOutcome += test[i]+ "  ";
+                        textOutcome += chars[i]+ "  ";
                     }
                     else
                     {
-                        textOutcome += test[i];
+                        textOutcome += chars[i];
                         letter++;
                         if (letter >= letterlimit)
                         {
                             if (AF.LanguageSetting == 0)
                             {
-                                if (test[i] == ' ')
+                                if (chars[i] == ' ')
                                 {
                                     textOutcome += "\n";
                                     letter = 0;
