@@ -60,8 +60,8 @@ public class CharacterSpeak : MonoBehaviour {
         t = g.GetComponent<LineLocator>().Text.GetComponent<Text>();
 		t.text = null;
 		char[] c = Line.ToCharArray ();
-		string rich0 = null;
-		string rich1 = null;
+		string openTag = null;
+		string closeTag = null;
 		bool WriteRich = false;
 		bool WriteRichMiddle =false;
 		bool coverRich = false;
@@ -70,13 +70,13 @@ public class CharacterSpeak : MonoBehaviour {
             // Reads c[n+1] without a bounds check, so a line must not end in '<'.
             if (c [n] == '<' && c [n + 1] != '/') {
                 WriteRich = true;
-                rich0 = null;
-                rich0 += c [n];
-                rich1 = null;
-                rich1 += c [n];
-                // For an opening tag like <color=red>, rich0 collects the whole tag and rich1
+                openTag = null;
+                openTag += c [n];
+                closeTag = null;
+                closeTag += c [n];
+                // For an opening tag like <color=red>, openTag collects the whole tag and closeTag
                 // builds the closing </color>, cut off at '='.
-                rich1 += "/";
+                closeTag += "/";
             }else if (c [n] == '<' && c [n + 1] == '/') {
                 // Closing tags in the source are skipped; they only switch off displayrich once
                 // '>' is reached.
@@ -86,7 +86,7 @@ public class CharacterSpeak : MonoBehaviour {
 				} else if(WriteRich){
 				if(WriteRichMiddle)
 				{
-					rich0 += c [n];
+					openTag += c [n];
 					if(c[n] == '>')
 					{
 						WriteRich = false;
@@ -97,12 +97,12 @@ public class CharacterSpeak : MonoBehaviour {
 				else{
 					if(c [n] == '=')
 					{
-						rich0 += c [n];
-						rich1 += ">";
+						openTag += c [n];
+						closeTag += ">";
 						WriteRichMiddle = true;
 					}else{
-						rich0 += c [n];
-						rich1 += c [n];
+						openTag += c [n];
+						closeTag += c [n];
 						if(c[n] == '>'){WriteRich = false; displayrich = true;}
 					}
 				}
@@ -111,12 +111,12 @@ public class CharacterSpeak : MonoBehaviour {
 					} else if(displayrich){
 					if(n == Line.Length-1)
 					{
-						TextAddNormal(rich0 + c [n] + rich1);
+						TextAddNormal(openTag + c [n] + closeTag);
 	                }else
 	                {
 						// Each visible character gets wrapped alone, e.g. <b>a</b>, so a cut-off
 						// bubble never holds an unclosed tag.
-						TextAdd(rich0 + c [n] + rich1);
+						TextAdd(openTag + c [n] + closeTag);
 	                }
 				} else {
 					// The last character goes through TextAddNormal, so no line break is ever
@@ -177,8 +177,8 @@ public class CharacterSpeak : MonoBehaviour {
 		for(int i0= 0; i0 < line0.Length; i0++)
 		{
 			char[] c = line0[i0].ToCharArray ();
-			string rich0 = null;
-			string rich1 = null;
+			string openTag = null;
+			string closeTag = null;
 			bool WriteRich = false;
 			bool WriteRichMiddle =false;
 			bool coverRich = false;
@@ -186,11 +186,11 @@ public class CharacterSpeak : MonoBehaviour {
 			for (int n = 0; n < c.Length; n++) {
 				if (c [n] == '<' && c [n + 1] != '/') {
 					WriteRich = true;
-					rich0 = null;
-					rich0 += c [n];
-					rich1 = null;
-					rich1 += c [n];
-					rich1 += "/";
+					openTag = null;
+					openTag += c [n];
+					closeTag = null;
+					closeTag += c [n];
+					closeTag += "/";
 				}else if (c [n] == '<' && c [n + 1] == '/') {
 					coverRich = true;
 				} else if(coverRich){
@@ -199,7 +199,7 @@ public class CharacterSpeak : MonoBehaviour {
 				} else if(WriteRich){
 					if(WriteRichMiddle)
 					{
-						rich0 += c [n];
+						openTag += c [n];
 						if(c[n] == '>')
 						{
 							WriteRich = false;
@@ -210,12 +210,12 @@ public class CharacterSpeak : MonoBehaviour {
 					else{
 						if(c [n] == '=')
 						{
-							rich0 += c [n];
-							rich1 += ">";
+							openTag += c [n];
+							closeTag += ">";
 							WriteRichMiddle = true;
 						}else{
-							rich0 += c [n];
-							rich1 += c [n];
+							openTag += c [n];
+							closeTag += c [n];
 							if(c[n] == '>'){WriteRich = false; displayrich = true;}
 						}
 					}
@@ -226,10 +226,10 @@ public class CharacterSpeak : MonoBehaviour {
 					} else if(displayrich){
 						if(n == c.Length-1 && i0 == line0.Length-1)
 						{
-							TextAddNormal(rich0 + c [n] + rich1);
+							TextAddNormal(openTag + c [n] + closeTag);
 						}else
 						{
-							TextAdd(rich0 + c [n] + rich1);
+							TextAdd(openTag + c [n] + closeTag);
 						}
 					} else {
 						if(n == c.Length-1 && i0 == line0.Length-1)

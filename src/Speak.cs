@@ -43,7 +43,7 @@ public class Speak:MonoBehaviour{
 		// balanced tags.
 		t.text=null;
 		char[] c=Line.ToCharArray();
-		string rich0=null,rich1=null;
+		string openTag=null,closeTag=null;
 		bool WriteRich=false,WriteRichMiddle=false,coverRich=false;
 		bool displayrich=false;
 		for(int i=0;i<c.Length;i++)
@@ -52,10 +52,10 @@ public class Speak:MonoBehaviour{
 			if(c[i]=='<'&&c[i+1]!='/')
 			{
 				WriteRich=true;
-				// rich0 builds the opening tag and rich1 the closing tag. For "<color=red>", rich0
-				// becomes "<color=red>" and rich1 "</color>".
-				rich0=null;rich0+=c[i];
-				rich1=null;rich1+=c[i];rich1+="/";
+				// openTag builds the opening tag and closeTag the closing tag. For "<color=red>",
+				// openTag becomes "<color=red>" and closeTag "</color>".
+				openTag=null;openTag+=c[i];
+				closeTag=null;closeTag+=c[i];closeTag+="/";
 			}
 			else if(c[i]=='<'&&c[i+1]=='/')
 				coverRich=true;
@@ -71,7 +71,7 @@ public class Speak:MonoBehaviour{
 			{	
 				if(WriteRichMiddle)
 				{
-					rich0+=c[i];
+					openTag+=c[i];
 					if(c[i]=='>')
 					{
 						WriteRich=false;
@@ -85,13 +85,13 @@ public class Speak:MonoBehaviour{
 					// the closing tag.
 					if(c[i]=='=')
 					{
-						rich0+=c[i];
-						rich1+='>';
+						openTag+=c[i];
+						closeTag+='>';
 						WriteRichMiddle=true;
 					}
 					else{
-						rich0+=c[i];
-						rich1+=c[i];
+						openTag+=c[i];
+						closeTag+=c[i];
 						if(c[i]=='>'){WriteRich=false;displayrich=true;}
 					}
 				}
@@ -101,7 +101,7 @@ public class Speak:MonoBehaviour{
 				if(c[i]!='@')
 				{
 					if(displayrich){
-						t.text+=rich0+c[i]+rich1;
+						t.text+=openTag+c[i]+closeTag;
 						PlayAudio();
 					}
 					else
