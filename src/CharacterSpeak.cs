@@ -173,10 +173,10 @@ public class CharacterSpeak : MonoBehaviour {
 		t.text = null;
 		count = 0;
 
-		string[] line0 = Regex.Split(Line, @"@");
-		for(int i0= 0; i0 < line0.Length; i0++)
+		string[] parts = Regex.Split(Line, @"@");
+		for(int p= 0; p < parts.Length; p++)
 		{
-			char[] c = line0[i0].ToCharArray ();
+			char[] c = parts[p].ToCharArray ();
 			string openTag = null;
 			string closeTag = null;
 			bool WriteRich = false;
@@ -224,7 +224,7 @@ public class CharacterSpeak : MonoBehaviour {
 						continue;
 						
 					} else if(displayrich){
-						if(n == c.Length-1 && i0 == line0.Length-1)
+						if(n == c.Length-1 && p == parts.Length-1)
 						{
 							TextAddNormal(openTag + c [n] + closeTag);
 						}else
@@ -232,7 +232,7 @@ public class CharacterSpeak : MonoBehaviour {
 							TextAdd(openTag + c [n] + closeTag);
 						}
 					} else {
-						if(n == c.Length-1 && i0 == line0.Length-1)
+						if(n == c.Length-1 && p == parts.Length-1)
 						{
 							TextAddNormal(c [n].ToString());
 						}else

@@ -143,10 +143,10 @@ public class Speak:MonoBehaviour{
 		PlayAudio();
 		Text t=g.GetComponent<LineLocator>().Text.GetComponent<Text>();
 		t.text=null;
-		string [] c = Regex.Split(Line,"@");
-		for(int i=0;i<c.Length;i++)
+		string [] parts = Regex.Split(Line,"@");
+		for(int i=0;i<parts.Length;i++)
 		{
-			t.text+=c[i];
+			t.text+=parts[i];
 		}
 		Vector2 v = g.GetComponent<RectTransform>().sizeDelta;
 		v.Set(t.gameObject.GetComponent<RectTransform>().sizeDelta.x,20);
