@@ -6,7 +6,7 @@ using UnityEngine;
 public class BG_light : MonoBehaviour {
     
     private Vector3 OriginalScale;
-    private float a;
+    private float sizeRate;
     private Vector3 OldScale;
     private Vector3 NewScale;
     private bool act;
@@ -25,7 +25,7 @@ public class BG_light : MonoBehaviour {
         OriginA = SR.color.a;
         newa = OriginA;
 
-        a = 0;
+        sizeRate = 0;
         act = false;
         colorAct = false;
         NewScale = OriginalScale;
@@ -69,13 +69,13 @@ public class BG_light : MonoBehaviour {
         if(act)
         {
             // Moves forward 4 per second, so each size change takes 0.25 s.
-            a = a + (0.25f / 0.0625f) * Time.deltaTime;
-            transform.localScale = Vector3.Lerp(OldScale, NewScale, a);
+            sizeRate = sizeRate + (0.25f / 0.0625f) * Time.deltaTime;
+            transform.localScale = Vector3.Lerp(OldScale, NewScale, sizeRate);
 
-            if(a >= 1)
+            if(sizeRate >= 1)
             {
                 act = false;
-                a = 0;
+                sizeRate = 0;
                 ResetSize();
             }
         }
