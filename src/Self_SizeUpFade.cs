@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Self_SizeUpFade : MonoBehaviour {
 
-	bool b=false;
+	bool growing=false;
 
 	public void act()
 	{
@@ -17,7 +17,7 @@ public class Self_SizeUpFade : MonoBehaviour {
 	{
 		// Waits half a second, grows and fades for one second, then destroys the object.
 		yield return new WaitForSeconds (0.5f);
-		b = true;
+		growing = true;
 
 		yield return new WaitForSeconds (1f);
 
@@ -26,7 +26,7 @@ public class Self_SizeUpFade : MonoBehaviour {
 
 	void Update()
 	{
-		if (b) {
+		if (growing) {
 			transform.localScale+= new Vector3 (1, 1, 0)*Time.deltaTime;
 			// Alpha drops by 1 per second, so it reaches 0 just as the object is destroyed.
 			GetComponent<SpriteRenderer> ().color-=new Color(0,0,0,1f)*Time.deltaTime;	
