@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Self_increase : MonoBehaviour {
 
-	Vector3 V;
+	Vector3 spawnPosition;
 	public int times;
 	public int range;
 	public AdvantureControl AC;
@@ -13,22 +13,22 @@ public class Self_increase : MonoBehaviour {
 		try{
 			// The spawns copy this object, including this component, so each copy can spawn more
 			// when act is called on it.
-			StartCoroutine (co());
+			StartCoroutine (spawn());
 		}catch{
 		}
 	}
 
-	IEnumerator co()
+	IEnumerator spawn()
 	{
 		for (int i = 0; i < times; i++) {
 			try{
 				// Each copy is placed at random within range on every axis around this object.
-				V = new Vector3(Random.Range(transform.position.x-range,transform.position.x+range),
+				spawnPosition = new Vector3(Random.Range(transform.position.x-range,transform.position.x+range),
 					Random.Range(transform.position.y-range,transform.position.y+range)
 					,Random.Range(transform.position.z-range,transform.position.z+range));
-				GameObject Temp = Instantiate (gameObject,V,Quaternion.identity)as GameObject;
-				Temp.transform.SetParent (transform.parent);
-				AC.Prefabs.Add (Temp);
+				GameObject copy = Instantiate (gameObject,spawnPosition,Quaternion.identity)as GameObject;
+				copy.transform.SetParent (transform.parent);
+				AC.Prefabs.Add (copy);
 			}catch{
 				
 			}
