@@ -5,14 +5,14 @@ public class MineAndTree : MonoBehaviour {
 
 	public List<Sprite> Sprites;
 	
-	int i;
+	int frame;
 	
 	/// <summary>
-	/// Each call advances one frame; i is never reset, so calls past the last sprite go out of
+	/// Each call advances one frame; frame is never reset, so calls past the last sprite go out of
 	/// range.
 	/// </summary>
 	public void act(){
-		i++;
-		GetComponent<SpriteRenderer>().sprite=Sprites[i];
+		frame++;
+		GetComponent<SpriteRenderer>().sprite=Sprites[frame];
 	}
 }
