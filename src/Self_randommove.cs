@@ -13,14 +13,14 @@ public class Self_randommove : MonoBehaviour {
 	float journy;
 
 
-	Vector3 v;
+	Vector3 offset;
 	// Update is called once per frame
 	void Update () {
 		if (moves[0]) {
 			// Rotates the stored offset about the Z axis each frame, so a negative rate orbits
 			// clockwise around center.
-			v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward )* v;
-			transform.position = center.position + v;
+			offset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward )* offset;
+			transform.position = center.position + offset;
 		}	else if(moves[1]){
 			// Lerp clamps at one, so at speed 2 the glide ends after half a second and then holds
 			// at the target.
@@ -39,7 +39,7 @@ public class Self_randommove : MonoBehaviour {
 		
 		// The orbit radius is the distance to center at the moment of the call and stays fixed
 		// after.
-		v = transform.position - center.position;
+		offset = transform.position - center.position;
 		moves[0] = true;
 	}
 
