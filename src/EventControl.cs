@@ -74,12 +74,12 @@ public class EventControl : MonoBehaviour {
     private void CreateCharacter()
     {
         Characters = new List<GameObject>();
-        string Event = AF.Sys.ReadString("Event", "character", eventID);
-        string[] Events = Regex.Split(Event, "&");
+        string characterField = AF.Sys.ReadString("Event", "character", eventID);
+        string[] entries = Regex.Split(characterField, "&");
         int n = 0;
-        foreach (string a in Events)
+        foreach (string entry in entries)
         {
-            string[] info = Regex.Split(a, "@");
+            string[] info = Regex.Split(entry, "@");
             int positionIndex = int.Parse(info[1]);
             int prefabIndex = int.Parse(info[0]);
             // Prefab 0 or 1 stands for the player's own counterpart: with BOSS set to 1 it becomes
@@ -92,12 +92,12 @@ public class EventControl : MonoBehaviour {
                 else
                     prefabIndex = 1;
             }
-            GameObject G = Instantiate(AF.item.Char_prefab[prefabIndex], Positions[positionIndex], Quaternion.identity) as GameObject;
-            Characters.Add(G);
-            G.GetComponent<CharacterAnimator>().Animate_start(1, "BackIdle");
+            GameObject character = Instantiate(AF.item.Char_prefab[prefabIndex], Positions[positionIndex], Quaternion.identity) as GameObject;
+            Characters.Add(character);
+            character.GetComponent<CharacterAnimator>().Animate_start(1, "BackIdle");
             // Each later character gets the next layer, 5, 6, 7, so characters drawn later sit on
             // top.
-            G.GetComponent<CharacterAnimator>().RenewSpritesLayer("players", 5 + n);
+            character.GetComponent<CharacterAnimator>().RenewSpritesLayer("players", 5 + n);
             n = n + 1;
         }
     }
