@@ -18,31 +18,31 @@ public class fomula : MonoBehaviour
 		// the base; other gear is graded by ratios of ATKmin and ATKmax.
 		if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10])
 		{
-			int aTKmin = gear.ATKmin;
-			int aTKmax = gear.ATKmax;
-			int num = int.Parse(AF.Sys.Gear[gear.gearID][9]);
-			int num2 = 0;
-			if (aTKmax < num)
+			int kind = gear.ATKmin;
+			int bonus = gear.ATKmax;
+			int baseAtk = int.Parse(AF.Sys.Gear[gear.gearID][9]);
+			int tier = 0;
+			if (bonus < baseAtk)
 			{
-				num2 = -1;
+				tier = -1;
 			}
-			else if (aTKmax < num * 2)
+			else if (bonus < baseAtk * 2)
 			{
-				num2 = 0;
+				tier = 0;
 			}
-			else if (aTKmax < num * 3)
+			else if (bonus < baseAtk * 3)
 			{
-				num2 = 1;
+				tier = 1;
 			}
-			else if (aTKmax < num * 4)
+			else if (bonus < baseAtk * 4)
 			{
-				num2 = 2;
+				tier = 2;
 			}
 			else
 			{
-				num2 = 3;
+				tier = 3;
 			}
-			if (num2 == -1)
+			if (tier == -1)
 			{
 				gear.ATKname = 9;
 			}
@@ -51,63 +51,63 @@ public class fomula : MonoBehaviour
 				// The index goes up by 6 per tier, offset by ATKmin. With ATKmin 2 at tier 1 it is
 				// 30 + 6 + 2 = 38. GearNameGenerater reverses this arithmetic, so both must change
 				// together.
-				gear.ATKname = 30 + num2 * 6 + aTKmin;
+				gear.ATKname = 30 + tier * 6 + kind;
 			}
 			if (gear.magic != 0)
 			{
-				int num3 = int.Parse(AF.Sys.Gear[gear.gearID][10]);
-				aTKmin = gear.mATK_min;
-				aTKmax = gear.mATK_max;
-				num2 = 0;
+				int baseMatk = int.Parse(AF.Sys.Gear[gear.gearID][10]);
+				kind = gear.mATK_min;
+				bonus = gear.mATK_max;
+				tier = 0;
 				// These tiers step by half the base. With a base of 10, an mATK_max of 27 falls
 				// below 30 and gives tier 3.
-				if (aTKmax < num3)
+				if (bonus < baseMatk)
 				{
-					num2 = -1;
+					tier = -1;
 				}
-				else if (aTKmax < num3 * 1.5)
+				else if (bonus < baseMatk * 1.5)
 				{
-					num2 = 0;
+					tier = 0;
 				}
-				else if (aTKmax < num3 * 2)
+				else if (bonus < baseMatk * 2)
 				{
-					num2 = 1;
+					tier = 1;
 				}
-				else if (aTKmax < num3 * 2.5)
+				else if (bonus < baseMatk * 2.5)
 				{
-					num2 = 2;
+					tier = 2;
 				}
-				else if (aTKmax < num3 * 3)
+				else if (bonus < baseMatk * 3)
 				{
-					num2 = 3;
+					tier = 3;
 				}
 				else
 				{
-					num2 = 4;
+					tier = 4;
 				}
-				if (num2 == -1)
+				if (tier == -1)
 				{
 					gear.MATKname = 99;
 				}
 				else
 				{
 					// Six titles per tier, one per magic value from 1 to 6.
-					gear.MATKname = num2 * 6 + gear.magic - 1;
+					gear.MATKname = tier * 6 + gear.magic - 1;
 				}
 			}
 		}
 		else
 		{
-			int num4 = int.Parse(AF.Sys.Gear[gear.gearID][9]);
+			int baseAtk = int.Parse(AF.Sys.Gear[gear.gearID][9]);
 			// The ATKmin ratio picks the band first and the ATKmax ratio picks the title inside
 			// it. A lower index means better gear, from 0 (best) to 8, and 9 means below base.
-			if ((float)gear.ATKmin / (float)num4 >= 2f)
+			if ((float)gear.ATKmin / (float)baseAtk >= 2f)
 			{
-				if ((float)gear.ATKmax / (float)num4 >= 3f)
+				if ((float)gear.ATKmax / (float)baseAtk >= 3f)
 				{
 					gear.ATKname = 0;
 				}
-				else if ((float)gear.ATKmax / (float)num4 >= 2.5f)
+				else if ((float)gear.ATKmax / (float)baseAtk >= 2.5f)
 				{
 					gear.ATKname = 1;
 				}
@@ -116,13 +116,13 @@ public class fomula : MonoBehaviour
 					gear.ATKname = 2;
 				}
 			}
-			else if ((float)gear.ATKmin / (float)num4 >= 1.5f)
+			else if ((float)gear.ATKmin / (float)baseAtk >= 1.5f)
 			{
-				if ((float)gear.ATKmax / (float)num4 >= 2.5f)
+				if ((float)gear.ATKmax / (float)baseAtk >= 2.5f)
 				{
 					gear.ATKname = 3;
 				}
-				else if ((float)gear.ATKmax / (float)num4 >= 2f)
+				else if ((float)gear.ATKmax / (float)baseAtk >= 2f)
 				{
 					gear.ATKname = 4;
 				}
@@ -131,15 +131,15 @@ public class fomula : MonoBehaviour
 					gear.ATKname = 5;
 				}
 			}
-			else if (gear.ATKmin < num4)
+			else if (gear.ATKmin < baseAtk)
 			{
 				gear.ATKname = 9;
 			}
-			else if ((float)gear.ATKmax / (float)num4 >= 2f)
+			else if ((float)gear.ATKmax / (float)baseAtk >= 2f)
 			{
 				gear.ATKname = 6;
 			}
-			else if ((float)gear.ATKmax / (float)num4 >= 1.5f)
+			else if ((float)gear.ATKmax / (float)baseAtk >= 1.5f)
 			{
 				gear.ATKname = 7;
 			}
@@ -151,26 +151,26 @@ public class fomula : MonoBehaviour
 			{
 				return;
 			}
-			int num5 = int.Parse(AF.Sys.Gear[gear.gearID][10]);
+			int baseMatk = int.Parse(AF.Sys.Gear[gear.gearID][10]);
 			// Strict comparisons here, unlike the >= used for ATK, so a ratio of exactly 2 lands
 			// in the 1.75 tier.
-			if (gear.mATK_min < num5)
+			if (gear.mATK_min < baseMatk)
 			{
 				gear.MATKname = 99;
 			}
-			else if ((float)gear.mATK_min / (float)num5 > 2f)
+			else if ((float)gear.mATK_min / (float)baseMatk > 2f)
 			{
 				gear.MATKname = gear.magic - 1 + 24;
 			}
-			else if ((float)gear.mATK_min / (float)num5 > 1.75f)
+			else if ((float)gear.mATK_min / (float)baseMatk > 1.75f)
 			{
 				gear.MATKname = gear.magic - 1 + 18;
 			}
-			else if ((float)gear.mATK_min / (float)num5 > 1.5f)
+			else if ((float)gear.mATK_min / (float)baseMatk > 1.5f)
 			{
 				gear.MATKname = gear.magic - 1 + 12;
 			}
-			else if ((float)gear.mATK_min / (float)num5 > 1.25f)
+			else if ((float)gear.mATK_min / (float)baseMatk > 1.25f)
 			{
 				gear.MATKname = gear.magic - 1 + 6;
 			}
