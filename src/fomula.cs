@@ -182,74 +182,73 @@ public class fomula : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the coloured display name. num sums a quality score from both titles, which sets the
+	/// Builds the coloured display name. score sums the quality of both titles, which sets the
 	/// colour.
 	/// </summary>
 	public string GearNameGenerater(GearClass gear)
 	{
-		string text;
-		int num = 0;
-		string text2;
+		string name;
+		int score = 0;
+		string magicTitle;
 		if (gear.magic == 0)
 		{
-			text2 = null;
+			magicTitle = null;
 		}
 		else if (gear.MATKname == 99)
 		{
 			// Below-base magic reuses title 10 of the ATK table and adds no score.
-			text2 = AF.Sys.ReadString("Nametitle", "ATK" + AF.Lang[AF.LanguageSetting], 10);
+			magicTitle = AF.Sys.ReadString("Nametitle", "ATK" + AF.Lang[AF.LanguageSetting], 10);
 		}
 		else
 		{
-			text2 = AF.Sys.ReadString("Nametitle", "MATK" + AF.Lang[AF.LanguageSetting], gear.MATKname);
+			magicTitle = AF.Sys.ReadString("Nametitle", "MATK" + AF.Lang[AF.LanguageSetting], gear.MATKname);
 			// Reverses the MATKname formula to its tier plus 1. With MATKname 13 and magic 2 this
 			// gives (13 - 2 + 1) / 6 + 1 = 3.
-			num += (gear.MATKname - gear.magic + 1) / 6 + 1;
+			score += (gear.MATKname - gear.magic + 1) / 6 + 1;
 		}
 		if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10])
 		{
-			int aTKmin = gear.ATKmin;
 			if (gear.ATKname != 9)
 			{
-				num += (gear.ATKname - aTKmin - 30) / 6 + 1;
+				score += (gear.ATKname - gear.ATKmin - 30) / 6 + 1;
 			}
 		}
 		else if (gear.ATKname != 9)
 		{
 			// Maps ATKname 0 to 8 onto a score of 5 down to 1 by rounding (9 - n) / 2. ATKname 0
 			// gives 5.
-			num += (int)((float)(9 - gear.ATKname) / 2f + 0.5f);
+			score += (int)((float)(9 - gear.ATKname) / 2f + 0.5f);
 		}
 		// A null magic title concatenates as empty, which leaves a leading space in the name.
-		text = string.Concat(new string[]
+		name = string.Concat(new string[]
 		{
-			text2,
+			magicTitle,
 			" ",
 			AF.Sys.ReadString("Nametitle", "ATK" + AF.Lang[AF.LanguageSetting], gear.ATKname),
 			" ",
 			AF.Sys.Gear[gear.gearID][1 + AF.LanguageSetting]
 		});
-		if (num >= 8)
+		if (score >= 8)
 		{
-			text = "<color=#ff8000ff>" + text + "</color>";
+			name = "<color=#ff8000ff>" + name + "</color>";
 		}
-		else if (num >= 6)
+		else if (score >= 6)
 		{
-			text = "<color=#ffff00ff>" + text + "</color>";
+			name = "<color=#ffff00ff>" + name + "</color>";
 		}
-		else if (num >= 4)
+		else if (score >= 4)
 		{
-			text = "<color=#0000ffff>" + text + "</color>";
+			name = "<color=#0000ffff>" + name + "</color>";
 		}
-		else if (num >= 2)
+		else if (score >= 2)
 		{
-			text = "<color=#ffffffff>" + text + "</color>";
+			name = "<color=#ffffffff>" + name + "</color>";
 		}
 		else
 		{
-			text = "<color=#c0c0c0ff>" + text + "</color>";
+			name = "<color=#c0c0c0ff>" + name + "</color>";
 		}
-		return text;
+		return name;
 	}
 
 	/// <summary>
