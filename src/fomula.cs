@@ -101,13 +101,13 @@ public class fomula : MonoBehaviour
 			int baseAtk = int.Parse(AF.Sys.Gear[gear.gearID][9]);
 			// The ATKmin ratio picks the band first and the ATKmax ratio picks the title inside
 			// it. A lower index means better gear, from 0 (best) to 8, and 9 means below base.
-			if ((float)gear.ATKmin / (float)baseAtk >= 2f)
+			if ((float)gear.ATKmin / baseAtk >= 2f)
 			{
-				if ((float)gear.ATKmax / (float)baseAtk >= 3f)
+				if ((float)gear.ATKmax / baseAtk >= 3f)
 				{
 					gear.ATKname = 0;
 				}
-				else if ((float)gear.ATKmax / (float)baseAtk >= 2.5f)
+				else if ((float)gear.ATKmax / baseAtk >= 2.5f)
 				{
 					gear.ATKname = 1;
 				}
@@ -116,13 +116,13 @@ public class fomula : MonoBehaviour
 					gear.ATKname = 2;
 				}
 			}
-			else if ((float)gear.ATKmin / (float)baseAtk >= 1.5f)
+			else if ((float)gear.ATKmin / baseAtk >= 1.5f)
 			{
-				if ((float)gear.ATKmax / (float)baseAtk >= 2.5f)
+				if ((float)gear.ATKmax / baseAtk >= 2.5f)
 				{
 					gear.ATKname = 3;
 				}
-				else if ((float)gear.ATKmax / (float)baseAtk >= 2f)
+				else if ((float)gear.ATKmax / baseAtk >= 2f)
 				{
 					gear.ATKname = 4;
 				}
@@ -135,11 +135,11 @@ public class fomula : MonoBehaviour
 			{
 				gear.ATKname = 9;
 			}
-			else if ((float)gear.ATKmax / (float)baseAtk >= 2f)
+			else if ((float)gear.ATKmax / baseAtk >= 2f)
 			{
 				gear.ATKname = 6;
 			}
-			else if ((float)gear.ATKmax / (float)baseAtk >= 1.5f)
+			else if ((float)gear.ATKmax / baseAtk >= 1.5f)
 			{
 				gear.ATKname = 7;
 			}
@@ -158,19 +158,19 @@ public class fomula : MonoBehaviour
 			{
 				gear.MATKname = 99;
 			}
-			else if ((float)gear.mATK_min / (float)baseMatk > 2f)
+			else if ((float)gear.mATK_min / baseMatk > 2f)
 			{
 				gear.MATKname = gear.magic - 1 + 24;
 			}
-			else if ((float)gear.mATK_min / (float)baseMatk > 1.75f)
+			else if ((float)gear.mATK_min / baseMatk > 1.75f)
 			{
 				gear.MATKname = gear.magic - 1 + 18;
 			}
-			else if ((float)gear.mATK_min / (float)baseMatk > 1.5f)
+			else if ((float)gear.mATK_min / baseMatk > 1.5f)
 			{
 				gear.MATKname = gear.magic - 1 + 12;
 			}
-			else if ((float)gear.mATK_min / (float)baseMatk > 1.25f)
+			else if ((float)gear.mATK_min / baseMatk > 1.25f)
 			{
 				gear.MATKname = gear.magic - 1 + 6;
 			}
@@ -217,7 +217,7 @@ public class fomula : MonoBehaviour
 		{
 			// Maps ATKname 0 to 8 onto a score of 5 down to 1 by rounding (9 - n) / 2. ATKname 0
 			// gives 5.
-			score += (int)((float)(9 - gear.ATKname) / 2f + 0.5f);
+			score += (int)((9 - gear.ATKname) / 2f + 0.5f);
 		}
 		// A null magic title concatenates as empty, which leaves a leading space in the name.
 		name = string.Concat(new string[]
