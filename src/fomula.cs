@@ -261,31 +261,31 @@ public class fomula : MonoBehaviour
 			return 1f;
 		}
 		float result = 0f;
-		int num = int.Parse(AF.User.Stuff[stuffID][11]);
+		int luck = int.Parse(AF.User.Stuff[stuffID][11]);
 		// Rolls an integer from 0 to 1999, since Range on ints excludes the upper bound.
-		float num2 = (float)UnityEngine.Random.Range(0, 2000);
-		int num3 = 20;
-		int num4 = 200;
-		int num5 = 1800;
+		float roll = (float)UnityEngine.Random.Range(0, 2000);
+		int bestBand = 20;
+		int goodBand = 200;
+		int worstFrom = 1800;
 		if (AF.User.Exist("user_data", "BossSkills2", 0))
 		{
-			int num6 = AF.User.ReadInt("user_data", "BossSkills2", 0);
+			int bossSkillLevel = AF.User.ReadInt("user_data", "BossSkills2", 0);
 			// Each BossSkills2 level widens both good-roll windows: level 0 gives ×2, level 1
 			// gives ×3.
-			num3 *= num6 + 2;
-			num4 *= num6 + 2;
+			bestBand *= bossSkillLevel + 2;
+			goodBand *= bossSkillLevel + 2;
 		}
-		// The top band is num3 plus luck / 5.5 wide, as the bottom band is narrowed by luck / 5.5.
-		// With luck 100 and num3 20, rolls up to about 38.2 hit the 1.7 to 2 band.
-		if (num2 <= (float)num / 5.5f + (float)num3)
+		// The top band is bestBand plus luck / 5.5 wide, as the bottom band is narrowed by luck / 5.5.
+		// With luck 100 and bestBand 20, rolls up to about 38.2 hit the 1.7 to 2 band.
+		if (roll <= (float)luck / 5.5f + (float)bestBand)
 		{
 			result = UnityEngine.Random.Range(1.7f, 2f);
 		}
-		else if (num2 <= (float)num + (float)num4)
+		else if (roll <= (float)luck + (float)goodBand)
 		{
 			result = UnityEngine.Random.Range(1.3f, 1.5f);
 		}
-		else if (num2 >= (float)num5 + (float)num / 5.5f)
+		else if (roll >= (float)worstFrom + (float)luck / 5.5f)
 		{
 			result = UnityEngine.Random.Range(0f, 0.2f);
 		}
@@ -302,82 +302,82 @@ public class fomula : MonoBehaviour
 	/// </summary>
 	public void ATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax)
 	{
-		int num = int.Parse(AF.Sys.Gear[gearID][0]);
-		int num2;
-		if (num == 0)
+		int itemType = int.Parse(AF.Sys.Gear[gearID][0]);
+		int statColumn;
+		if (itemType == 0)
 		{
-			num2 = 9;
+			statColumn = 9;
 		}
 		else
 		{
-			num2 = 1 + num * 2;
+			statColumn = 1 + itemType * 2;
 		}
-		int num3 = int.Parse(AF.User.Stuff[stuffID][num2]);
-		float num4;
-		float num5;
+		int stat = int.Parse(AF.User.Stuff[stuffID][statColumn]);
+		float minFactor;
+		float maxFactor;
 		switch (ItemLevel)
 		{
 			case 0:
-				num4 = 0.5f;
-				num5 = 0.5f;
+				minFactor = 0.5f;
+				maxFactor = 0.5f;
 				break;
 			case 1:
-				num4 = 0.75f;
-				num5 = 0.75f;
+				minFactor = 0.75f;
+				maxFactor = 0.75f;
 				break;
 			case 2:
-				num4 = 0.75f;
-				num5 = 1f;
+				minFactor = 0.75f;
+				maxFactor = 1f;
 				break;
 			case 3:
-				num4 = 1f;
-				num5 = 0.75f;
+				minFactor = 1f;
+				maxFactor = 0.75f;
 				break;
 			default:
-				num4 = 0f;
-				num5 = 0f;
+				minFactor = 0f;
+				maxFactor = 0f;
 				break;
 		}
 		// Each term is truncated separately before the sum, so the two parts round down
 		// independently.
-		atkmin = (int)(float.Parse(AF.Sys.Gear[gearID][9]) * LUKrate) + (int)((float)num3 * num4 * LUKrate);
-		atkmax = atkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * num5 * LUKrate);
+		atkmin = (int)(float.Parse(AF.Sys.Gear[gearID][9]) * LUKrate) + (int)((float)stat * minFactor * LUKrate);
+		atkmax = atkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * maxFactor * LUKrate);
 	}
 
 	public void MATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int Matkmin, ref int Matkmax, int MagicLevel)
 	{
-		int num = int.Parse(AF.User.Stuff[stuffID][7]);
-		float num2;
-		float num3;
+		int intStat = int.Parse(AF.User.Stuff[stuffID][7]);
+		float minFactor;
+		float maxFactor;
 		// MagicLevel 1 gives 1.0, and each further level adds 0.2.
-		float num4 = (float)MagicLevel * 0.2f + 0.8f;
+		float magicFactor = (float)MagicLevel * 0.2f + 0.8f;
 		switch (ItemLevel)
 		{
 			case 0:
-				num2 = 0.5f;
-				num3 = 0.5f;
+				minFactor = 0.5f;
+				maxFactor = 0.5f;
 				break;
 			case 1:
-				num2 = 0.75f;
-				num3 = 0.75f;
+				minFactor = 0.75f;
+				maxFactor = 0.75f;
 				break;
 			case 2:
-				num2 = 0.75f;
-				num3 = 1f;
+				minFactor = 0.75f;
+				maxFactor = 1f;
 				break;
 			case 3:
-				num2 = 1f;
-				num3 = 0.75f;
+				minFactor = 1f;
+				maxFactor = 0.75f;
 				break;
 			default:
-				num2 = 0f;
-				num3 = 0f;
+				minFactor = 0f;
+				maxFactor = 0f;
 				break;
 		}
 		// Magic uses 70% of the stuff's magic stat, scaled by the level, luck and magic-level
 		// factors.
-		Matkmin = (int)(float.Parse(AF.Sys.Gear[gearID][10]) * LUKrate) + (int)((float)num * 0.7f * num2 * LUKrate * num4);
-		Matkmax = Matkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * 0.7f * num3 * LUKrate * num4);
+		Matkmin = (int)(float.Parse(AF.Sys.Gear[gearID][10]) * LUKrate) + (int)((float)intStat * 0.7f * minFactor * LUKrate * magicFactor);
+		Matkmax = Matkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * 0.7f * maxFactor * LUKrate * magicFactor);
 	}
 
 	public void RingFirstCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax)
