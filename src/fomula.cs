@@ -263,7 +263,7 @@ public class fomula : MonoBehaviour
 		float result = 0f;
 		int luck = int.Parse(AF.User.Stuff[stuffID][11]);
 		// Rolls an integer from 0 to 1999, since Range on ints excludes the upper bound.
-		float roll = (float)UnityEngine.Random.Range(0, 2000);
+		float roll = UnityEngine.Random.Range(0, 2000);
 		int bestBand = 20;
 		int goodBand = 200;
 		int worstFrom = 1800;
@@ -277,15 +277,15 @@ public class fomula : MonoBehaviour
 		}
 		// The top band is bestBand plus luck / 5.5 wide, as the bottom band is narrowed by luck / 5.5.
 		// With luck 100 and bestBand 20, rolls up to about 38.2 hit the 1.7 to 2 band.
-		if (roll <= (float)luck / 5.5f + (float)bestBand)
+		if (roll <= luck / 5.5f + bestBand)
 		{
 			result = UnityEngine.Random.Range(1.7f, 2f);
 		}
-		else if (roll <= (float)luck + (float)goodBand)
+		else if (roll <= (float)luck + goodBand)
 		{
 			result = UnityEngine.Random.Range(1.3f, 1.5f);
 		}
-		else if (roll >= (float)worstFrom + (float)luck / 5.5f)
+		else if (roll >= worstFrom + luck / 5.5f)
 		{
 			result = UnityEngine.Random.Range(0f, 0.2f);
 		}
@@ -340,7 +340,7 @@ public class fomula : MonoBehaviour
 		}
 		// Each term is truncated separately before the sum, so the two parts round down
 		// independently.
-		atkmin = (int)(float.Parse(AF.Sys.Gear[gearID][9]) * LUKrate) + (int)((float)stat * minFactor * LUKrate);
+		atkmin = (int)(float.Parse(AF.Sys.Gear[gearID][9]) * LUKrate) + (int)(stat * minFactor * LUKrate);
 		atkmax = atkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * maxFactor * LUKrate);
 	}
 
@@ -350,7 +350,7 @@ public class fomula : MonoBehaviour
 		float minFactor;
 		float maxFactor;
 		// MagicLevel 1 gives 1.0, and each further level adds 0.2.
-		float magicFactor = (float)MagicLevel * 0.2f + 0.8f;
+		float magicFactor = MagicLevel * 0.2f + 0.8f;
 		switch (ItemLevel)
 		{
 			case 0:
@@ -376,7 +376,7 @@ public class fomula : MonoBehaviour
 		}
 		// Magic uses 70% of the stuff's magic stat, scaled by the level, luck and magic-level
 		// factors.
-		Matkmin = (int)(float.Parse(AF.Sys.Gear[gearID][10]) * LUKrate) + (int)((float)intStat * 0.7f * minFactor * LUKrate * magicFactor);
+		Matkmin = (int)(float.Parse(AF.Sys.Gear[gearID][10]) * LUKrate) + (int)(intStat * 0.7f * minFactor * LUKrate * magicFactor);
 		Matkmax = Matkmin + (int)(float.Parse(AF.User.Stuff[stuffID][11]) * 0.7f * maxFactor * LUKrate * magicFactor);
 	}
 
