@@ -382,85 +382,85 @@ public class fomula : MonoBehaviour
 
 	public void RingFirstCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax)
 	{
-		int num = int.Parse(AF.Sys.Gear[gearID][0]);
-		int num2;
-		if (num == 0)
+		int itemType = int.Parse(AF.Sys.Gear[gearID][0]);
+		int statColumn;
+		if (itemType == 0)
 		{
-			num2 = 9;
+			statColumn = 9;
 		}
 		else
 		{
-			num2 = 1 + num * 2;
+			statColumn = 1 + itemType * 2;
 		}
-		int num3 = int.Parse(AF.User.Stuff[stuffID][num2]);
-		float num4;
-		float num5;
+		int stat = int.Parse(AF.User.Stuff[stuffID][statColumn]);
+		float minFactor;
+		float maxFactor;
 		switch (ItemLevel)
 		{
 			case 0:
-				num4 = 0.05f;
-				num5 = 0.05f;
+				minFactor = 0.05f;
+				maxFactor = 0.05f;
 				break;
 			case 1:
-				num4 = 0.1f;
-				num5 = 0.1f;
+				minFactor = 0.1f;
+				maxFactor = 0.1f;
 				break;
 			case 2:
-				num4 = 0.1f;
-				num5 = 0.2f;
+				minFactor = 0.1f;
+				maxFactor = 0.2f;
 				break;
 			case 3:
-				num4 = 0.2f;
-				num5 = 0.1f;
+				minFactor = 0.2f;
+				maxFactor = 0.1f;
 				break;
 			default:
-				num4 = 0f;
-				num5 = 0f;
+				minFactor = 0f;
+				maxFactor = 0f;
 				break;
 		}
 		// The minimum is rolled from 0 to 5 and does not depend on gear or stats.
 		atkmin = UnityEngine.Random.Range(0, 6);
-		int num6 = int.Parse(AF.Sys.Gear[gearID][9]);
+		int baseAtk = int.Parse(AF.Sys.Gear[gearID][9]);
 		// Stat × (min factor + max factor) × luck / 2.5. With stat 100, level 2 and luck 1 this is
 		// 100 × 0.3 / 2.5 = 12.
-		int num7 = (int)((float)num3 * (num4 + num5) * LUKrate / 2.5f);
-		atkmax = (int)((float)num6 * LUKrate) + num7;
+		int statBonus = (int)((float)stat * (minFactor + maxFactor) * LUKrate / 2.5f);
+		atkmax = (int)((float)baseAtk * LUKrate) + statBonus;
 	}
 
 	public void RingSecondCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax, int MagicLevel)
 	{
-		int num = int.Parse(AF.User.Stuff[stuffID][7]);
-		float num2;
-		float num3;
+		int intStat = int.Parse(AF.User.Stuff[stuffID][7]);
+		float minFactor;
+		float maxFactor;
 		switch (ItemLevel)
 		{
 			case 0:
-				num2 = 0.15f;
-				num3 = 0.15f;
+				minFactor = 0.15f;
+				maxFactor = 0.15f;
 				break;
 			case 1:
-				num2 = 0.3f;
-				num3 = 0.3f;
+				minFactor = 0.3f;
+				maxFactor = 0.3f;
 				break;
 			case 2:
-				num2 = 0.5f;
-				num3 = 0.5f;
+				minFactor = 0.5f;
+				maxFactor = 0.5f;
 				break;
 			case 3:
-				num2 = 0.5f;
-				num3 = 0.5f;
+				minFactor = 0.5f;
+				maxFactor = 0.5f;
 				break;
 			default:
-				num2 = 0f;
-				num3 = 0f;
+				minFactor = 0f;
+				maxFactor = 0f;
 				break;
 		}
 		atkmin = UnityEngine.Random.Range(0, 4);
-		int num4 = int.Parse(AF.Sys.Gear[gearID][10]);
-		// num / 500 is integer division, so stats under 500 add nothing and the multiplier is just
+		int baseMatk = int.Parse(AF.Sys.Gear[gearID][10]);
+		// intStat / 500 is integer division, so stats under 500 add nothing and the multiplier is just
 		// LUKrate.
-		float num5 = (float)(num / 500 * (num2 + num3)) * LUKrate + 1f * LUKrate;
-		atkmax = (int)((float)num4 * num5);
+		float multiplier = (float)(intStat / 500 * (minFactor + maxFactor)) * LUKrate + 1f * LUKrate;
+		atkmax = (int)((float)baseMatk * multiplier);
 	}
 
 	public void PriceCalculate(ref GearClass gear)
@@ -483,16 +483,16 @@ public class fomula : MonoBehaviour
 			}
 			if (AF.User.Exist("user_data", "BossSkills3", 0))
 			{
-				int num = AF.User.ReadInt("user_data", "BossSkills3", 0);
-				if (num == 3)
+				int bossSkillLevel = AF.User.ReadInt("user_data", "BossSkills3", 0);
+				if (bossSkillLevel == 3)
 				{
 					gear.price = (int)((float)gear.price * 1.5f);
 				}
-				else if (num == 2)
+				else if (bossSkillLevel == 2)
 				{
 					gear.price = (int)((float)gear.price * 1.3f);
 				}
-				else if (num == 1)
+				else if (bossSkillLevel == 1)
 				{
 					gear.price = (int)((float)gear.price * 1.2f);
 				}
@@ -523,16 +523,16 @@ public class fomula : MonoBehaviour
 			}
 			if (AF.User.Exist("user_data", "BossSkills3", 0))
 			{
-				int num2 = AF.User.ReadInt("user_data", "BossSkills3", 0);
-				if (num2 == 3)
+				int bossSkillLevel = AF.User.ReadInt("user_data", "BossSkills3", 0);
+				if (bossSkillLevel == 3)
 				{
 					gear.price = (int)((float)gear.price * 1.5f + 0.5f);
 				}
-				else if (num2 == 2)
+				else if (bossSkillLevel == 2)
 				{
 					gear.price = (int)((float)gear.price * 1.3f + 0.5f);
 				}
-				else if (num2 == 1)
+				else if (bossSkillLevel == 1)
 				{
 					gear.price = (int)((float)gear.price * 1.2f + 0.5f);
 				}
@@ -560,28 +560,28 @@ public class fomula : MonoBehaviour
 		{
 			return 0;
 		}
-		int num = 0;
+		int cost = 0;
 		// These gear ranges use a flat 5 × base attack, and the stuff's stats are not read.
 		if (gearID != 0 && (gearID < AF.GearCode[3] || (gearID >= AF.GearCode[11] && gearID < AF.GearCode[12])))
 		{
-			num = 5 * int.Parse(AF.Sys.Gear[gearID][9]);
-			return num;
+			cost = 5 * int.Parse(AF.Sys.Gear[gearID][9]);
+			return cost;
 		}
 		// Averages stat columns 3, 5, 7, 9 and 11 with integer division.
 		for (int i = 1; i <= 5; i++)
 		{
-			num += int.Parse(AF.User.Stuff[stuffID][1 + i * 2]);
+			cost += int.Parse(AF.User.Stuff[stuffID][1 + i * 2]);
 		}
-		num /= 5;
+		cost /= 5;
 		if (stuffID == 22)
 		{
-			num = (int)((float)num * 0.9f + 0.5f);
+			cost = (int)((float)cost * 0.9f + 0.5f);
 		}
 		else if (stuffID == 55)
 		{
-			num = (int)((float)num * 1.05f + 0.5f);
+			cost = (int)((float)cost * 1.05f + 0.5f);
 		}
-		return num;
+		return cost;
 	}
 
 	/// <summary>
