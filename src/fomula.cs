@@ -423,8 +423,8 @@ public class fomula : MonoBehaviour
 		int baseAtk = int.Parse(AF.Sys.Gear[gearID][9]);
 		// Stat × (min factor + max factor) × luck / 2.5. With stat 100, level 2 and luck 1 this is
 		// 100 × 0.3 / 2.5 = 12.
-		int statBonus = (int)((float)stat * (minFactor + maxFactor) * LUKrate / 2.5f);
-		atkmax = (int)((float)baseAtk * LUKrate) + statBonus;
+		int statBonus = (int)(stat * (minFactor + maxFactor) * LUKrate / 2.5f);
+		atkmax = (int)(baseAtk * LUKrate) + statBonus;
 	}
 
 	public void RingSecondCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax, int MagicLevel)
@@ -459,8 +459,8 @@ public class fomula : MonoBehaviour
 		int baseMatk = int.Parse(AF.Sys.Gear[gearID][10]);
 		// intStat / 500 is integer division, so stats under 500 add nothing and the multiplier is just
 		// LUKrate.
-		float multiplier = (float)(intStat / 500 * (minFactor + maxFactor)) * LUKrate + 1f * LUKrate;
-		atkmax = (int)((float)baseMatk * multiplier);
+		float multiplier = intStat / 500 * (minFactor + maxFactor) * LUKrate + 1f * LUKrate;
+		atkmax = (int)(baseMatk * multiplier);
 	}
 
 	public void PriceCalculate(ref GearClass gear)
@@ -486,19 +486,19 @@ public class fomula : MonoBehaviour
 				int bossSkillLevel = AF.User.ReadInt("user_data", "BossSkills3", 0);
 				if (bossSkillLevel == 3)
 				{
-					gear.price = (int)((float)gear.price * 1.5f);
+					gear.price = (int)(gear.price * 1.5f);
 				}
 				else if (bossSkillLevel == 2)
 				{
-					gear.price = (int)((float)gear.price * 1.3f);
+					gear.price = (int)(gear.price * 1.3f);
 				}
 				else if (bossSkillLevel == 1)
 				{
-					gear.price = (int)((float)gear.price * 1.2f);
+					gear.price = (int)(gear.price * 1.2f);
 				}
 				else
 				{
-					gear.price = (int)((float)gear.price * 1.1f);
+					gear.price = (int)(gear.price * 1.1f);
 				}
 			}
 		}
@@ -526,29 +526,29 @@ public class fomula : MonoBehaviour
 				int bossSkillLevel = AF.User.ReadInt("user_data", "BossSkills3", 0);
 				if (bossSkillLevel == 3)
 				{
-					gear.price = (int)((float)gear.price * 1.5f + 0.5f);
+					gear.price = (int)(gear.price * 1.5f + 0.5f);
 				}
 				else if (bossSkillLevel == 2)
 				{
-					gear.price = (int)((float)gear.price * 1.3f + 0.5f);
+					gear.price = (int)(gear.price * 1.3f + 0.5f);
 				}
 				else if (bossSkillLevel == 1)
 				{
-					gear.price = (int)((float)gear.price * 1.2f + 0.5f);
+					gear.price = (int)(gear.price * 1.2f + 0.5f);
 				}
 				else
 				{
-					gear.price = (int)((float)gear.price * 1.1f + 0.5f);
+					gear.price = (int)(gear.price * 1.1f + 0.5f);
 				}
 			}
 			// The crafter bonus stacks on top of the BossSkills3 multiplier.
 			if (gear.crafter == 16)
 			{
-				gear.price = (int)((float)gear.price * 1.1f + 0.5f);
+				gear.price = (int)(gear.price * 1.1f + 0.5f);
 			}
 			else if (gear.crafter == 24 || gear.crafter == 49 || gear.crafter == 50)
 			{
-				gear.price = (int)((float)gear.price * 1.2f + 0.5f);
+				gear.price = (int)(gear.price * 1.2f + 0.5f);
 			}
 		}
 	}
@@ -575,11 +575,11 @@ public class fomula : MonoBehaviour
 		cost /= 5;
 		if (stuffID == 22)
 		{
-			cost = (int)((float)cost * 0.9f + 0.5f);
+			cost = (int)(cost * 0.9f + 0.5f);
 		}
 		else if (stuffID == 55)
 		{
-			cost = (int)((float)cost * 1.05f + 0.5f);
+			cost = (int)(cost * 1.05f + 0.5f);
 		}
 		return cost;
 	}
