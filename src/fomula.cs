@@ -564,8 +564,7 @@ public class fomula : MonoBehaviour
 		// These gear ranges use a flat 5 × base attack, and the stuff's stats are not read.
 		if (gearID != 0 && (gearID < AF.GearCode[3] || (gearID >= AF.GearCode[11] && gearID < AF.GearCode[12])))
 		{
-			cost = 5 * int.Parse(AF.Sys.Gear[gearID][9]);
-			return cost;
+			return 5 * int.Parse(AF.Sys.Gear[gearID][9]);
 		}
 		// Averages stat columns 3, 5, 7, 9 and 11 with integer division.
 		for (int i = 1; i <= 5; i++)
