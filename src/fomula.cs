@@ -589,41 +589,41 @@ public class fomula : MonoBehaviour
 	/// </summary>
 	public void MaterialQuantityCalculate(int stuffID, int ItemLevel, float LUKrate, ref int M_normal, ref int M_special)
 	{
-		int num = int.Parse(AF.User.Stuff[stuffID][9]);
+		int vit = int.Parse(AF.User.Stuff[stuffID][9]);
 		M_normal = 1;
 		M_special = 0;
-		float num2 = 0f;
-		float num3 = 0f;
+		float normalChance = 0f;
+		float specialChance = 0f;
 		switch (ItemLevel)
 		{
 			case 0:
-				num2 = 0.1f;
-				num3 = 0.05f;
+				normalChance = 0.1f;
+				specialChance = 0.05f;
 				break;
 			case 1:
-				num2 = 0.2f;
-				num3 = 0.1f;
+				normalChance = 0.2f;
+				specialChance = 0.1f;
 				break;
 			case 2:
-				num2 = 0.4f;
-				num3 = 0.1f;
+				normalChance = 0.4f;
+				specialChance = 0.1f;
 				break;
 			case 3:
-				num2 = 0.2f;
-				num3 = 0.2f;
+				normalChance = 0.2f;
+				specialChance = 0.2f;
 				break;
 		}
 		// The chance scales with stat column 9. With stat 400, luck 1 and level 2, the extra
 		// normal chance is 0.4.
-		num2 = LUKrate * num2 * (float)num / 400f;
-		num3 = LUKrate * num3 * (float)num / 400f;
-		float num4 = UnityEngine.Random.Range(0f, 1f);
-		if (num4 < num2)
+		normalChance = LUKrate * normalChance * (float)vit / 400f;
+		specialChance = LUKrate * specialChance * (float)vit / 400f;
+		float roll = UnityEngine.Random.Range(0f, 1f);
+		if (roll < normalChance)
 		{
 			M_normal++;
 		}
-		num4 = UnityEngine.Random.Range(0f, 1f);
-		if (num4 < num3)
+		roll = UnityEngine.Random.Range(0f, 1f);
+		if (roll < specialChance)
 		{
 			M_special++;
 		}
@@ -635,80 +635,80 @@ public class fomula : MonoBehaviour
 	/// </summary>
 	public int DamageCalculate(StuffClass SC, StuffClass EC, bool critical, bool left)
 	{
-		int num = 0;
-		int a;
+		int damage = 0;
+		int atk;
 		if (left)
 		{
 			// Int Range excludes the max, so ATKmax itself is never rolled, and equal min and max
 			// returns min.
-			a = UnityEngine.Random.Range(SC.ATKmin0, SC.ATKmax0);
+			atk = UnityEngine.Random.Range(SC.ATKmin0, SC.ATKmax0);
 		}
 		else
 		{
-			a = UnityEngine.Random.Range(SC.ATKmin1, SC.ATKmax1);
+			atk = UnityEngine.Random.Range(SC.ATKmin1, SC.ATKmax1);
 		}
-		int num2 = 0;
+		int def = 0;
 		if (EC.Stuff)
 		{
-			num2 = (int)((float)UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax) / 2f + 0.5f);
+			def = (int)((float)UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax) / 2f + 0.5f);
 		}
 		else
 		{
-			num2 = UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax);
+			def = UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax);
 		}
 		// Statu 20 takes priority over 18, and 33 doubles on top of either.
 		if (EC.Statu[20] > 0)
 		{
-			num2 = (int)((float)num2 * 2f);
+			def = (int)((float)def * 2f);
 		}
 		else if (EC.Statu[18] > 0)
 		{
-			num2 = (int)((float)num2 * 1.5f);
+			def = (int)((float)def * 1.5f);
 		}
 		if (EC.Statu[33] > 0)
 		{
-			num2 *= 2;
+			def *= 2;
 		}
-		num += a + SC.Attribute[1];
+		damage += atk + SC.Attribute[1];
 		// Only one charged multiplier fires per hit, and it is cleared, so it lasts a single
 		// attack.
 		if (SC.Statu[29] > 0)
 		{
-			num *= 2;
+			damage *= 2;
 			SC.Statu[29] = 0;
 		}
 		else if (SC.Statu[30] > 0)
 		{
-			num = (int)((float)num * 2.5f);
+			damage = (int)((float)damage * 2.5f);
 			SC.Statu[30] = 0;
 		}
 		else if (SC.Statu[31] > 0)
 		{
-			num *= 3;
+			damage *= 3;
 			SC.Statu[31] = 0;
 		}
 		// A floor of 20 to 40% of raw damage stops defence from cancelling a hit entirely.
-		int num3 = (int)((float)num * UnityEngine.Random.Range(0.2f, 0.4f));
+		int minDamage = (int)((float)damage * UnityEngine.Random.Range(0.2f, 0.4f));
 		if (critical)
 		{
 			if (SC.Stuff && SC.StuffID == 33)
 			{
-				num = (int)((float)num * 1.1f);
+				damage = (int)((float)damage * 1.1f);
 			}
 		}
 		else
 		{
 			// Criticals skip defence altogether, so only non-critical hits subtract DEF and
 			// Attribute[4].
-			num -= num2 + EC.Attribute[4];
+			damage -= def + EC.Attribute[4];
 		}
-		if (num <= num3)
+		if (damage <= minDamage)
 		{
-			num = num3;
+			damage = minDamage;
 		}
-		if (num <= 1)
+		if (damage <= 1)
 		{
-			num = 1;
+			damage = 1;
 		}
 		int magic;
 		int mATKmin;
@@ -726,8 +726,8 @@ public class fomula : MonoBehaviour
 			mATKmax = SC.MATKmax1;
 		}
 		int MATK = UnityEngine.Random.Range(mATKmin, mATKmax);
-		int num4 = this.MagicMeleeDamageCalculate(SC, EC, magic, MATK);
-		return num + num4;
+		int magicDamage = this.MagicMeleeDamageCalculate(SC, EC, magic, MATK);
+		return damage + magicDamage;
 	}
 
 	/// <summary>
