@@ -615,8 +615,8 @@ public class fomula : MonoBehaviour
 		}
 		// The chance scales with stat column 9. With stat 400, luck 1 and level 2, the extra
 		// normal chance is 0.4.
-		normalChance = LUKrate * normalChance * (float)vit / 400f;
-		specialChance = LUKrate * specialChance * (float)vit / 400f;
+		normalChance = LUKrate * normalChance * vit / 400f;
+		specialChance = LUKrate * specialChance * vit / 400f;
 		float roll = UnityEngine.Random.Range(0f, 1f);
 		if (roll < normalChance)
 		{
@@ -650,7 +650,7 @@ public class fomula : MonoBehaviour
 		int def = 0;
 		if (EC.Stuff)
 		{
-			def = (int)((float)UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax) / 2f + 0.5f);
+			def = (int)(UnityEngine.Random.Range(EC.DEFmin, EC.DEFmax) / 2f + 0.5f);
 		}
 		else
 		{
@@ -659,11 +659,11 @@ public class fomula : MonoBehaviour
 		// Statu 20 takes priority over 18, and 33 doubles on top of either.
 		if (EC.Statu[20] > 0)
 		{
-			def = (int)((float)def * 2f);
+			def = (int)(def * 2f);
 		}
 		else if (EC.Statu[18] > 0)
 		{
-			def = (int)((float)def * 1.5f);
+			def = (int)(def * 1.5f);
 		}
 		if (EC.Statu[33] > 0)
 		{
@@ -679,7 +679,7 @@ public class fomula : MonoBehaviour
 		}
 		else if (SC.Statu[30] > 0)
 		{
-			damage = (int)((float)damage * 2.5f);
+			damage = (int)(damage * 2.5f);
 			SC.Statu[30] = 0;
 		}
 		else if (SC.Statu[31] > 0)
@@ -688,12 +688,12 @@ public class fomula : MonoBehaviour
 			SC.Statu[31] = 0;
 		}
 		// A floor of 20 to 40% of raw damage stops defence from cancelling a hit entirely.
-		int minDamage = (int)((float)damage * UnityEngine.Random.Range(0.2f, 0.4f));
+		int minDamage = (int)(damage * UnityEngine.Random.Range(0.2f, 0.4f));
 		if (critical)
 		{
 			if (SC.Stuff && SC.StuffID == 33)
 			{
-				damage = (int)((float)damage * 1.1f);
+				damage = (int)(damage * 1.1f);
 			}
 		}
 		else
