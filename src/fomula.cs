@@ -731,108 +731,108 @@ public class fomula : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Decrements magic to a 0-based element. Elements pair as (0,1), (2,3), (4,5), and num2 is the
+	/// Decrements magic to a 0-based element. Elements pair as (0,1), (2,3), (4,5), and opposite is the
 	/// opposing one.
 	/// </summary>
 	public int MagicDamageCalculat(StuffClass SC, StuffClass EC, int magic, int MATK)
 	{
-		int num = 0;
+		int damage = 0;
 		magic--;
-		int num2;
+		int opposite;
 		if (magic % 2 == 0)
 		{
-			num2 = magic + 1;
+			opposite = magic + 1;
 		}
 		else
 		{
-			num2 = magic - 1;
+			opposite = magic - 1;
 		}
 		// Works on copies so that the scaling below does not change the target's stored MDEF.
-		int[] array = EC.MDEFmin.ToArray();
-		int[] array2 = EC.MDEFmax.ToArray();
+		int[] mdefMin = EC.MDEFmin.ToArray();
+		int[] mdefMax = EC.MDEFmax.ToArray();
 		if (EC.Stuff)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				array[i] = (int)((float)array[i] / 2f);
-				array2[i] = (int)((float)array2[i] / 2f);
+				mdefMin[i] = (int)((float)mdefMin[i] / 2f);
+				mdefMax[i] = (int)((float)mdefMax[i] / 2f);
 			}
 		}
 		if (EC.Statu[21] > 0)
 		{
-			for (int j = 0; j < 6; j++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[j] = (int)((float)array[j] * 2f);
-				array2[j] = (int)((float)array2[j] * 2f);
+				mdefMin[i] = (int)((float)mdefMin[i] * 2f);
+				mdefMax[i] = (int)((float)mdefMax[i] * 2f);
 			}
 		}
 		else if (EC.Statu[19] > 0)
 		{
-			for (int k = 0; k < 6; k++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[k] = (int)((float)array[k] * 1.5f);
-				array2[k] = (int)((float)array2[k] * 1.5f);
+				mdefMin[i] = (int)((float)mdefMin[i] * 1.5f);
+				mdefMax[i] = (int)((float)mdefMax[i] * 1.5f);
 			}
 		}
 		if (EC.Statu[33] > 0)
 		{
-			for (int l = 0; l < 6; l++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[l] *= 2;
-				array2[l] *= 2;
+				mdefMin[i] *= 2;
+				mdefMax[i] *= 2;
 			}
 		}
-		int num3 = 2;
+		int oppositeMultiplier = 2;
 		if (SC.skills.Contains(246))
 		{
-			num3 = 4;
+			oppositeMultiplier = 4;
 		}
 		// Total minimum MDEF, which weights each element's share of the damage.
-		int num4 = 0;
-		for (int m = 0; m < 6; m++)
+		int totalMdefMin = 0;
+		for (int i = 0; i < 6; i++)
 		{
-			num4 += array[m];
+			totalMdefMin += mdefMin[i];
 		}
 		// With no MDEF at all, the raw difference is added directly and can be negative here. The
 		// final clamp keeps the result at least 0.
-		if (num4 == 0)
+		if (totalMdefMin == 0)
 		{
-			int num5 = 0;
-			num5 = MATK + SC.Attribute[3] - EC.Attribute[3];
-			num += num5;
-			if (num5 < 0)
+			int rawDamage = 0;
+			rawDamage = MATK + SC.Attribute[3] - EC.Attribute[3];
+			damage += rawDamage;
+			if (rawDamage < 0)
 			{
-				num5 = 0;
+				rawDamage = 0;
 			}
 		}
 		else
 		{
-			for (int n = 0; n < 6; n++)
+			for (int element = 0; element < 6; element++)
 			{
-				if (array[n] != 0)
+				if (mdefMin[element] != 0)
 				{
-					int num6 = 0;
+					int part = 0;
 					// The same element does half damage and the opposing element does ×2, or ×4
 					// with skill 246.
-					if (n == magic)
+					if (element == magic)
 					{
-						num6 = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3]) / 2;
+						part = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(mdefMin[element], mdefMax[element]) - EC.Attribute[3]) / 2;
 					}
-					else if (n == num2)
+					else if (element == opposite)
 					{
-						num6 = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3]) * num3;
+						part = (MATK + SC.Attribute[3] - UnityEngine.Random.Range(mdefMin[element], mdefMax[element]) - EC.Attribute[3]) * oppositeMultiplier;
 					}
 					else
 					{
-						num6 = MATK + SC.Attribute[3] - UnityEngine.Random.Range(array[n], array2[n]) - EC.Attribute[3];
+						part = MATK + SC.Attribute[3] - UnityEngine.Random.Range(mdefMin[element], mdefMax[element]) - EC.Attribute[3];
 					}
-					if (num6 < 0)
+					if (part < 0)
 					{
-						num6 = 0;
+						part = 0;
 					}
 					// With MDEF 30 and 10 against a damage part of 20, the first element
 					// contributes 20 × 0.75 = 15.
-					num += (int)((float)num6 * ((float)array[n] / (float)num4));
+					damage += (int)((float)part * ((float)mdefMin[element] / (float)totalMdefMin));
 				}
 			}
 		}
@@ -841,146 +841,146 @@ public class fomula : MonoBehaviour
 		{
 			if (SC.skills.Contains(311))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(312))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(313))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(314))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(320))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(321))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 1)
 		{
 			if (SC.skills.Contains(313))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(314))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(311))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(312))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(322))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(323))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 			if (SC.Stuff && SC.StuffID == 18)
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 		}
 		else if (magic == 2)
 		{
 			if (SC.skills.Contains(315))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(316))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(317))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(318))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(324))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(325))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 3)
 		{
 			if (SC.skills.Contains(317))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(318))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(315))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(316))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(326))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(327))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
 		{
-			num = (int)((float)num * 1.2f + 0.5f);
+			damage = (int)((float)damage * 1.2f + 0.5f);
 		}
 		if (magic >= 0 && magic <= 3)
 		{
 			if (EC.skills.Contains(328))
 			{
-				num = (int)((float)num * 0.7f + 0.5f);
+				damage = (int)((float)damage * 0.7f + 0.5f);
 			}
 			if (SC.skills.Contains(319))
 			{
-				num = (int)((float)num * 1.15f + 0.5f);
+				damage = (int)((float)damage * 1.15f + 0.5f);
 			}
 		}
 		if (EC.skills.Contains(329))
 		{
-			num = (int)((float)num * 0.5f + 0.5f);
+			damage = (int)((float)damage * 0.5f + 0.5f);
 		}
 		if (SC.Stuff && SC.StuffID == 53)
 		{
-			num = (int)((float)num * 1.05f + 0.5f);
+			damage = (int)((float)damage * 1.05f + 0.5f);
 		}
 		else if (EC.Stuff && EC.StuffID == 20)
 		{
-			num = (int)((float)num * 0.85f + 0.5f);
+			damage = (int)((float)damage * 0.85f + 0.5f);
 		}
-		if (num < 0)
+		if (damage < 0)
 		{
-			num = 0;
+			damage = 0;
 		}
-		return num;
+		return damage;
 	}
 
 	/// <summary>
@@ -989,96 +989,96 @@ public class fomula : MonoBehaviour
 	/// </summary>
 	public int MagicMeleeDamageCalculate(StuffClass SC, StuffClass EC, int magic, int MATK)
 	{
-		int num = 0;
+		int damage = 0;
 		magic--;
-		int num2;
+		int opposite;
 		if (magic % 2 == 0)
 		{
-			num2 = magic + 1;
+			opposite = magic + 1;
 		}
 		else
 		{
-			num2 = magic - 1;
+			opposite = magic - 1;
 		}
-		int[] array = EC.MDEFmin.ToArray();
-		int[] array2 = EC.MDEFmax.ToArray();
+		int[] mdefMin = EC.MDEFmin.ToArray();
+		int[] mdefMax = EC.MDEFmax.ToArray();
 		if (EC.Stuff)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				array[i] = (int)((float)array[i] / 2f);
-				array2[i] = (int)((float)array2[i] / 2f);
+				mdefMin[i] = (int)((float)mdefMin[i] / 2f);
+				mdefMax[i] = (int)((float)mdefMax[i] / 2f);
 			}
 		}
 		if (EC.Statu[21] > 0)
 		{
-			for (int j = 0; j < 6; j++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[j] = (int)((float)array[j] * 2f);
-				array2[j] = (int)((float)array2[j] * 2f);
+				mdefMin[i] = (int)((float)mdefMin[i] * 2f);
+				mdefMax[i] = (int)((float)mdefMax[i] * 2f);
 			}
 		}
 		else if (EC.Statu[19] > 0)
 		{
-			for (int k = 0; k < 6; k++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[k] = (int)((float)array[k] * 1.5f);
-				array2[k] = (int)((float)array2[k] * 1.5f);
+				mdefMin[i] = (int)((float)mdefMin[i] * 1.5f);
+				mdefMax[i] = (int)((float)mdefMax[i] * 1.5f);
 			}
 		}
 		if (EC.Statu[33] > 0)
 		{
-			for (int l = 0; l < 6; l++)
+			for (int i = 0; i < 6; i++)
 			{
-				array[l] *= 2;
-				array2[l] *= 2;
+				mdefMin[i] *= 2;
+				mdefMax[i] *= 2;
 			}
 		}
-		int num3 = 2;
+		int oppositeMultiplier = 2;
 		if (SC.skills.Contains(246))
 		{
-			num3 = 4;
+			oppositeMultiplier = 4;
 		}
-		int num4 = 0;
-		for (int m = 0; m < 6; m++)
+		int totalMdefMin = 0;
+		for (int i = 0; i < 6; i++)
 		{
-			num4 += array[m];
+			totalMdefMin += mdefMin[i];
 		}
-		if (num4 == 0)
+		if (totalMdefMin == 0)
 		{
-			int num5 = 0;
-			num5 = MATK;
-			num += num5;
-			if (num5 < 0)
+			int rawDamage = 0;
+			rawDamage = MATK;
+			damage += rawDamage;
+			if (rawDamage < 0)
 			{
-				num5 = 0;
+				rawDamage = 0;
 			}
 		}
 		else
 		{
-			for (int n = 0; n < 6; n++)
+			for (int element = 0; element < 6; element++)
 			{
-				if (array[n] != 0)
+				if (mdefMin[element] != 0)
 				{
-					int num6 = 0;
-					if (n == magic)
+					int part = 0;
+					if (element == magic)
 					{
 						// Here, unlike the spell version, Attribute[3] is left out.
-						num6 = (MATK - UnityEngine.Random.Range(array[n], array2[n])) / 2;
+						part = (MATK - UnityEngine.Random.Range(mdefMin[element], mdefMax[element])) / 2;
 					}
-					else if (n == num2)
+					else if (element == opposite)
 					{
-						num6 = (MATK - UnityEngine.Random.Range(array[n], array2[n])) * num3;
+						part = (MATK - UnityEngine.Random.Range(mdefMin[element], mdefMax[element])) * oppositeMultiplier;
 					}
 					else
 					{
-						num6 = MATK - UnityEngine.Random.Range(array[n], array2[n]);
+						part = MATK - UnityEngine.Random.Range(mdefMin[element], mdefMax[element]);
 					}
-					if (num6 < 0)
+					if (part < 0)
 					{
-						num6 = 0;
+						part = 0;
 					}
-					num += (int)((float)num6 * ((float)array[n] / (float)num4));
+					damage += (int)((float)part * ((float)mdefMin[element] / (float)totalMdefMin));
 				}
 			}
 		}
@@ -1086,146 +1086,146 @@ public class fomula : MonoBehaviour
 		{
 			if (SC.skills.Contains(311))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(312))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(313))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(314))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(320))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(321))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 1)
 		{
 			if (SC.skills.Contains(313))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(314))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(311))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(312))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(322))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(323))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 			if (SC.Stuff && SC.StuffID == 18)
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 		}
 		else if (magic == 2)
 		{
 			if (SC.skills.Contains(315))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(316))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(317))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(318))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(324))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(325))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 3)
 		{
 			if (SC.skills.Contains(317))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(318))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(315))
 			{
-				num = (int)((float)num * 1.1f + 0.5f);
+				damage = (int)((float)damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(316))
 			{
-				num = (int)((float)num * 1.2f + 0.5f);
+				damage = (int)((float)damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(326))
 			{
-				num = (int)((float)num * 0.8f + 0.5f);
+				damage = (int)((float)damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(327))
 			{
-				num = (int)((float)num * 0.6f + 0.5f);
+				damage = (int)((float)damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
 		{
-			num = (int)((float)num * 1.2f + 0.5f);
+			damage = (int)((float)damage * 1.2f + 0.5f);
 		}
 		if (magic >= 0 && magic <= 3)
 		{
 			if (EC.skills.Contains(328))
 			{
-				num = (int)((float)num * 0.7f + 0.5f);
+				damage = (int)((float)damage * 0.7f + 0.5f);
 			}
 			if (SC.skills.Contains(319))
 			{
-				num = (int)((float)num * 1.15f + 0.5f);
+				damage = (int)((float)damage * 1.15f + 0.5f);
 			}
 		}
 		if (EC.skills.Contains(329))
 		{
-			num = (int)((float)num * 0.5f + 0.5f);
+			damage = (int)((float)damage * 0.5f + 0.5f);
 		}
 		if (SC.Stuff && SC.StuffID == 53)
 		{
-			num = (int)((float)num * 1.05f + 0.5f);
+			damage = (int)((float)damage * 1.05f + 0.5f);
 		}
 		else if (EC.Stuff && EC.StuffID == 20)
 		{
-			num = (int)((float)num * 0.85f + 0.5f);
+			damage = (int)((float)damage * 0.85f + 0.5f);
 		}
-		if (num < 0)
+		if (damage < 0)
 		{
-			num = 0;
+			damage = 0;
 		}
-		return num;
+		return damage;
 	}
 
 	public bool CriticalCauculate(StuffClass SC)
