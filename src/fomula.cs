@@ -754,24 +754,24 @@ public class fomula : MonoBehaviour
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] / 2f);
-				mdefMax[i] = (int)((float)mdefMax[i] / 2f);
+				mdefMin[i] = (int)(mdefMin[i] / 2f);
+				mdefMax[i] = (int)(mdefMax[i] / 2f);
 			}
 		}
 		if (EC.Statu[21] > 0)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] * 2f);
-				mdefMax[i] = (int)((float)mdefMax[i] * 2f);
+				mdefMin[i] = (int)(mdefMin[i] * 2f);
+				mdefMax[i] = (int)(mdefMax[i] * 2f);
 			}
 		}
 		else if (EC.Statu[19] > 0)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] * 1.5f);
-				mdefMax[i] = (int)((float)mdefMax[i] * 1.5f);
+				mdefMin[i] = (int)(mdefMin[i] * 1.5f);
+				mdefMax[i] = (int)(mdefMax[i] * 1.5f);
 			}
 		}
 		if (EC.Statu[33] > 0)
@@ -832,7 +832,7 @@ public class fomula : MonoBehaviour
 					}
 					// With MDEF 30 and 10 against a damage part of 20, the first element
 					// contributes 20 × 0.75 = 15.
-					damage += (int)((float)part * ((float)mdefMin[element] / (float)totalMdefMin));
+					damage += (int)(part * ((float)mdefMin[element] / totalMdefMin));
 				}
 			}
 		}
@@ -841,140 +841,140 @@ public class fomula : MonoBehaviour
 		{
 			if (SC.skills.Contains(311))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(312))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(313))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(314))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(320))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(321))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 1)
 		{
 			if (SC.skills.Contains(313))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(314))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(311))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(312))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(322))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(323))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 			if (SC.Stuff && SC.StuffID == 18)
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 		}
 		else if (magic == 2)
 		{
 			if (SC.skills.Contains(315))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(316))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(317))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(318))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(324))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(325))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 3)
 		{
 			if (SC.skills.Contains(317))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(318))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(315))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(316))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(326))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(327))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
 		{
-			damage = (int)((float)damage * 1.2f + 0.5f);
+			damage = (int)(damage * 1.2f + 0.5f);
 		}
 		if (magic >= 0 && magic <= 3)
 		{
 			if (EC.skills.Contains(328))
 			{
-				damage = (int)((float)damage * 0.7f + 0.5f);
+				damage = (int)(damage * 0.7f + 0.5f);
 			}
 			if (SC.skills.Contains(319))
 			{
-				damage = (int)((float)damage * 1.15f + 0.5f);
+				damage = (int)(damage * 1.15f + 0.5f);
 			}
 		}
 		if (EC.skills.Contains(329))
 		{
-			damage = (int)((float)damage * 0.5f + 0.5f);
+			damage = (int)(damage * 0.5f + 0.5f);
 		}
 		if (SC.Stuff && SC.StuffID == 53)
 		{
-			damage = (int)((float)damage * 1.05f + 0.5f);
+			damage = (int)(damage * 1.05f + 0.5f);
 		}
 		else if (EC.Stuff && EC.StuffID == 20)
 		{
-			damage = (int)((float)damage * 0.85f + 0.5f);
+			damage = (int)(damage * 0.85f + 0.5f);
 		}
 		if (damage < 0)
 		{
@@ -1006,24 +1006,24 @@ public class fomula : MonoBehaviour
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] / 2f);
-				mdefMax[i] = (int)((float)mdefMax[i] / 2f);
+				mdefMin[i] = (int)(mdefMin[i] / 2f);
+				mdefMax[i] = (int)(mdefMax[i] / 2f);
 			}
 		}
 		if (EC.Statu[21] > 0)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] * 2f);
-				mdefMax[i] = (int)((float)mdefMax[i] * 2f);
+				mdefMin[i] = (int)(mdefMin[i] * 2f);
+				mdefMax[i] = (int)(mdefMax[i] * 2f);
 			}
 		}
 		else if (EC.Statu[19] > 0)
 		{
 			for (int i = 0; i < 6; i++)
 			{
-				mdefMin[i] = (int)((float)mdefMin[i] * 1.5f);
-				mdefMax[i] = (int)((float)mdefMax[i] * 1.5f);
+				mdefMin[i] = (int)(mdefMin[i] * 1.5f);
+				mdefMax[i] = (int)(mdefMax[i] * 1.5f);
 			}
 		}
 		if (EC.Statu[33] > 0)
@@ -1078,7 +1078,7 @@ public class fomula : MonoBehaviour
 					{
 						part = 0;
 					}
-					damage += (int)((float)part * ((float)mdefMin[element] / (float)totalMdefMin));
+					damage += (int)(part * ((float)mdefMin[element] / totalMdefMin));
 				}
 			}
 		}
@@ -1086,140 +1086,140 @@ public class fomula : MonoBehaviour
 		{
 			if (SC.skills.Contains(311))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(312))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(313))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(314))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(320))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(321))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 1)
 		{
 			if (SC.skills.Contains(313))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(314))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(311))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(312))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(322))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(323))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 			if (SC.Stuff && SC.StuffID == 18)
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 		}
 		else if (magic == 2)
 		{
 			if (SC.skills.Contains(315))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(316))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(317))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(318))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(324))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(325))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 3)
 		{
 			if (SC.skills.Contains(317))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (SC.skills.Contains(318))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(315))
 			{
-				damage = (int)((float)damage * 1.1f + 0.5f);
+				damage = (int)(damage * 1.1f + 0.5f);
 			}
 			if (EC.skills.Contains(316))
 			{
-				damage = (int)((float)damage * 1.2f + 0.5f);
+				damage = (int)(damage * 1.2f + 0.5f);
 			}
 			if (EC.skills.Contains(326))
 			{
-				damage = (int)((float)damage * 0.8f + 0.5f);
+				damage = (int)(damage * 0.8f + 0.5f);
 			}
 			if (EC.skills.Contains(327))
 			{
-				damage = (int)((float)damage * 0.6f + 0.5f);
+				damage = (int)(damage * 0.6f + 0.5f);
 			}
 		}
 		else if (magic == 4 && SC.Stuff && SC.StuffID == 27)
 		{
-			damage = (int)((float)damage * 1.2f + 0.5f);
+			damage = (int)(damage * 1.2f + 0.5f);
 		}
 		if (magic >= 0 && magic <= 3)
 		{
 			if (EC.skills.Contains(328))
 			{
-				damage = (int)((float)damage * 0.7f + 0.5f);
+				damage = (int)(damage * 0.7f + 0.5f);
 			}
 			if (SC.skills.Contains(319))
 			{
-				damage = (int)((float)damage * 1.15f + 0.5f);
+				damage = (int)(damage * 1.15f + 0.5f);
 			}
 		}
 		if (EC.skills.Contains(329))
 		{
-			damage = (int)((float)damage * 0.5f + 0.5f);
+			damage = (int)(damage * 0.5f + 0.5f);
 		}
 		if (SC.Stuff && SC.StuffID == 53)
 		{
-			damage = (int)((float)damage * 1.05f + 0.5f);
+			damage = (int)(damage * 1.05f + 0.5f);
 		}
 		else if (EC.Stuff && EC.StuffID == 20)
 		{
-			damage = (int)((float)damage * 0.85f + 0.5f);
+			damage = (int)(damage * 0.85f + 0.5f);
 		}
 		if (damage < 0)
 		{
