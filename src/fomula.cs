@@ -797,8 +797,7 @@ public class fomula : MonoBehaviour
 		// final clamp keeps the result at least 0.
 		if (totalMdefMin == 0)
 		{
-			int rawDamage = 0;
-			rawDamage = MATK + SC.Attribute[3] - EC.Attribute[3];
+			int rawDamage = MATK + SC.Attribute[3] - EC.Attribute[3];
 			damage += rawDamage;
 			if (rawDamage < 0)
 			{
@@ -1046,8 +1045,7 @@ public class fomula : MonoBehaviour
 		}
 		if (totalMdefMin == 0)
 		{
-			int rawDamage = 0;
-			rawDamage = MATK;
+			int rawDamage = MATK;
 			damage += rawDamage;
 			if (rawDamage < 0)
 			{
