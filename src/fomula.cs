@@ -1230,13 +1230,13 @@ public class fomula : MonoBehaviour
 	{
 		// Multiplying the roll for stuff 30 or 56 makes a crit less likely for them, since the
 		// roll must stay below the threshold.
-		float num = (float)UnityEngine.Random.Range(0, 100);
+		float roll = (float)UnityEngine.Random.Range(0, 100);
 		if (SC.Stuff && (SC.StuffID == 30 || SC.StuffID == 56))
 		{
-			num *= 1.1f;
+			roll *= 1.1f;
 		}
 		// Attribute[5] of 110 gives a 10% critical chance.
-		return num < (float)SC.Attribute[5] / 11f;
+		return roll < (float)SC.Attribute[5] / 11f;
 	}
 
 	public bool MissCalculate(StuffClass provider, StuffClass receiver, int rate)
@@ -1246,50 +1246,50 @@ public class fomula : MonoBehaviour
 			rate = (int)((float)rate * 0.9f);
 		}
 		// Dividing by the receiver's Attribute[2] gives infinity or NaN when it is 0.
-		float num = (float)provider.Attribute[2] + (float)provider.Attribute[5] * 0.25f;
-		float num2 = (float)receiver.Attribute[2] * 0.5f;
-		float num3 = num / num2 * (float)rate / 100f;
-		float num4 = UnityEngine.Random.Range(0f, 1f);
-		return num4 <= num3;
+		float accuracy = (float)provider.Attribute[2] + (float)provider.Attribute[5] * 0.25f;
+		float evasion = (float)receiver.Attribute[2] * 0.5f;
+		float hitChance = accuracy / evasion * (float)rate / 100f;
+		float roll = UnityEngine.Random.Range(0f, 1f);
+		return roll <= hitChance;
 	}
 
 	public bool AttackFirst(StuffClass Mystuff, StuffClass Myenemy)
 	{
-		float num = (float)Mystuff.Attribute[2] + (float)UnityEngine.Random.Range(0, Mystuff.Attribute[5] + 1);
-		float num2 = (float)Myenemy.Attribute[2] + (float)UnityEngine.Random.Range(0, Myenemy.Attribute[5] + 1);
+		float myInitiative = (float)Mystuff.Attribute[2] + (float)UnityEngine.Random.Range(0, Mystuff.Attribute[5] + 1);
+		float enemyInitiative = (float)Myenemy.Attribute[2] + (float)UnityEngine.Random.Range(0, Myenemy.Attribute[5] + 1);
 		// Ties go to Mystuff.
-		return num >= num2;
+		return myInitiative >= enemyInitiative;
 	}
 
 	public int Exp(int level)
 	{
 		// level² / 200, rounded and clamped to 1 to 1500. Level 100 gives 50.
-		int num = (int)((float)level * ((float)level / 200f) + 0.5f);
-		if (num < 1)
+		int exp = (int)((float)level * ((float)level / 200f) + 0.5f);
+		if (exp < 1)
 		{
-			num = 1;
+			exp = 1;
 		}
-		else if (num > 1500)
+		else if (exp > 1500)
 		{
-			num = 1500;
+			exp = 1500;
 		}
-		return num;
+		return exp;
 	}
 
 	public int HPEXP(int level)
 	{
-		int num = (int)((float)level * ((float)level / 1000f) + 0.5f);
+		int exp = (int)((float)level * ((float)level / 1000f) + 0.5f);
 		// level² / 1000, then divided by 5 with truncation. Level 100 gives 10 / 5 = 2.
-		num /= 5;
-		if (num < 1)
+		exp /= 5;
+		if (exp < 1)
 		{
-			num = 1;
+			exp = 1;
 		}
-		else if (num > 300)
+		else if (exp > 300)
 		{
-			num = 300;
+			exp = 300;
 		}
-		return num;
+		return exp;
 	}
 
 	public int JP(int JP, int growLv)
@@ -1307,14 +1307,14 @@ public class fomula : MonoBehaviour
 	/// </summary>
 	public int GearCode(int gearID)
 	{
-		int num = 0;
+		int band = 0;
 		for (int i = 0; i < AF.GearCode.Length - 1; i++)
 		{
 			if (gearID >= AF.GearCode[i] && gearID < AF.GearCode[i + 1])
 			{
-				num = i;
+				band = i;
 			}
 		}
-		return num;
+		return band;
 	}
 }
