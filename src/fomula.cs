@@ -5,7 +5,7 @@ public class fomula : MonoBehaviour
 {
 	public float craftspeed(int StuffPoint, int WaitingTime)
 	{
-		return (float)WaitingTime / ((float)StuffPoint / 100f + 1f);
+		return WaitingTime / (StuffPoint / 100f + 1f);
 	}
 
 	/// <summary>
@@ -1230,33 +1230,33 @@ public class fomula : MonoBehaviour
 	{
 		// Multiplying the roll for stuff 30 or 56 makes a crit less likely for them, since the
 		// roll must stay below the threshold.
-		float roll = (float)UnityEngine.Random.Range(0, 100);
+		float roll = UnityEngine.Random.Range(0, 100);
 		if (SC.Stuff && (SC.StuffID == 30 || SC.StuffID == 56))
 		{
 			roll *= 1.1f;
 		}
 		// Attribute[5] of 110 gives a 10% critical chance.
-		return roll < (float)SC.Attribute[5] / 11f;
+		return roll < SC.Attribute[5] / 11f;
 	}
 
 	public bool MissCalculate(StuffClass provider, StuffClass receiver, int rate)
 	{
 		if (receiver.Stuff && (receiver.StuffID == 35 || receiver.StuffID == 56))
 		{
-			rate = (int)((float)rate * 0.9f);
+			rate = (int)(rate * 0.9f);
 		}
 		// Dividing by the receiver's Attribute[2] gives infinity or NaN when it is 0.
-		float accuracy = (float)provider.Attribute[2] + (float)provider.Attribute[5] * 0.25f;
-		float evasion = (float)receiver.Attribute[2] * 0.5f;
-		float hitChance = accuracy / evasion * (float)rate / 100f;
+		float accuracy = provider.Attribute[2] + provider.Attribute[5] * 0.25f;
+		float evasion = receiver.Attribute[2] * 0.5f;
+		float hitChance = accuracy / evasion * rate / 100f;
 		float roll = UnityEngine.Random.Range(0f, 1f);
 		return roll <= hitChance;
 	}
 
 	public bool AttackFirst(StuffClass Mystuff, StuffClass Myenemy)
 	{
-		float myInitiative = (float)Mystuff.Attribute[2] + (float)UnityEngine.Random.Range(0, Mystuff.Attribute[5] + 1);
-		float enemyInitiative = (float)Myenemy.Attribute[2] + (float)UnityEngine.Random.Range(0, Myenemy.Attribute[5] + 1);
+		float myInitiative = (float)Mystuff.Attribute[2] + UnityEngine.Random.Range(0, Mystuff.Attribute[5] + 1);
+		float enemyInitiative = (float)Myenemy.Attribute[2] + UnityEngine.Random.Range(0, Myenemy.Attribute[5] + 1);
 		// Ties go to Mystuff.
 		return myInitiative >= enemyInitiative;
 	}
@@ -1264,7 +1264,7 @@ public class fomula : MonoBehaviour
 	public int Exp(int level)
 	{
 		// level² / 200, rounded and clamped to 1 to 1500. Level 100 gives 50.
-		int exp = (int)((float)level * ((float)level / 200f) + 0.5f);
+		int exp = (int)(level * (level / 200f) + 0.5f);
 		if (exp < 1)
 		{
 			exp = 1;
@@ -1278,7 +1278,7 @@ public class fomula : MonoBehaviour
 
 	public int HPEXP(int level)
 	{
-		int exp = (int)((float)level * ((float)level / 1000f) + 0.5f);
+		int exp = (int)(level * (level / 1000f) + 0.5f);
 		// level² / 1000, then divided by 5 with truncation. Level 100 gives 10 / 5 = 2.
 		exp /= 5;
 		if (exp < 1)
