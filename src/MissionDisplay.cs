@@ -187,13 +187,13 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         List<string> list = new List<string>();
         list = AF.Sys.ReadLine("Mission", MC.MissionID);
         MC.Available = true;
-        string A = null;
-        A = list[10];
-        string[] A1 = A.Split('@');
-        char[] ch = A1[0].ToCharArray();
+        string Requirement = null;
+        Requirement = list[10];
+        string[] Tokens = Requirement.Split('@');
+        char[] ch = Tokens[0].ToCharArray();
         if (ch[0] == 'Z')
         {
-            int FunctionID = int.Parse(A1[0].Remove(0, 1));
+            int FunctionID = int.Parse(Tokens[0].Remove(0, 1));
             MC.displayNumber = false;
             MC.Available = false;
             switch (FunctionID)
@@ -247,7 +247,7 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         }
         else if (ch[0] == 'C')
         {
-            int T = int.Parse(A1[0].Remove(0, 1));
+            int T = int.Parse(Tokens[0].Remove(0, 1));
             if (AF.MC.getmoney() < T)
             {
                 MC.Available = false;
@@ -258,48 +258,48 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         }
         else if (ch[0] == 'G')
         {
-            int T = int.Parse(A1[0].Remove(0, 1));
-            int N = int.Parse(A1[1].Remove(0, 1));
-            int A2 = AF.User.Material[T];
-            if (A2 < N)
+            int T = int.Parse(Tokens[0].Remove(0, 1));
+            int N = int.Parse(Tokens[1].Remove(0, 1));
+            int Count = AF.User.Material[T];
+            if (Count < N)
             {
                 MC.Available = false;
             }
             MC.displayNumber = true;
-            MC.ExistNumber = A2.ToString();
+            MC.ExistNumber = Count.ToString();
             MC.RequiredNumber = N.ToString();
         }
         else if (ch[0] == 'W')
         {
-            int T = int.Parse(A1[0].Remove(0, 1));
-            int N = int.Parse(A1[1].Remove(0, 1));
+            int T = int.Parse(Tokens[0].Remove(0, 1));
+            int N = int.Parse(Tokens[1].Remove(0, 1));
             int Available = 0;
-            for (int i1 = 0; i1 < AF.User.Storage.Count; i1++)
+            for (int row = 0; row < AF.User.Storage.Count; row++)
             {
-                if (int.Parse(AF.User.Storage[i1][0]) == T)
+                if (int.Parse(AF.User.Storage[row][0]) == T)
                 {
-                    if (A1.Length == 2)
+                    if (Tokens.Length == 2)
                     {
                         Available++;
                     }
                     else
                     {
                         bool conti = true;
-                        for (int j = 2; j < A1.Length; j++)
+                        for (int j = 2; j < Tokens.Length; j++)
                         {
-                            char[] ch1 = A1[j].ToCharArray();
+                            char[] ch1 = Tokens[j].ToCharArray();
                             if (ch1[0] == 'M')
                             {
-                                int a = int.Parse(A1[j].Remove(0, 1));
-                                if (int.Parse(AF.User.Storage[i1][5]) != a)
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
+                                if (int.Parse(AF.User.Storage[row][5]) != a)
                                 {
                                     conti = false;
                                 }
                             }
                             else if (ch1[0] == 'A')
                             {
-                                int a = int.Parse(A1[j].Remove(0, 1));
-                                if (int.Parse(AF.User.Storage[i1][4]) < a)
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
+                                if (int.Parse(AF.User.Storage[row][4]) < a)
                                 {
                                     conti = false;
                                 }
@@ -307,8 +307,8 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
                             
                             else if (ch1[0] == 'I')
                             {
-                                int a = int.Parse(A1[j].Remove(0, 1));
-                                if (int.Parse(AF.User.Storage[i1][7]) < a)
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
+                                if (int.Parse(AF.User.Storage[row][7]) < a)
                                 {
                                     conti = false;
                                 }
@@ -328,10 +328,10 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         }
         else if (ch[0] == 'K')
         {
-            int T = int.Parse(A1[0].Remove(0, 1));
-            int N = int.Parse(A1[1].Remove(0, 1));
-            int type = int.Parse(A1[2].Remove(0, 1));
-            int A2 = 0;
+            int T = int.Parse(Tokens[0].Remove(0, 1));
+            int N = int.Parse(Tokens[1].Remove(0, 1));
+            int type = int.Parse(Tokens[2].Remove(0, 1));
+            int Count = 0;
             // Type 99 counts enemy sightings, otherwise enemy drop column "stuff<type>". IDs T and
             // T±100 are summed as one enemy, except 78 and 178, which count alone.
             if (type == 99)
@@ -348,16 +348,16 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
                         {
                             // Unlike the branch below, the partner ID's existence is not checked
                             // first here.
-                            A2 = (AF.User.ReadInt("EnemyAvailable", "available", T) + AF.User.ReadInt("EnemyAvailable", "available", T - 100));
+                            Count = (AF.User.ReadInt("EnemyAvailable", "available", T) + AF.User.ReadInt("EnemyAvailable", "available", T - 100));
                         }
                         else
                         {
-                            A2 = (AF.User.ReadInt("EnemyAvailable", "available", T) + AF.User.ReadInt("EnemyAvailable", "available", T + 100));
+                            Count = (AF.User.ReadInt("EnemyAvailable", "available", T) + AF.User.ReadInt("EnemyAvailable", "available", T + 100));
                         }
                     }
                     else
                     {
-                        A2 = AF.User.ReadInt("EnemyAvailable", "available", T);
+                        Count = AF.User.ReadInt("EnemyAvailable", "available", T);
                     }
                 }
             }
@@ -373,40 +373,40 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
                     {
                         if (T > 100)
                         {
-                            A2 = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
+                            Count = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
                             if (AF.User.Exist("stuff_enemy", "stuff" + type.ToString(), T - 100))
                             {
-                                A2 += AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T - 100);
+                                Count += AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T - 100);
                             }
                         }
                         else
                         {
-                            A2 = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
+                            Count = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
                             if (AF.User.Exist("stuff_enemy", "stuff" + type.ToString(), T + 100))
                             {
-                                A2 += AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T + 100);
+                                Count += AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T + 100);
                             }
                         }
                     }
                     else
                     {
-                        A2 = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
+                        Count = AF.User.ReadInt("stuff_enemy", "stuff" + type.ToString(), T);
                     }
                 }
             }
 
-            if (A2 < N)
+            if (Count < N)
             {
                 MC.Available = false;
             }
             MC.displayNumber = true;
-            MC.ExistNumber = A2.ToString();
+            MC.ExistNumber = Count.ToString();
             MC.RequiredNumber = N.ToString();
         }
         else if (ch[0] == 'S')
         {
-            int ID = int.Parse(A1[0].Remove(0, 1));
-            int Star = int.Parse(A1[1].Remove(0, 1));
+            int ID = int.Parse(Tokens[0].Remove(0, 1));
+            int Star = int.Parse(Tokens[1].Remove(0, 1));
             int Num = 0;
             if (AF.User.Exist("stuff_skill", "stuff" + Star.ToString(), ID))
             {
