@@ -184,11 +184,9 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
     /// </summary>
     public void CheckIfMissionAvailable(ref MissionClass MC)
     {
-        List<string> list = new List<string>();
-        list = AF.Sys.ReadLine("Mission", MC.MissionID);
+        List<string> list = AF.Sys.ReadLine("Mission", MC.MissionID);
         MC.Available = true;
-        string Requirement = null;
-        Requirement = list[10];
+        string Requirement = list[10];
         string[] Tokens = Requirement.Split('@');
         char[] ch = Tokens[0].ToCharArray();
         if (ch[0] == 'Z')
