@@ -133,19 +133,19 @@ public class Mission : MonoBehaviour
         {
             MissionName.text = AF.MC.GetString(298);
             string Detail = AF.MC.GetString(299) + AF.MC.GetString(306);
-            string C = PlayerPrefs.GetString("RMRequirement");
-            string[] C1 = C.Split('@');
-            int EnemyID = int.Parse(C1[0].Remove(0, 1));
+            string Requirement = PlayerPrefs.GetString("RMRequirement");
+            string[] Tokens = Requirement.Split('@');
+            int GearID = int.Parse(Tokens[0].Remove(0, 1));
 
-            for (int i = 2; i < C1.Length; i++)
+            for (int i = 2; i < Tokens.Length; i++)
             {
-                char[] ch = C1[i].ToCharArray();
+                char[] ch = Tokens[i].ToCharArray();
                 if (ch[0] == 'A')
                 {
-                    int a = int.Parse(C1[i].Remove(0, 1));
+                    int a = int.Parse(Tokens[i].Remove(0, 1));
                     // Gear IDs below AF.GearCode[7] get a different wording (strings 300/303) from
                     // the rest (301/304).
-                    if (EnemyID < AF.GearCode[7])
+                    if (GearID < AF.GearCode[7])
                     {
                         Detail += AF.MC.GetString(300) + a.ToString();
                     }
@@ -156,14 +156,14 @@ public class Mission : MonoBehaviour
                 }
                 else if (ch[0] == 'M')
                 {
-                    int a = int.Parse(C1[i].Remove(0, 1));
+                    int a = int.Parse(Tokens[i].Remove(0, 1));
                     // M values index strings from 4 onward, e.g. M2 uses string 6.
                     Detail += AF.MC.GetString(4 + a) + AF.MC.GetString(302);
                 }
                 else if (ch[0] == 'I')
                 {
-                    int a = int.Parse(C1[i].Remove(0, 1));
-                    if (EnemyID < AF.GearCode[7])
+                    int a = int.Parse(Tokens[i].Remove(0, 1));
+                    if (GearID < AF.GearCode[7])
                     {
                         Detail += AF.MC.GetString(303) + a.ToString();
                     }
@@ -177,7 +177,7 @@ public class Mission : MonoBehaviour
             {
                 Detail += " ";
             }
-            Detail += "<color=#ff0000ff>" + AF.Sys.Gear[EnemyID][1 + AF.LanguageSetting] + "</color>";
+            Detail += "<color=#ff0000ff>" + AF.Sys.Gear[GearID][1 + AF.LanguageSetting] + "</color>";
             MissionDetail.text = Detail;
 
             // Counts stored gear that matches the ID and all conditions. Storage columns 5, 4 and
@@ -185,21 +185,21 @@ public class Mission : MonoBehaviour
             int Available = 0;
             for (int i = 0; i < AF.User.Storage.Count; i++)
             {
-                if ((int.Parse(AF.User.Storage[i][0]) == EnemyID))
+                if ((int.Parse(AF.User.Storage[i][0]) == GearID))
                 {
-                    if (C1.Length == 2)
+                    if (Tokens.Length == 2)
                     {
                         Available++;
                     }
                     else
                     {
                         bool conti = true;
-                        for (int j = 2; j < C1.Length; j++)
+                        for (int j = 2; j < Tokens.Length; j++)
                         {
-                            char[] ch = C1[j].ToCharArray();
+                            char[] ch = Tokens[j].ToCharArray();
                             if (ch[0] == 'M')
                             {
-                                int a = int.Parse(C1[j].Remove(0, 1));
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
                                 if (int.Parse(AF.User.Storage[i][5]) != a)
                                 {
                                     conti = false;
@@ -207,7 +207,7 @@ public class Mission : MonoBehaviour
                             }
                             else if (ch[0] == 'A')
                             {
-                                int a = int.Parse(C1[j].Remove(0, 1));
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
                                 if (int.Parse(AF.User.Storage[i][4]) < a)
                                 {
                                     conti = false;
@@ -215,7 +215,7 @@ public class Mission : MonoBehaviour
                             }
                             else if (ch[0] == 'I')
                             {
-                                int a = int.Parse(C1[j].Remove(0, 1));
+                                int a = int.Parse(Tokens[j].Remove(0, 1));
                                 if (int.Parse(AF.User.Storage[i][7]) < a)
                                 {
                                     conti = false;
