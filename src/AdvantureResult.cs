@@ -212,8 +212,7 @@ public class AdvantureResult : MonoBehaviour {
 		
 		
 		//--↓技能--↓
-		List<int> WantSkill=new List<int>();
-		WantSkill=AF.StuffDB.StuffSkills(stuffID);
+		List<int> WantSkill=AF.StuffDB.StuffSkills(stuffID);
 		string SkillInfo=null;
 		
 		foreach (int skillID in WantSkill) {
