@@ -64,7 +64,7 @@ public class UI_advanture : MonoBehaviour {
 	void OnEnable () {
 			
 		float screenlength,screenwidth;
-		float screenr=(float)Screen.width/(float)Screen.height;
+		float screenr=(float)Screen.width/Screen.height;
 		//320.00/480.00=2/3 screenR≈1.5
 		if(screenr==1.5f){
 			screenlength=320f;
