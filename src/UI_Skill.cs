@@ -56,14 +56,14 @@ public class UI_Skill : MonoBehaviour {
 			{
 				if(AF.User.Exist("EnemyAvailable","available",i) == true)
 				{
-					int tyyppi = AF.Sys.ReadInt("enemy","magic",i);
-					SkillNotNone[tyyppi] = true;
+					int magic = AF.Sys.ReadInt("enemy","magic",i);
+					SkillNotNone[magic] = true;
 				}
 			}
 			if(AF.User.Exist("EnemyAvailable","available",178) == true)
 			{
-				int tyyppi = AF.Sys.ReadInt("enemy","magic",178);
-				SkillNotNone[tyyppi] = true;
+				int magic = AF.Sys.ReadInt("enemy","magic",178);
+				SkillNotNone[magic] = true;
 			}
 			int t = 0;
 			for(int s=0;s<7;s++)
@@ -200,16 +200,16 @@ public class UI_Skill : MonoBehaviour {
 			enemy_images[0].sprite = AF.item.Enemys[skillID];
 			enemy_texts[0].text = AF.Sys.ReadString("enemy","name"+AF.Lang[AF.LanguageSetting],skillID);
 
-			int suxing = AF.Sys.ReadInt("enemy","magic",skillID);
-			if(suxing==0)
+			int magic = AF.Sys.ReadInt("enemy","magic",skillID);
+			if(magic==0)
 			{
 				enemy_texts[1].text = AF.MC.GetString(44);
 				enemy_texts[1].color = Color.white;
 			}
 			else
 			{
-				enemy_texts[1].text = AF.MC.GetString(4+suxing);
-				enemy_texts[1].color = AF.MagicColor[suxing-1]/255;
+				enemy_texts[1].text = AF.MC.GetString(4+magic);
+				enemy_texts[1].color = AF.MagicColor[magic-1]/255;
 			}
 
 			enemy_texts[2].text = AF.Sys.ReadString("enemy","detail"+AF.Lang[AF.LanguageSetting],skillID);
@@ -249,14 +249,14 @@ public class UI_Skill : MonoBehaviour {
 
 
 			//skillExp
-			int GearSN = AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>().stuffID;
+			int stuffID = AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>().stuffID;
 			int nValue = 0;
 
 			// A skill with no stored entry counts as 0 EXP; 999 shows the mastered text in place
 			// of a progress count.
-			if(AF.User.Exist("stuff_skill","stuff"+GearSN.ToString(),skillID) == true)
+			if(AF.User.Exist("stuff_skill","stuff"+stuffID.ToString(),skillID) == true)
 			{
-				nValue = AF.User.ReadInt("stuff_skill","stuff"+GearSN.ToString(),skillID);
+				nValue = AF.User.ReadInt("stuff_skill","stuff"+stuffID.ToString(),skillID);
 			}
 			else
 			{

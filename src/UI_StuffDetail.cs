@@ -296,8 +296,8 @@ public class UI_StuffDetail : MonoBehaviour {
 
 	public void ChangeName()
 	{
-		string canshu = Inputf.text;
-		AF.User.Stuff[stuffID][0] = canshu;
+		string newName = Inputf.text;
+		AF.User.Stuff[stuffID][0] = newName;
 	}
 
 	public void SignClicked()
