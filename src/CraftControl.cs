@@ -448,15 +448,15 @@ public class CraftControl : MonoBehaviour {
 					// Random.Range(0,100) gives 0..99, so <= 66 is a 67% chance and <= 30 a 31%
 					// chance.
 					if(GearID >= 726 && GearID <= 736){
-						int TTs = UnityEngine.Random.Range(0,100);
-						if(TTs <= 66){
+						int roll = UnityEngine.Random.Range(0,100);
+						if(roll <= 66){
 							productQ+=1;
 						}
 					}
 				}else if(StuffID == 51){
 					if(GearID >= 201 && GearID <= 212){
-						int NNs = UnityEngine.Random.Range(0,100);
-						if(NNs <= 30){
+						int roll = UnityEngine.Random.Range(0,100);
+						if(roll <= 30){
 							productQ+=1;
 						}
 					}
