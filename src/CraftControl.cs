@@ -247,12 +247,12 @@ public class CraftControl : MonoBehaviour {
 							WaitingTime = (int)(WaitingTime * 0.85f + 0.5f);
 						}
 						if(AF.User.Exist("user_data","BossSkills1",0)){
-							int WTime = AF.User.ReadInt("user_data","BossSkills1",0);
-							if(WTime == 3){
+							int craftSpeed = AF.User.ReadInt("user_data","BossSkills1",0);
+							if(craftSpeed == 3){
 								WaitingTime = (int)(WaitingTime * 0.5f);
-							}else if(WTime == 2){
+							}else if(craftSpeed == 2){
 								WaitingTime = (int)(WaitingTime * 0.7f);
-							}else if(WTime == 1){
+							}else if(craftSpeed == 1){
 								WaitingTime = (int)(WaitingTime * 0.8f);
 							}else{
 								WaitingTime = (int)(WaitingTime * 0.9f);
