@@ -352,12 +352,12 @@ public class CraftControl : MonoBehaviour {
 		}
 		if(rateChance > 1.2f){
 			Instantiate(AF.item.Partical_Shop[1],LP.transform.position,Quaternion.identity);
-			GameObject s = Instantiate(AF.item.AudioShop[1],LP.transform.position,Quaternion.identity) as GameObject;
-			AF.MC.PlayAudio(s.GetComponent<AudioSource>());
+			GameObject successSound = Instantiate(AF.item.AudioShop[1],LP.transform.position,Quaternion.identity) as GameObject;
+			AF.MC.PlayAudio(successSound.GetComponent<AudioSource>());
 		}else if(rateChance < 0.7f){
 			Instantiate(AF.item.Partical_Shop[2],LP.transform.position + new Vector3(0,10,0),Quaternion.identity);
-			GameObject f = Instantiate(AF.item.AudioShop[2],LP.transform.position,Quaternion.identity) as GameObject;
-			AF.MC.PlayAudio(f.GetComponent<AudioSource>());
+			GameObject failSound = Instantiate(AF.item.AudioShop[2],LP.transform.position,Quaternion.identity) as GameObject;
+			AF.MC.PlayAudio(failSound.GetComponent<AudioSource>());
 		}
 		
 		SetWorkingAnimate(false);
@@ -495,8 +495,8 @@ public class CraftControl : MonoBehaviour {
 				}
 			}
 		}
-		GameObject d = Instantiate(AF.item.AudioShop[0],LP.transform.position,Quaternion.identity) as GameObject;
-		AF.MC.PlayAudio(d.GetComponent<AudioSource>());
+		GameObject doneSound = Instantiate(AF.item.AudioShop[0],LP.transform.position,Quaternion.identity) as GameObject;
+		AF.MC.PlayAudio(doneSound.GetComponent<AudioSource>());
 		StartCoroutine(CreateAttributeAdd(magic));
 	}
 
