@@ -388,9 +388,9 @@ public class CraftControl : MonoBehaviour {
 			gear.crafter = StuffID;
 			AF.fomula.GearNameSetter(ref gear);
 			AF.fomula.PriceCalculate(ref gear);
-			string NAME = AF.fomula.GearNameGenerater(gear);
+			string gearName = AF.fomula.GearNameGenerater(gear);
 			
-			AF.MC.RenewInfoColor(AF.User.Stuff[StuffID][0] + AF.MC.GetString(87) + NAME + "!",AF.MagicColor[gear.magic-1]/255);
+			AF.MC.RenewInfoColor(AF.User.Stuff[StuffID][0] + AF.MC.GetString(87) + gearName + "!",AF.MagicColor[gear.magic-1]/255);
 			int StorageSpace = AF.User.ReadInt("user_data","storage",0);
 			int userStorage = AF.User.Storage.Count;
 			// With storage full the gear is parked in temp and the queue is not advanced, so the
@@ -420,9 +420,9 @@ public class CraftControl : MonoBehaviour {
 				gear.crafter = StuffID;
 				AF.fomula.GearNameSetter(ref gear);
 				AF.fomula.PriceCalculate(ref gear);
-				string NAME = AF.fomula.GearNameGenerater(gear);
+				string gearName = AF.fomula.GearNameGenerater(gear);
 				
-				AF.MC.RenewInfo(AF.User.Stuff[StuffID][0] + AF.MC.GetString(86) + NAME + "!");
+				AF.MC.RenewInfo(AF.User.Stuff[StuffID][0] + AF.MC.GetString(86) + gearName + "!");
 				int StorageSpace = AF.User.ReadInt("user_data","storage",0);
 				int userStorage = AF.User.Storage.Count;
 				if(StorageSpace > userStorage){
