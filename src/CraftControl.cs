@@ -562,17 +562,17 @@ public class CraftControl : MonoBehaviour {
 	}
 
 	void CreateItemPlus(int GEARID, int number, int magic, bool special){
-		GameObject Gear = Instantiate(AF.UI_s.ItemPlusPrefab,Base.transform.position,Quaternion.identity) as GameObject;
-		Gear.transform.SetParent(AF.UI_s.transform);
+		GameObject popup = Instantiate(AF.UI_s.ItemPlusPrefab,Base.transform.position,Quaternion.identity) as GameObject;
+		popup.transform.SetParent(AF.UI_s.transform);
 		
-		Gear.GetComponentInChildren<SpriteRenderer>().sprite = AF.item.GearList[GEARID];
-		Gear.GetComponentInChildren<Text>().text = "+ " + number.ToString();
+		popup.GetComponentInChildren<SpriteRenderer>().sprite = AF.item.GearList[GEARID];
+		popup.GetComponentInChildren<Text>().text = "+ " + number.ToString();
 		if(magic > 0){
-			Gear.GetComponentInChildren<SpriteOutline>().enabled = true;
-			Gear.GetComponentInChildren<SpriteOutline>().color = AF.MagicColor[magic-1] / 255;
+			popup.GetComponentInChildren<SpriteOutline>().enabled = true;
+			popup.GetComponentInChildren<SpriteOutline>().color = AF.MagicColor[magic-1] / 255;
 		}
 		if(special){
-			Gear.GetComponentInChildren<Text>().color = Color.green;
+			popup.GetComponentInChildren<Text>().color = Color.green;
 		}
 	}
 	
@@ -620,10 +620,10 @@ public class CraftControl : MonoBehaviour {
 		if(RealAdd > 0){
 			AF.User.Stuff[StuffID][AtrributeID*2+1] = AttributePoint.ToString();
 			yield return new WaitForSeconds(1);
-			GameObject c = Instantiate(AF.item.AttributeAdd, Base.transform.position,Quaternion.identity) as GameObject;
-			c.transform.SetParent(AF.UI_s.transform);
-			c.GetComponent<Text>().text = AF.MC.GetString(AtrributeID + 314);
-			c.transform.FindChild("Text").GetComponent<Text>().text = "+" + RealAdd;
+			GameObject popup = Instantiate(AF.item.AttributeAdd, Base.transform.position,Quaternion.identity) as GameObject;
+			popup.transform.SetParent(AF.UI_s.transform);
+			popup.GetComponent<Text>().text = AF.MC.GetString(AtrributeID + 314);
+			popup.transform.FindChild("Text").GetComponent<Text>().text = "+" + RealAdd;
 		}
 	}
 	
