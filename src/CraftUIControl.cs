@@ -270,7 +270,7 @@ public class CraftUIControl : MonoBehaviour
     void DisplayAvailableTabs()
     {
         int i = 0;
-        int I_remain = 0;
+        int FirstCategory = 0;
         foreach (GameObject item in CraftTab)
         {
             item.SetActive(false);
@@ -283,14 +283,14 @@ public class CraftUIControl : MonoBehaviour
                 // Tab sprites are stored zero-based, so category j uses GearCode[j - 1].
                 CraftTab_sprite[i].sprite = AF.item.GearCode[j - 1];
                 CraftTab[i].GetComponent<CraftTabOnclick>().GearCode = j;
-                if (I_remain == 0)
+                if (FirstCategory == 0)
                 {
-                    I_remain = j;
+                    FirstCategory = j;
                 }
                 i++;
             }
         }
-        ResetGearTab(0, I_remain);
+        ResetGearTab(0, FirstCategory);
     }
 
     /// <summary>
