@@ -900,11 +900,11 @@ public class CraftUIControl : MonoBehaviour
 
 
         Advanture_text[2].text = AF.Sys.ReadString("Advanture", "name" + AF.Lang[AF.LanguageSetting], AdvCode * 4);
-        int d = AF.User.ReadInt("user_data", "AdvChoice" + AdvCode.ToString(), 0);
+        int choice = AF.User.ReadInt("user_data", "AdvChoice" + AdvCode.ToString(), 0);
         bool localnewAdv = false;
         // The "new" marker is shown if any higher choice than the current one exists and has not
         // been played yet.
-        for (int a = d + 1; a < 4; a++)
+        for (int a = choice + 1; a < 4; a++)
         {
             if (AF.User.IDExist("Advanture", AdvCode * 4 + a))
             {
@@ -923,16 +923,16 @@ public class CraftUIControl : MonoBehaviour
             NewAvailebleAdvanture.SetActive(false);
         }
 
-        Advanture_text[3].text = AF.MC.GetString(35 + d);//Choice
+        Advanture_text[3].text = AF.MC.GetString(35 + choice);//Choice
         for (int i = 0; i < 7; i++)
         {
             if (i < 5)//in total of 7 enemy advance across the location (5 normal + 2 boss) (Entry,Normal1,2,3, Boss)
             {
                 // User data shows an enemy only once it has been seen (value above 0). Unseen ones
                 // show the unknown sprite and a click ID of -1.
-                if (AF.User.ReadInt("Advanture", "e" + i.ToString(), AdvCode * 4 + d) > 0)
+                if (AF.User.ReadInt("Advanture", "e" + i.ToString(), AdvCode * 4 + choice) > 0)
                 {
-                    int EnemyID = AF.Sys.ReadInt("Advanture", "e" + i.ToString(), AdvCode * 4 + d);
+                    int EnemyID = AF.Sys.ReadInt("Advanture", "e" + i.ToString(), AdvCode * 4 + choice);
                     // Enemy IDs above 100 use the same sprite list shifted by 100, except 178,
                     // which is indexed directly.
                     if (EnemyID > 100 && EnemyID != 178) {
@@ -953,9 +953,9 @@ public class CraftUIControl : MonoBehaviour
             else
             {
                 // Boss slots 5 and 6 read user keys b0/b1 but system keys boss0/boss1.
-                if (AF.User.ReadInt("Advanture", "b" + (i - 5).ToString(), AdvCode * 4 + d) > 0)
+                if (AF.User.ReadInt("Advanture", "b" + (i - 5).ToString(), AdvCode * 4 + choice) > 0)
                 {
-                    int BossID = AF.Sys.ReadInt("Advanture", "boss" + (i - 5).ToString(), AdvCode * 4 + d);
+                    int BossID = AF.Sys.ReadInt("Advanture", "boss" + (i - 5).ToString(), AdvCode * 4 + choice);
                     if (BossID > 100 && BossID != 178) {
                         Advanture_enemy[i].sprite = AF.item.Enemys[BossID - 100];
                     }
@@ -975,9 +975,9 @@ public class CraftUIControl : MonoBehaviour
 
         for (int i = 0; i < 14; i++)//all 14 spaces are possible to have material
         {
-            if (AF.User.ReadInt("Advanture", "m" + i.ToString(), AdvCode * 4 + d) > 0)
+            if (AF.User.ReadInt("Advanture", "m" + i.ToString(), AdvCode * 4 + choice) > 0)
             {
-                int MaterialID = AF.Sys.ReadInt("Advanture", "m" + i.ToString(), AdvCode * 4 + d);
+                int MaterialID = AF.Sys.ReadInt("Advanture", "m" + i.ToString(), AdvCode * 4 + choice);
                 Advanture_material[i].sprite = AF.item.GearList[MaterialID];
                 Advanture_material[i].transform.parent.GetComponent<ID>().MyID = MaterialID;
             }
