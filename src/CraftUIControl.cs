@@ -609,19 +609,19 @@ public class CraftUIControl : MonoBehaviour
     /// </summary>
     public void DisplayMaterial(int gearID)//Display three kind of material nessessry for crafting current gear
     {
-        List<string> Temp = AF.Sys.Gear[gearID];
-        List<int> Code = new List<int>();
+        List<string> GearRow = AF.Sys.Gear[gearID];
+        List<int> MaterialCodes = new List<int>();
         for (int i = 17; i < 23; i = i + 2)
         {
-            if (!string.IsNullOrEmpty(Temp[i]))
+            if (!string.IsNullOrEmpty(GearRow[i]))
             {
-                Code.Add(int.Parse(Temp[i]));
+                MaterialCodes.Add(int.Parse(GearRow[i]));
             }
         }
 
         for (int i = 0; i < 3; i++)
         {
-            if (i >= Code.Count)
+            if (i >= MaterialCodes.Count)
             {
                 MaterialDis[i].transform.parent.gameObject.SetActive(false);
                 Material[i].text = null;
@@ -630,11 +630,11 @@ public class CraftUIControl : MonoBehaviour
             else
             {
                 MaterialDis[i].transform.parent.gameObject.SetActive(true);
-                Material[i].text = AF.Sys.Gear[Code[i]][1 + AF.LanguageSetting];
-                MaterialNeed[i].text = AF.User.Material[Code[i]].ToString() + "/" + Temp[18 + i * 2];
+                Material[i].text = AF.Sys.Gear[MaterialCodes[i]][1 + AF.LanguageSetting];
+                MaterialNeed[i].text = AF.User.Material[MaterialCodes[i]].ToString() + "/" + GearRow[18 + i * 2];
                 // A material is greyed out when the stock is short. For example, 2/5 is grey and
                 // 5/5 is white.
-                if (AF.User.Material[Code[i]] < int.Parse(Temp[18 + i * 2]))
+                if (AF.User.Material[MaterialCodes[i]] < int.Parse(GearRow[18 + i * 2]))
                 {
                     Material[i].color = Color.gray;
                     MaterialNeed[i].color = Color.gray;
@@ -644,7 +644,7 @@ public class CraftUIControl : MonoBehaviour
                     Material[i].color = Color.white;
                     MaterialNeed[i].color = Color.white;
                 }
-                MaterialDis[i].sprite = AF.item.GearList[Code[i]];
+                MaterialDis[i].sprite = AF.item.GearList[MaterialCodes[i]];
             }
         }
     }
