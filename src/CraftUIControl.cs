@@ -820,10 +820,8 @@ public class CraftUIControl : MonoBehaviour
             {
                 try
                 {
-                    int Code = 0;
-                    int Number = 0;
-                    Code = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][17 + i * 2]);
-                    Number = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][18 + i * 2]);
+                    int Code = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][17 + i * 2]);
+                    int Number = int.Parse(AF.Sys.Gear[int.Parse(AF.User.Temp[gearID][10])][18 + i * 2]);
                     AF.User.Material[Code] += Number;
                 }
                 catch
@@ -841,10 +839,8 @@ public class CraftUIControl : MonoBehaviour
             {
                 try
                 {
-                    int Code = 0;
-                    int Number = 0;
-                    Code = int.Parse(AF.Sys.Gear[gearID][17 + i * 2]);//Material code
-                    Number = int.Parse(AF.Sys.Gear[gearID][18 + i * 2]);//consumption number
+                    int Code = int.Parse(AF.Sys.Gear[gearID][17 + i * 2]);//Material code
+                    int Number = int.Parse(AF.Sys.Gear[gearID][18 + i * 2]);//consumption number
                     AF.User.Material[Code] += Number;
                 }
                 catch
