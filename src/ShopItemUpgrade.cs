@@ -30,17 +30,17 @@ public class ShopItemUpgrade : MonoBehaviour {
             if(Upgrades[i].activeSelf) {
                 // Level 0 shows path 0 and level 1 shows paths 1 and 2, so i picks the gear row;
                 // e.g. ItemCode 2, i = 1 gives 1101 + 8 + 1 + 1 = 1111.
-                int itemcode = 1101 + CUC.ItemCode * 4 + i + 1;
-                Sprites[i].sprite = AF.item.GearList[itemcode];
+                int gearID = 1101 + CUC.ItemCode * 4 + i + 1;
+                Sprites[i].sprite = AF.item.GearList[gearID];
                 // Texts holds six entries per path: name, description, three material lines, then
                 // money.
-                Texts[i * 6 + 0].text = AF.Sys.Gear[itemcode][1 + AF.LanguageSetting];
-                Texts[i * 6 + 1].text = AF.Sys.Gear[itemcode][5 + AF.LanguageSetting];
+                Texts[i * 6 + 0].text = AF.Sys.Gear[gearID][1 + AF.LanguageSetting];
+                Texts[i * 6 + 1].text = AF.Sys.Gear[gearID][5 + AF.LanguageSetting];
                 // Gear columns 17/18, 19/20 and 21/22 hold code and amount pairs for the three
                 // materials.
                 for(int j = 0;j < 3;j++) {
-                    int CostCode = int.Parse(AF.Sys.Gear[itemcode][17 + j * 2]);
-                    int CostNum = int.Parse(AF.Sys.Gear[itemcode][18 + j * 2]);
+                    int CostCode = int.Parse(AF.Sys.Gear[gearID][17 + j * 2]);
+                    int CostNum = int.Parse(AF.Sys.Gear[gearID][18 + j * 2]);
                     int itemNum = AF.User.Material[CostCode];
                     // Images holds four entries per path: three materials, then the money icon.
                     Images[i * 4 + j].sprite = AF.item.GearList[CostCode];
@@ -54,13 +54,13 @@ public class ShopItemUpgrade : MonoBehaviour {
                     }
                 }
                 Images[i * 4 + 3].sprite = AF.item.spriteMoney;
-                Texts[i * 6 + 5].text = AF.Sys.Gear[itemcode][14];
-                if(AF.MC.getmoney() < int.Parse(AF.Sys.Gear[itemcode][14])) {
+                Texts[i * 6 + 5].text = AF.Sys.Gear[gearID][14];
+                if(AF.MC.getmoney() < int.Parse(AF.Sys.Gear[gearID][14])) {
                     Texts[i * 6 + 5].color = Color.gray;
                 }else {
                     Texts[i * 6 + 5].color = Color.white;
                 }
-                Buttons[i].GetComponent<ShopItemUpgrade_button>().GearID = itemcode;
+                Buttons[i].GetComponent<ShopItemUpgrade_button>().GearID = gearID;
             }
         }
     }
