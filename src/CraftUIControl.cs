@@ -114,7 +114,7 @@ public class CraftUIControl : MonoBehaviour
         int Level = AF.User.ReadInt("shop_item", AF.ItemName[ItemCode], ItemID);
         // The sprite and title code is 1101 + Level + ItemCode * 4. For example, ItemCode 2 at
         // Level 1 gives 1101 + 1 + 8 = 1110.
-        int Code = 1101 + Level + ItemCode * 4;
+        int Code = AF.GearCode[13] + Level + ItemCode * 4;
         text_title.text = AF.Sys.Gear[Code][1 + AF.LanguageSetting];
         Shop_item.sprite = AF.item.GearList[Code];
         UpgradeButton.text = AF.MC.GetString(19);

@@ -30,7 +30,7 @@ public class ShopItemUpgrade : MonoBehaviour {
             if(Upgrades[i].activeSelf) {
                 // Level 0 shows path 0 and level 1 shows paths 1 and 2, so i picks the gear row;
                 // e.g. ItemCode 2, i = 1 gives 1101 + 8 + 1 + 1 = 1111.
-                int gearID = 1101 + CUC.ItemCode * 4 + i + 1;
+                int gearID = AF.GearCode[13] + CUC.ItemCode * 4 + i + 1;
                 Sprites[i].sprite = AF.item.GearList[gearID];
                 // Texts holds six entries per path: name, description, three material lines, then
                 // money.
