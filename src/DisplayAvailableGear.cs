@@ -161,8 +161,8 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
             int X = 0;
             // The query range starts one below the first code of this category and ends at the
             // next category's first code.
-            int Code = AF.GearCode[GearCode] - 1;
-            int Codel = AF.GearCode[GearCode + 1];
+            int LowerCode = AF.GearCode[GearCode] - 1;
+            int UpperCode = AF.GearCode[GearCode + 1];
             int ItemCode = AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC.ItemCode;
             int ItemID = AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC.ItemID;
             // -999 is a value no gear id matches, so no button is marked Auto when the CraftList
@@ -174,7 +174,7 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
             {
                 AutoPick = int.Parse(AF.User.CraftList[10][ItemCode * 4 + ItemID]);
             }
-            List<int> Available = AF.User.ReadIDBetween("CraftAvailable", "ID", Code, Codel);
+            List<int> Available = AF.User.ReadIDBetween("CraftAvailable", "ID", LowerCode, UpperCode);
             // The list is sorted before CheckCraftAvailable, so OK[i] lines up with Available[i].
             Available.Sort();
             bool[] OK = AF.MC.CheckCraftAvailable(Available);
