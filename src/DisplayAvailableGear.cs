@@ -245,8 +245,7 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
         List<int> list = new List<int>();
         foreach (GameObject obj in Buttons)
         {
-            int i = obj.GetComponent<DisplayingGearButton>().GearID;
-            list.Add(i);
+            list.Add(obj.GetComponent<DisplayingGearButton>().GearID);
         }
         bool[] OK = AF.MC.CheckCraftAvailable(list);
         for (int i = 0; i < Buttons.Count; i++)
