@@ -242,12 +242,12 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
     /// </summary>
     public void ResetButtonsColor()
     {
-        List<int> list = new List<int>();
+        List<int> gearIDs = new List<int>();
         foreach (GameObject obj in Buttons)
         {
-            list.Add(obj.GetComponent<DisplayingGearButton>().GearID);
+            gearIDs.Add(obj.GetComponent<DisplayingGearButton>().GearID);
         }
-        bool[] OK = AF.MC.CheckCraftAvailable(list);
+        bool[] OK = AF.MC.CheckCraftAvailable(gearIDs);
         for (int i = 0; i < Buttons.Count; i++)
         {
             if (OK[i] == false)
