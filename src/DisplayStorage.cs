@@ -144,16 +144,16 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         {
             for (int i = 0; i < Limit; i++)
             {
-                int j = int.Parse(AF.User.Storage[i][0]);
-                if (ModeSwitch(j))
+                int gearID = int.Parse(AF.User.Storage[i][0]);
+                if (ModeSwitch(gearID))
                 {
                     GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
                     Buttons.Add(Obj);
                     Obj.transform.SetParent(this.transform);
                     Obj.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
                     Obj.GetComponent<DisplayingGearButton>().Child.SetActive(true);
-                    Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = AF.item.GearList[j];
-                    Obj.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[j];
+                    Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = AF.item.GearList[gearID];
+                    Obj.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[gearID];
                     // Storage column 5 above zero picks an outline colour from MagicColor at that
                     // value minus one, scaled from 0–255 to 0–1.
                     if (int.Parse(AF.User.Storage[i][5]) > 0)
