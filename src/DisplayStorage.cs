@@ -95,7 +95,7 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
 
         int Y = 0;
         int X = 0;
-        int Limit = AF.User.Storage.Count;
+        int StoredCount = AF.User.Storage.Count;
 
         // Mode 8 lists materials with a count above zero; GearID holds the material id here.
         if (Mode == 8)
@@ -142,7 +142,7 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         }
         else
         {
-            for (int i = 0; i < Limit; i++)
+            for (int i = 0; i < StoredCount; i++)
             {
                 int gearID = int.Parse(AF.User.Storage[i][0]);
                 if (ModeSwitch(gearID))
@@ -182,11 +182,11 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
             if (Mode == 0)
             {
                 int Storage_Limit = AF.User.ReadInt("user_data", "storage");
-                if (Limit < Storage_Limit)
+                if (StoredCount < Storage_Limit)
                 {
-                    // The loop starts at Limit + 1, so it adds Storage_Limit - Limit slots; 10
+                    // The loop starts at StoredCount + 1, so it adds Storage_Limit - StoredCount slots; 10
                     // items with a limit of 12 add 2.
-                    for (int i = Limit + 1; i <= Storage_Limit; i++)
+                    for (int i = StoredCount + 1; i <= Storage_Limit; i++)
                     {
                         GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
                         Buttons.Add(Obj);
@@ -209,7 +209,7 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
             // An empty list (in mode 0, an empty storage that has only padding slots) shows one of
             // two messages, which depends on whether the detail panel is open. Otherwise every
             // chest is closed first. The method returns before Buttons[0] is used.
-            if (Buttons.Count == 0 || Limit == 0)
+            if (Buttons.Count == 0 || StoredCount == 0)
             {
                 if (AF.UI_s.Stuff_detail.activeSelf)
                 {
