@@ -74,11 +74,11 @@ public class ChestOnclick:MonoBehaviour{
 		if(!AF.EC.Onevent)
 		{
 			string line=null;
-			int part=AF.User.Storage.Count;
+			int stored=AF.User.Storage.Count;
 			// The line depends on storage: empty picks from 289–291, full to the "storage"
 			// capacity from 292–294, and otherwise 295–296.
-			if(part==0)line=AF.MC.GetString(UnityEngine.Random.Range(289,292));
-			else if(part==AF.User.ReadInt("user_data","storage"))line=AF.MC.GetString(UnityEngine.Random.Range(292,295));
+			if(stored==0)line=AF.MC.GetString(UnityEngine.Random.Range(289,292));
+			else if(stored==AF.User.ReadInt("user_data","storage"))line=AF.MC.GetString(UnityEngine.Random.Range(292,295));
 			else line=AF.MC.GetString(UnityEngine.Random.Range(295,297));
 			GetComponent<CharacterSpeak>().Speak(line,0.5f,true);
 			StartCoroutine(ChestTalk());
