@@ -199,23 +199,23 @@ public class ShopItemGenerator : MonoBehaviour {
 		GameObject EmptyHolder = Stuffholder;
 		if (ItemCode == 4)
 		{
-			GameObject[] hay_int = GameObject.FindGameObjectsWithTag("hay");
-			foreach (GameObject hay__int in hay_int)
+			GameObject[] stations = GameObject.FindGameObjectsWithTag("hay");
+			foreach (GameObject station in stations)
 			{
-				if (hay__int.GetComponent<CraftControl>().ItemID == itemID)
+				if (station.GetComponent<CraftControl>().ItemID == itemID)
 				{
-					Stuffholder = hay__int;
+					Stuffholder = station;
 				}
 			}
 		}
 		else 
 		{
-			GameObject[] hay_int = GameObject.FindGameObjectsWithTag("CraftItem");
-			foreach (GameObject hay__int in hay_int)
+			GameObject[] stations = GameObject.FindGameObjectsWithTag("CraftItem");
+			foreach (GameObject station in stations)
 			{
-				if (hay__int.GetComponent<CraftControl>().ItemID == itemID && hay__int.GetComponent<CraftControl>().ItemCode == ItemCode)
+				if (station.GetComponent<CraftControl>().ItemID == itemID && station.GetComponent<CraftControl>().ItemCode == ItemCode)
 				{
-					Stuffholder = hay__int;
+					Stuffholder = station;
 				}
 			}
 		}
@@ -235,25 +235,25 @@ public class ShopItemGenerator : MonoBehaviour {
 	{
 		if (Itemcode == 4)
 		{
-			GameObject[] hay_int = GameObject.FindGameObjectsWithTag("hay");
-			foreach (GameObject hay__int in hay_int)
+			GameObject[] stations = GameObject.FindGameObjectsWithTag("hay");
+			foreach (GameObject station in stations)
 			{
-				if (hay__int.GetComponent<CraftControl>().ItemID == itemID)
+				if (station.GetComponent<CraftControl>().ItemID == itemID)
 				{
-					Destroy(hay__int.GetComponent<CraftControl>().stuff);
+					Destroy(station.GetComponent<CraftControl>().stuff);
 				}
 			}
 		}
 		else 
 		{
-			GameObject[] hay_int = GameObject.FindGameObjectsWithTag("CraftItem");
-			foreach (GameObject hay__int in hay_int)
+			GameObject[] stations = GameObject.FindGameObjectsWithTag("CraftItem");
+			foreach (GameObject station in stations)
 			{
-				if (hay__int.GetComponent<CraftControl>().ItemID == itemID && hay__int.GetComponent<CraftControl>().ItemCode == Itemcode)
+				if (station.GetComponent<CraftControl>().ItemID == itemID && station.GetComponent<CraftControl>().ItemCode == Itemcode)
 				{
-					hay__int.GetComponent<CraftControl>().StopWorking();
-					Destroy(hay__int.GetComponent<CraftControl>().stuff);
-					hay__int.GetComponent<CraftControl>().stuff = null;
+					station.GetComponent<CraftControl>().StopWorking();
+					Destroy(station.GetComponent<CraftControl>().stuff);
+					station.GetComponent<CraftControl>().stuff = null;
 				}
 			}
 		}
