@@ -38,8 +38,7 @@ public class ShopItemGenerator : MonoBehaviour {
 				}
 			}
 		}
-		GameObject[] players;
-		players = GameObject.FindGameObjectsWithTag("Player");
+		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
 		foreach (GameObject player in players)
 		{
 			Destroy(player);
@@ -69,8 +68,7 @@ public class ShopItemGenerator : MonoBehaviour {
 		
 		for (int i =0; i < AllItems.Count ; ++i)
 		{
-			List<GameObject> trial = new List<GameObject>();
-			ExistItems.Add(trial);
+			ExistItems.Add(new List<GameObject>());
 			CreateItem(i);
 		}
 	
