@@ -84,17 +84,17 @@ public class ShopItemGenerator : MonoBehaviour {
 		// counter, so skipping one shifts later items up a slot.
 		if (i == 6)
 		{
-			int final = 0;
+			int nextPosition = 0;
 			for (int j=0; j<AllItems[i].Count; ++j)
 			{
 				if (j==2 && (AF.User.ReadInt("user_data","tutorial",0) < 2))
 				{
 					continue;
 				}
-				GameObject currentItem = Instantiate(AllItems[i][j],AllPositions[i][final], Quaternion.identity) as GameObject;
+				GameObject currentItem = Instantiate(AllItems[i][j],AllPositions[i][nextPosition], Quaternion.identity) as GameObject;
 				currentItem.transform.parent = gameObject.transform;
 				ExistItems[i].Add(currentItem);
-				final++;
+				nextPosition++;
 			}
 		return;
 		}
