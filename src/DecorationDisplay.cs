@@ -47,20 +47,20 @@ public class DecorationDisplay : MonoBehaviour
         int level = AF.User.ReadInt("user_data", "DecorationLock");
         // Group n is visible only when the DecorationLock level is at least n, so level 0 shows
         // only Decoration0.
-        for (int pickmode = 0; pickmode < Decos.Count; pickmode++)
+        for (int group = 0; group < Decos.Count; group++)
         {
-            if (level >= pickmode)
+            if (level >= group)
             {
-                for (int i = 0; i < Decos[pickmode].Count; i++)
+                for (int i = 0; i < Decos[group].Count; i++)
                 {
-                    Decos[pickmode][i].SetActive(true);
-                    Decos[pickmode][i].GetComponent<Image>().sprite = Offuse;
-                    Decos[pickmode][i].GetComponent<Image>().color = Color.white;
+                    Decos[group][i].SetActive(true);
+                    Decos[group][i].GetComponent<Image>().sprite = Offuse;
+                    Decos[group][i].GetComponent<Image>().color = Color.white;
                     int ID = 0;
 
                     // The flat id counts every button in the earlier groups first; with group
                     // sizes 5 and 4, button 2 of group 1 gets id 5 + 2 = 7.
-                    for (int k = 0; k <= pickmode - 1; k++)
+                    for (int k = 0; k <= group - 1; k++)
                     {
                         ID += Decos[k].Count;
                     }
@@ -69,17 +69,17 @@ public class DecorationDisplay : MonoBehaviour
                     // "new" marker.
                     if (AF.User.Exist("DecorationUsed", "Decoration" + DecoID, ID))
                     {
-                        Decos[pickmode][i].transform.FindChild("new").gameObject.SetActive(false);
+                        Decos[group][i].transform.FindChild("new").gameObject.SetActive(false);
                     }
                     else
                     {
-                        Decos[pickmode][i].transform.FindChild("new").gameObject.SetActive(true);
+                        Decos[group][i].transform.FindChild("new").gameObject.SetActive(true);
                     }
                 }
             }
             else
             {
-                foreach (GameObject obj in Decos[pickmode])
+                foreach (GameObject obj in Decos[group])
                 {
                     obj.SetActive(false);
                 }
