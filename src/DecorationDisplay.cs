@@ -88,19 +88,19 @@ public class DecorationDisplay : MonoBehaviour
 
         // The stored flat index is walked back through the group sizes: with sizes 5 and 4, index
         // 7 lands on group 1, button 2. An index beyond the total size runs past the last group.
-        int Deco = AF.User.ReadInt("user_data", "decoration_" + DecoID);
-        int id = 0;
-        while (Deco >= Decos[id].Count)
+        int usedButton = AF.User.ReadInt("user_data", "decoration_" + DecoID);
+        int usedGroup = 0;
+        while (usedButton >= Decos[usedGroup].Count)
         {
-            Deco -= Decos[id].Count;
-            id++;
+            usedButton -= Decos[usedGroup].Count;
+            usedGroup++;
         }
 
         // The button in use is styled last, so it overrides the Offuse sprite, white colour and
         // "new" marker set in the loop.
-        Decos[id][Deco].GetComponent<Image>().sprite = Onuse;
-        Decos[id][Deco].GetComponent<Image>().color = Color.green;
-        Decos[id][Deco].transform.FindChild("new").gameObject.SetActive(false);
+        Decos[usedGroup][usedButton].GetComponent<Image>().sprite = Onuse;
+        Decos[usedGroup][usedButton].GetComponent<Image>().color = Color.green;
+        Decos[usedGroup][usedButton].transform.FindChild("new").gameObject.SetActive(false);
     }
 
     /// <summary>
