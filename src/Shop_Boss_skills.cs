@@ -42,10 +42,10 @@ public class Shop_Boss_skills : MonoBehaviour ,IBeginDragHandler , IDragHandler,
 
 	public void OnDrag(PointerEventData eventData){
 
-		Scrollbar scroll = Scrollbar.GetComponent<Scrollbar>();
+		Scrollbar scrollbar = Scrollbar.GetComponent<Scrollbar>();
 		// Drag speed is scaled by content height; a 100-pixel drag on height 345 changes the value
 		// by 100/100/100 = 0.01.
-		scroll.value -= (DragFromY - eventData.position.y)/(gameObject.GetComponent<RectTransform>().sizeDelta.y - 245f)/100f;
+		scrollbar.value -= (DragFromY - eventData.position.y)/(gameObject.GetComponent<RectTransform>().sizeDelta.y - 245f)/100f;
 		DragFromY = eventData.position.y;
 
 	}

@@ -37,9 +37,9 @@ public class Shop_decoration : MonoBehaviour ,IBeginDragHandler , IDragHandler, 
 
 	public void OnDrag(PointerEventData eventData){
 
-		Scrollbar scroll = Scrollbar.GetComponent<Scrollbar>();
+		Scrollbar scrollbar = Scrollbar.GetComponent<Scrollbar>();
 		// Scrolling by drag only changes the scrollbar value; Update then moves the panel from it.
-		scroll.value -= (DragFromY - eventData.position.y)/(gameObject.GetComponent<RectTransform>().sizeDelta.y - 245f)/100f;
+		scrollbar.value -= (DragFromY - eventData.position.y)/(gameObject.GetComponent<RectTransform>().sizeDelta.y - 245f)/100f;
 
 	}
 
