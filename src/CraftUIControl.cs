@@ -323,14 +323,14 @@ public class CraftUIControl : MonoBehaviour
         SetAllSubFramDisable();
         AF.UI_s.Craft_stuff.SetActive(true);
         CraftStuff.sprite = AF.item.Character[CC.StuffID];
-        List<string> StuffClass = AF.User.Stuff[CC.StuffID];
-        StuffName.text = StuffClass[0];
+        List<string> StuffRow = AF.User.Stuff[CC.StuffID];
+        StuffName.text = StuffRow[0];
         for (int i = 0; i <= 4; i++)
         {
             Attribute[i].gameObject.SetActive(true);
             // Attribute values sit every second column from 3, so attribute i reads column 3 + i *
             // 2, giving columns 3, 5, 7, 9 and 11.
-            Attribute[i].text = AF.MC.GetString(315 + i) + " " + int.Parse(StuffClass[3 + i * 2]);
+            Attribute[i].text = AF.MC.GetString(315 + i) + " " + int.Parse(StuffRow[3 + i * 2]);
             if (ItemCode > 0 && ItemCode < 4)//shop_item's codes 1,2,3 are magic items codes
             {
                 if (i == (ItemCode - 1))
