@@ -107,15 +107,15 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
 
             for (int i = 0; i < StorageID.Count; i++)
             {
-                GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-                Buttons.Add(Obj);
-                Obj.transform.SetParent(this.gameObject.transform);
-                Obj.GetComponent<RectTransform>().position = new Vector3(-200 + X * 40, -25 + -40 * Y, 0);
-                Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<Image>().sprite = AF.item.GearList[ButtonID[i]];
+                GameObject button = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                Buttons.Add(button);
+                button.transform.SetParent(this.gameObject.transform);
+                button.GetComponent<RectTransform>().position = new Vector3(-200 + X * 40, -25 + -40 * Y, 0);
+                button.GetComponent<DisplayingGearButton>().Child.GetComponent<Image>().sprite = AF.item.GearList[ButtonID[i]];
                 // In this branch GearID holds the row index in Storage, not the gear id used for
                 // the sprite.
-                Obj.GetComponent<DisplayingGearButton>().GearID = StorageID[i];
-                Obj.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(false);
+                button.GetComponent<DisplayingGearButton>().GearID = StorageID[i];
+                button.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(false);
                 X++;
                 
                 if (X == 7)
@@ -185,24 +185,24 @@ public class DisplayAvailableGear : MonoBehaviour , IBeginDragHandler, IEventSys
                 // The check uses OK[i], not the button count, to stay aligned.
                 if (AF.item.gearCraftItem[Available[i]] == AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().ItemCode)
                 {
-                    GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-                    Buttons.Add(Obj);
-                    Obj.transform.SetParent(this.transform);
-                    Obj.GetComponent<RectTransform>().position = new Vector3(-200 + X * 40, -25 + -40 * Y, 0);
-                    Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<Image>().sprite = AF.item.GearList[Available[i]];
-                    Obj.GetComponent<DisplayingGearButton>().GearID = Available[i];
+                    GameObject button = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                    Buttons.Add(button);
+                    button.transform.SetParent(this.transform);
+                    button.GetComponent<RectTransform>().position = new Vector3(-200 + X * 40, -25 + -40 * Y, 0);
+                    button.GetComponent<DisplayingGearButton>().Child.GetComponent<Image>().sprite = AF.item.GearList[Available[i]];
+                    button.GetComponent<DisplayingGearButton>().GearID = Available[i];
                     if (OK[i] == false)
                     {
                         // Gear that cannot be crafted now is greyed to 70 % brightness.
-                        Obj.GetComponent<Image>().color = new Color(0.7f, 0.7f, 0.7f, 1f);
+                        button.GetComponent<Image>().color = new Color(0.7f, 0.7f, 0.7f, 1f);
                     }
                     if (Available[i] == AutoPick)
                     {
-                        Obj.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(true);
+                        button.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(true);
                     }
                     else
                     {
-                        Obj.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(false);
+                        button.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(false);
                     }
                     X++;
                     if (X == 7)

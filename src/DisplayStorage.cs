@@ -110,16 +110,16 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
             {
                 if (AF.User.Material[i] > 0)
                 {
-                    GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-                    Buttons.Add(Obj);
-                    Obj.transform.SetParent(this.transform);
-                    Obj.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
-                    Obj.GetComponent<DisplayingGearButton>().Child.SetActive(false);
-                    Obj.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[i];
-                    Obj.GetComponent<DisplayingGearButton>().GearID = i;
+                    GameObject button = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                    Buttons.Add(button);
+                    button.transform.SetParent(this.transform);
+                    button.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
+                    button.GetComponent<DisplayingGearButton>().Child.SetActive(false);
+                    button.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[i];
+                    button.GetComponent<DisplayingGearButton>().GearID = i;
                     if (Auto == i)
                     {
-                        Obj.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(true);
+                        button.GetComponent<DisplayingGearButton>().Auto.gameObject.SetActive(true);
                     }
                     X++;
                     if (X == 8)
@@ -147,26 +147,26 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
                 int gearID = int.Parse(AF.User.Storage[i][0]);
                 if (ModeSwitch(gearID))
                 {
-                    GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-                    Buttons.Add(Obj);
-                    Obj.transform.SetParent(this.transform);
-                    Obj.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
-                    Obj.GetComponent<DisplayingGearButton>().Child.SetActive(true);
-                    Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = AF.item.GearList[gearID];
-                    Obj.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[gearID];
+                    GameObject button = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                    Buttons.Add(button);
+                    button.transform.SetParent(this.transform);
+                    button.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
+                    button.GetComponent<DisplayingGearButton>().Child.SetActive(true);
+                    button.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = AF.item.GearList[gearID];
+                    button.GetComponent<DisplayingGearButton>().MyImage.sprite = AF.item.GearList[gearID];
                     // Storage column 5 above zero picks an outline colour from MagicColor at that
                     // value minus one, scaled from 0–255 to 0–1.
                     if (int.Parse(AF.User.Storage[i][5]) > 0)
                     {
-                        Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().enabled = true;
-                        Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().color = AF.MagicColor[int.Parse(AF.User.Storage[i][5]) - 1] / 255f;
+                        button.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().enabled = true;
+                        button.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().color = AF.MagicColor[int.Parse(AF.User.Storage[i][5]) - 1] / 255f;
                     }
                     else
                     {
-                        Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().enabled = false;
+                        button.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteOutline>().enabled = false;
                     }
                     // GearID holds the Storage row index, not the gear id.
-                    Obj.GetComponent<DisplayingGearButton>().GearID = i;
+                    button.GetComponent<DisplayingGearButton>().GearID = i;
                     X++;
                 }
                 // This wrap check runs for every storage row, including rows that add no button.
@@ -188,13 +188,13 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IEventSystemHand
                     // items with a limit of 12 add 2.
                     for (int i = StoredCount + 1; i <= Storage_Limit; i++)
                     {
-                        GameObject Obj = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
-                        Buttons.Add(Obj);
-                        Obj.transform.SetParent(this.transform);
-                        Obj.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
-                        Obj.GetComponent<Button>().interactable = false;
-                        Obj.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = Sprite_null;
-                        Obj.GetComponent<DisplayingGearButton>().MyImage.sprite = Sprite_null;
+                        GameObject button = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+                        Buttons.Add(button);
+                        button.transform.SetParent(this.transform);
+                        button.GetComponent<RectTransform>().position = new Vector3(-212 + X * 38, 110 + -38 * Y, 90);
+                        button.GetComponent<Button>().interactable = false;
+                        button.GetComponent<DisplayingGearButton>().Child.GetComponent<SpriteRenderer>().sprite = Sprite_null;
+                        button.GetComponent<DisplayingGearButton>().MyImage.sprite = Sprite_null;
                         X++;
                         if (X == 8)
                         {
