@@ -74,7 +74,7 @@ public class Shop_item_purchase : MonoBehaviour,IBeginDragHandler, IDragHandler,
          Scrollable = true;
         scroll = 0;
         for(int a=0;a<9;a++){
-            bool achieve=true;
+            bool soldOut=true;
             // A tool counts as sold out only when all four copies (ids 0-3) exist; the price rises
             // with each copy, e.g. base 100 costs 300 for the third copy.
             if(a<5){
@@ -82,12 +82,12 @@ public class Shop_item_purchase : MonoBehaviour,IBeginDragHandler, IDragHandler,
                 for(int i=0;i<4;i++){
                     if (!AF.User.Exist("shop_item", AF.ItemName[a], i))
                     {
-                        achieve = false;
+                        soldOut = false;
                     }else{
                         boughttime++;
                     }
                 }
-                if(achieve == true){
+                if(soldOut == true){
 
                     Descriptions[a].text = "<size=20>" + AF.Sys.ReadString("Shop_item_purchase", "name" + AF.Lang[AF.LanguageSetting], 7) + "</size>\n" + AF.Sys.ReadString("Shop_item_purchase", "detail" + AF.Lang[AF.LanguageSetting], 7);
                     // Sold-out entries show the text of string row 7 in the price field and
@@ -110,17 +110,17 @@ public class Shop_item_purchase : MonoBehaviour,IBeginDragHandler, IDragHandler,
                     level = AF.User.ReadInt("shop_item", "chest", a - 5);
                     if(level >= 4){
 
-                        achieve = true;
+                        soldOut = true;
                     }
                     else{
-                        achieve = false;
+                        soldOut = false;
                     }
                 }
                 else
                 {
-                    achieve = false;
+                    soldOut = false;
                 }
-                if (achieve == true)
+                if (soldOut == true)
                 {
                     Displays[a - 5].sprite = AF.item.GearList[1125];
                     Descriptions[a].text = "<size=20>" + AF.Sys.ReadString("Shop_item_purchase", "name" + AF.Lang[AF.LanguageSetting], 7) + "</size>\n" + AF.Sys.ReadString("Shop_item_purchase", "detail" + AF.Lang[AF.LanguageSetting], 7);
