@@ -66,16 +66,16 @@ public class Shop_Boss_skills : MonoBehaviour ,IBeginDragHandler , IDragHandler,
 		int[] ArrayBoss = {4,0,1,2,3};
 		for (int i =0; i<5 ; ++i)
 		{
-			bool Unlocked = true;
-			int number = 0;
-			// The saved value is the last bought tier; number is the next tier, and 4 means all
+			bool allTiersOwned = true;
+			int nextTier = 0;
+			// The saved value is the last bought tier, so nextTier is one above it; 4 means all
 			// four tiers (rows ArrayBoss*4+0..3) are owned, showing tier 3 with a disabled button.
 			if (! AF.User.Exist("user_data","BossSkills" + ArrayBoss[i].ToString(),0))
-			{Unlocked = false;}
-			else { number = AF.User.ReadInt("user_data","BossSkills" + ArrayBoss[i].ToString(),0) + 1 ; 
-			 if (number == 4) Unlocked = true;
-			 else Unlocked = false;}
-			if (Unlocked)
+			{allTiersOwned = false;}
+			else { nextTier = AF.User.ReadInt("user_data","BossSkills" + ArrayBoss[i].ToString(),0) + 1 ; 
+			 if (nextTier == 4) allTiersOwned = true;
+			 else allTiersOwned = false;}
+			if (allTiersOwned)
 			{
 				Skill_name[i].text = AF.Sys.ReadString("Skill_boss","name" + AF.Lang[AF.LanguageSetting],ArrayBoss[i]*4 + 3);
 				Skill_detail[i].text = AF.Sys.ReadString("Skill_boss","detail" + AF.Lang[AF.LanguageSetting],  ArrayBoss[i]*4 + 3);
@@ -85,9 +85,9 @@ public class Shop_Boss_skills : MonoBehaviour ,IBeginDragHandler , IDragHandler,
 			}
 			else
 			{
-				Skill_name[i].text = AF.Sys.ReadString("Skill_boss","name" + AF.Lang[AF.LanguageSetting],ArrayBoss[i]*4 + number);
-				Skill_detail[i].text = AF.Sys.ReadString("Skill_boss","detail" + AF.Lang[AF.LanguageSetting],  ArrayBoss[i]*4 + number);
-				Price[i].text = AF.Sys.ReadInt("Skill_boss","price", ArrayBoss[i]*4 + number).ToString();
+				Skill_name[i].text = AF.Sys.ReadString("Skill_boss","name" + AF.Lang[AF.LanguageSetting],ArrayBoss[i]*4 + nextTier);
+				Skill_detail[i].text = AF.Sys.ReadString("Skill_boss","detail" + AF.Lang[AF.LanguageSetting],  ArrayBoss[i]*4 + nextTier);
+				Price[i].text = AF.Sys.ReadInt("Skill_boss","price", ArrayBoss[i]*4 + nextTier).ToString();
 				Price[i].transform.parent.GetComponent<Button>().interactable = true;
 			}
 		}
@@ -159,19 +159,19 @@ public class Shop_Boss_skills : MonoBehaviour ,IBeginDragHandler , IDragHandler,
 			Reset();
 			return;
 		}
-		int position = 0;
-		// Buys the next tier; position stays 0 when nothing is saved yet. No tier-4 guard exists
+		int nextTier = 0;
+		// Buys the next tier; nextTier stays 0 when nothing is saved yet. No tier-4 guard exists
 		// here, since Reset disables that button.
 		if (! AF.User.Exist("user_data","BossSkills" + itemID.ToString(),0))
-		{position = 0;}
-		else { position = AF.User.ReadInt("user_data","BossSkills" + itemID.ToString(),0) + 1 ; }
-		int Price = AF.Sys.ReadInt("Skill_boss","price", itemID*4 + position);
-		if (AF.MC.getmoney() < Price) return;
-		AF.MC.setmoney(AF.MC.getmoney()-Price);
-		AF.User.WriteInt("user_data","BossSkills" + itemID.ToString(),0, position);
+		{nextTier = 0;}
+		else { nextTier = AF.User.ReadInt("user_data","BossSkills" + itemID.ToString(),0) + 1 ; }
+		int tierPrice = AF.Sys.ReadInt("Skill_boss","price", itemID*4 + nextTier);
+		if (AF.MC.getmoney() < tierPrice) return;
+		AF.MC.setmoney(AF.MC.getmoney()-tierPrice);
+		AF.User.WriteInt("user_data","BossSkills" + itemID.ToString(),0, nextTier);
 		// Buying group 4 sets CraftingNumber to twice the new tier count, e.g. tier index 1 gives
 		// 4.
-		if (itemID == 4) AF.User.WriteInt("user_data","CraftingNumber",0,(position + 1)*2);
+		if (itemID == 4) AF.User.WriteInt("user_data","CraftingNumber",0,(nextTier + 1)*2);
 		Reset();
 	}
 }
